@@ -1,0 +1,11 @@
+namespace NorsaVex.Common.Models.Common
+{
+	using System;
+
+	/// <summary>
+	/// Marks properties filled from the vendor reply.
+	/// </summary>
+	public class ResponseTypeAttribute : Attribute
+	{
+	}
+}

@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Amazon;
+using Amazon.SQS;
+using Amazon.Runtime;
+using System.Net;
+using Amazon.SQS.Model;
+using Newtonsoft.Json;
+using RestAPI.Utility;
+
+namespace AWS_SQS
+{
+    public class SQSClient
+    {
+        private string _serviceURL = "http://sqs.us-east-1.amazonaws.com";
+
+        public AmazonSQSConfig GetSQSConfig()
+        {
+            var sqsConfig = new AmazonSQSConfig();
+            sqsConfig.ServiceURL = _serviceURL;
+            return sqsConfig;
+        }
+
+        public AmazonSQSClient GetSQSClient(AmazonSQSConfig sqsConfig, string accessKey, string secretKey)
+        {
+            var awsCredentials = new BasicAWSCredentials(accessKey, secretKey);
+            return new AmazonSQSClient(awsCredentials, sqsConfig);
+        }
+
+        /// <summary>
+        /// Count, visibility and wait values arrive as text; unparsable text falls back to 10
+        /// messages, 30 seconds and 20 seconds.
+        /// </summary>
+        public GetMessagesResponse GetSQSMessages(string queueURL, string accessKey, string secretKey, string maxNumberOfMessages, string visibilityTimeOut, string waitTimeInSeconds)
+        {
+            GetMessagesResponse response = null;
+            var client = GetSQSClient(GetSQSConfig(), accessKey, secretKey);
+            var sqsRequest = new ReceiveMessageRequest
+            {
+                AttributeNames = { "SentTimestamp", "MessageGroupId" },
+                MessageAttributeNames = { "All" },
+                QueueUrl = queueURL,
+                WaitTimeSeconds = int.TryParse(waitTimeInSeconds, out int wsec) ? wsec : 20,
+                MaxNumberOfMessages = int.TryParse(maxNumberOfMessages, out int msg) ? msg : 10,
+                VisibilityTimeout = int.TryParse(visibilityTimeOut, out int vto) ? vto : 30
+            };
+
+            // Any exception becomes an Error result, so callers never see a throw from the receive
+            // call.
+            try
+            {
+                var mr = client.ReceiveMessage(sqsRequest);
+
+                if (mr == null)
+                {
+                    response = new GetMessagesResponse() { Error = "Error retrieving new events" };
+                }
+                else
+                {
+                    // A successful receive always returns a list, empty when the queue had
+                    // nothing.
+                    response = new GetMessagesResponse()
+                    {
+                        MessageList = new List<SQSMessage>()
+                    };
+                    if (mr?.Messages != null && mr.Messages.Count > 0)
+                    {
+                        foreach (var m in mr.Messages)
+                        {
+                            // Empty bodies skip deserialization, so every mapped field falls back
+                            // to an empty string.
+                            var ne = !string.IsNullOrWhiteSpace(m.Body) ? JSONUtility.Deserialize<PelleRaEventDetails>(m.Body) : null;
+                            // Job id and instance join with '#', for example job 123 instance 2
+                            // gives "123#2"; no job id gives "".
+                            response.MessageList.Add(new SQSMessage()
+                            {
+                                MessageID = m.MessageId ?? "",
+                                Body = m.Body ?? "",
+                                ReceiptHandle = m.ReceiptHandle ?? "",
+                                EventDateTime = GetESTTime(ne?.event_datetime) ?? "",
+                                EventTypeId = ne?.event_type ?? "",
+                                VendorCorpLocCode = ne?.branch_id ?? "",
+                                VendorWoPositionId = !string.IsNullOrWhiteSpace(ne?.job_id) ? ne?.job_id + "#" + ne?.job_instance : "",
+                                VendorEmployeeId = ne?.provider_id ?? "",
+                                ShiftRequestId = ne?.request_id ?? "",
+                                ZalreRoWoPositionId = ne?.ext_order_id ?? "",
+                                CancelTypeId = ne?.cancel_type ?? "",
+                                CancelUserId = ne?.canceler_user_id ?? "",
+                                VendorCustomerNo = ne?.ent_id ?? "",
+                                mkt_id = ne?.mkt_id ?? "",
+                                job_orders = ne?.job_orders
+                            });
+                        }
+                    }
+
+                }
+
+            }
+            catch (Exception e)
+            {
+                response = new GetMessagesResponse() { Error = !string.IsNullOrWhiteSpace(e.Message) ? e.Message : "Error retrieving SQS messages" };
+            }
+            // Disposal is skipped only if a non-handled error escapes, which the catch prevents.
+            client.Dispose();
+            return response;
+
+        }
+
+        /// <summary>
+        /// Unparsable or missing text leaves DateTime.MinValue, which still converts and prints, so
+        /// an empty event time never yields "".
+        /// </summary>
+        private string GetESTTime(string dateText)
+        {
+            DateTime.TryParse(dateText, out DateTime dt);
+            dt = ConvertUTCtoEST(dt);
+            return ConvertTimeStampToString(dt);
+        }
+        /// <summary>
+        /// Converts Date from UTC to EST.
+        /// </summary>
+        /// <param name="startDate"></param>
+        /// <returns>System.Datetime</returns>
+        public static DateTime ConvertUTCtoEST(DateTime startDate)
+        {
+            string timeZone = "Eastern Standard Time";
+            // To find Eastern Standard Time in the registry, use FindSystemTimeZoneById.
+            startDate = TimeZoneInfo.ConvertTimeFromUtc(startDate, TimeZoneInfo.FindSystemTimeZoneById(timeZone));
+            return startDate;
+        }
+
+        /// <summary>
+        /// 24-hour output, for example 2020-07-01 08:05:09.
+        /// </summary>
+        public string ConvertTimeStampToString(DateTime date)
+        {
+            return date.ToString("yyyy-MM-dd HH:mm:ss");
+        }
+
+        /// <summary>
+        /// Removing a message needs the receipt handle from the receive that returned it.
+        /// </summary>
+        public BaseResponse DeleteSQSMessage(string queueURL, string accessKey, string secretKey, string receiptHandle)
+        {
+            BaseResponse response = null;
+            var client = GetSQSClient(GetSQSConfig(), accessKey, secretKey);
+            var sqsRequest = new DeleteMessageRequest
+            {
+                QueueUrl = queueURL,
+                ReceiptHandle = receiptHandle
+            };
+
+
+            try
+            {
+                var mr = client.DeleteMessage(sqsRequest);
+
+                if (mr == null)
+                {
+                    response = new GetMessagesResponse() { Error = "Error deleting SQS message" };
+                }
+                else
+                {
+                    // Only an HTTP 200 counts as success; any other status sets the Error.
+                    response = new BaseResponse() { Error = mr?.HttpStatusCode == HttpStatusCode.OK ? null : "Error deleting SQS message" };
+
+                }
+
+            }
+            catch (Exception e)
+            {
+                // Unlike the receive path, an exception with an empty message leaves Error empty.
+                response = new BaseResponse() { Error = e.Message };
+            }
+            return response;
+
+        }
+
+        private void ProcessMessage(Message message)
+        {
+
+            foreach (KeyValuePair<string, string> kvp in message.Attributes)
+            {
+                string attributeName = kvp.Key;
+                string attributeValue = kvp.Value;
+            }
+            return;
+        }
+
+    }
+}

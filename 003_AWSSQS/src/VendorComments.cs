@@ -1,0 +1,18 @@
+using System;
+using System.ComponentModel;
+using System.Web;
+
+namespace AWS_SQS
+{
+    /// <summary>
+    /// Vendor-side notes for a property, such as code value lists.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    public class VendorComments : System.ComponentModel.DescriptionAttribute
+    {
+        public VendorComments(string description)
+        {
+            this.DescriptionValue = description;
+        }
+    }
+}

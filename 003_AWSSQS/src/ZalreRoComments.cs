@@ -1,0 +1,18 @@
+using System;
+using System.ComponentModel;
+using System.Web;
+
+namespace AWS_SQS
+{
+    /// <summary>
+    /// Description text for a property, applied to properties only.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    public class ZalreRoComments : System.ComponentModel.DescriptionAttribute
+    {
+        public ZalreRoComments(string description)
+        {
+            this.DescriptionValue = description;
+        }
+    }
+}

@@ -1,0 +1,1064 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Odbc;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using AWS_SQS;
+using NorsaVex.Common.Interfaces;
+using NorsaVex.Common.Models.Common;
+using NorsaVex.Common.Models.Customer;
+using NorsaVex.Common.Models.CustomerContact;
+using NorsaVex.Common.Models.Employee;
+using NorsaVex.Common.Models.ShiftRequest;
+using NorsaVex.Common.Models.SQS;
+using NorsaVex.Common.Models.SyncEmployee;
+using NorsaVex.Common.Models.WorkOrder;
+using RestAPI.Models;
+using TimeZoneConverter;
+using PelleRa.Models;
+using PelleRa.Models.AddUpdateAdminUser;
+using PelleRa.Models.CancelShiftRequest;
+using PelleRa.Models.CancelShiftRequestV2;
+using PelleRa.Models.CheckLoginStatus;
+using PelleRa.Models.CreateEnterprise;
+using PelleRa.Models.GetLocationPayTypes;
+using PelleRa.Models.LogOff;
+using PelleRa.Models.RejectWorker;
+using PelleRa.Models.SendMessage;
+using PelleRa.Models.UpdateEnterpriseAttributes;
+
+namespace PelleRa
+{
+    public partial class Client : INorsaVexServices
+    {
+        /// <summary>
+        /// Creates the worker at the vendor. The vendor's user_id becomes VendorEmployeeID, or null
+        /// if the reply has no body.
+        /// </summary>
+        private SyncEmployeeResponse AddEmployee(SyncEmployeeRequest input, [CallerMemberName] string caller = "", bool skipEmployeeIDCheck = false)
+        {
+            return APIMethodWrapper(input, () =>
+            {
+                AddWorkerResponse webResponse = api.AddWorkerMapped(loginResponse?.token, attributeListResponse, new AddWorkerInput() { profile_attributes = GetEmployeeProfileAttributes(input) });
+                return SetResponse(webResponse, () => new SyncEmployeeResponse() { VendorEmployeeID = webResponse?.DeserializedResponse?.user_id.ToString() }, caller, input.EmployeeId);
+            }, "AddEmployee");
+
+        }
+
+        /// <summary>
+        /// Builds a variant of an app username that is tagged with ".lf" plus the corp code. Each
+        /// call on an already tagged name increments the counter in front of the tag. Throws on a
+        /// null, empty or whitespace name.
+        /// </summary>
+        private static string GetNewAppUsername(string appUserName, string corpCode)
+        {
+            try
+            {
+                if(string.IsNullOrWhiteSpace(appUserName))
+                {
+                    throw new Exception("Cannot append to empty username");
+                }
+
+                string returnString = "";
+                string corpString = ".lf" + corpCode;
+                if(appUserName.Contains(corpString))
+                {
+                    var corpSubstring = appUserName.Substring(appUserName.LastIndexOf("@"), appUserName.LastIndexOf(corpString) - appUserName.LastIndexOf("@"));
+
+                    // Collects every digit in the segment, not just a trailing counter, so digits
+                    // already in the domain are counted too. "@mail7" yields "7", which the else
+                    // branch bumps to "8".
+                    var numbers = new string(corpSubstring.Where(x => Char.IsDigit(x)).ToArray());
+
+                    if(string.IsNullOrWhiteSpace(numbers))
+                    {
+                        numbers = "1";
+                        // Replace swaps every occurrence of the segment in the whole name, not
+                        // only the one found by LastIndexOf.
+                        returnString = appUserName.Replace(corpSubstring, corpSubstring + numbers);
+                    }
+                    else
+                    {
+                        // int.Parse throws once the gathered digits exceed the int range, and the
+                        // outer catch turns that into the generic error. Example: "7" becomes "8".
+                        var newSubNumb = (int.Parse(numbers) + 1).ToString();
+                        // Replaces the digit string wherever it occurs inside the segment, so
+                        // digits split by letters ("@m1a2", digits "12") match nothing and leave
+                        // the name unchanged.
+                        var replaced = corpSubstring.Replace(numbers, newSubNumb);
+                        returnString = appUserName.Replace(corpSubstring, replaced);
+                    }
+
+
+                    return returnString;
+                }
+
+                returnString = appUserName.Substring(0, appUserName.LastIndexOf(".")) + ".lf" + corpCode + appUserName.Substring(appUserName.LastIndexOf("."));
+
+
+                return returnString;
+            }
+            catch (Exception)
+            {
+                throw new Exception("Error appending to app username");
+            }
+        }
+
+        /// <summary>
+        /// Updates a worker at the vendor from a back-office employee. An unparsable vendor ID
+        /// returns code "F" without calling the vendor.
+        /// </summary>
+        public SyncEmployeeResponse UpdateEmployee(SyncEmployeeRequest input, [CallerMemberName] string caller = "", bool skipEmployeeIDCheck = false)
+        {
+            return APIMethodWrapper(input, () =>
+            {
+               var response = new SyncEmployeeResponse();
+                // The vendor ID is expected as "{UserId}#{ProviderId}", and only the part before
+                // the first "#" is used as the numeric user ID. An ID with no "#" is used whole.
+                var splitID = input?.VendorEmployeeId?.Split('#')[0];
+                if(!int.TryParse(splitID, out var employeeID))
+                {
+                    return new SyncEmployeeResponse { ResponseCode = "F", ErrorDescription = GetNorsaVexError(("Invalid User ID: " + input?.VendorEmployeeId + "; Expected {UserId}#{ProviderId}")) };
+
+                }
+
+                DeserializedWebResponse<UpdateUserProfileResponse> webResponse = null;
+
+                // The current vendor record is read first so an unchanged username can be left out
+                // of the update. If the lookup fails, employeeDetails or its details may be null,
+                // and the null-conditional reads then fall back to the input values.
+                var employeeDetails = GetEmployeeDetails(new GetEmployeeDetailsRequest()
+                {
+                    APIPassword = input.APIPassword,
+                    APIUsername = input.APIUsername,
+                    CallerMethod = "GetEmployeeDetails",
+                    JSONOutput = input.JSONOutput,
+                    JSONOutputFolder = input.JSONOutputFolder,
+                    LocationTimeZone = input.LocationTimeZone,
+                    LoginCorpCode = input.LoginCorpCode,
+                    LoginLocCode = input.LoginLocCode,
+                    VendorEndpoint = input.VendorEndpoint,
+                    ExtEmployeeId = input.EmployeeId
+                });
+
+                // Clears an unchanged username so it is not sent again. This changes the caller's
+                // input object, which GetEmployeeProfileAttributes reads below.
+                if (!string.IsNullOrWhiteSpace(employeeDetails?.EmployeeDetails?.AppUserName) && input.AppUserName == employeeDetails?.EmployeeDetails?.AppUserName)
+                {
+                    input.AppUserName = "";
+                }
+
+                // The reported username is the new one if it changed, otherwise the one already
+                // stored at the vendor.
+                var username = string.IsNullOrWhiteSpace(input.AppUserName) ? employeeDetails?.EmployeeDetails?.AppUserName : input.AppUserName;
+
+                // In test mode no vendor call is made. A reply with "Simulated Vendor Error" and
+                // code -107 is returned only when SimulateErrorEvery is "y", so every call in that
+                // mode fails.
+                if (!string.IsNullOrWhiteSpace(input.SimulateTestMode) && input.SimulateTestMode.ToLower() == "y")
+                {
+                    var simulateError = !string.IsNullOrWhiteSpace(input.SimulateErrorEvery) && input.SimulateErrorEvery.ToLower() == "y";
+                    webResponse = new DeserializedWebResponse<UpdateUserProfileResponse>()
+                    {
+                        RawRequest = "",
+                        RawResponse = "",
+                        DeserializedResponse = new()
+                        {
+                            error_code = simulateError ? -107 : null,
+                            error_info = simulateError ? new List<string> { "Simulated Vendor Error" } : null,
+                            message = simulateError ? "Simulated Vendor Error" : null,
+                            success = !simulateError
+                        }
+                    };
+                }
+                else
+                    webResponse = api.UpdateWorkerMapped(loginResponse?.token, attributeListResponse, new UpdateWorkerInput() { user_id = int.Parse(splitID), profile_attributes = GetEmployeeProfileAttributes(input) });
+
+                return SetResponse(webResponse, () => new SyncEmployeeResponse() { VendorEmployeeID = input.VendorEmployeeId, AppUserName = username }, caller, input.EmployeeId);
+            }, "UpdateEmployee");
+        }
+
+        /// <summary>
+        /// Creates an enterprise at the vendor for a client company. The simulated success reply
+        /// carries a random four-digit enterprise_id.
+        /// </summary>
+        private SyncCustomerResponse AddCustomer(SyncCustomerRequest input, [CallerMemberName] string caller = "", bool skipIDCheck = false)
+        {
+            return APIMethodWrapper(input, () =>
+            {
+                var PelleRaTimeZone = GetPelleRaTimeZone();
+                var response = new SyncCustomerResponse();
+                var request = new CreateEnterpriseRequest()
+                {
+                    ext_branch_id = input?.CorpLocCode,
+                    ext_customer_id = input?.CustomerNo,
+                    name = input?.CustomerName,
+                    support_email = input?.LocationEmail,
+                    support_phone = input?.LocationPhone,
+                    time_zone = PelleRaTimeZone,
+                    contact_email = input?.Email
+
+                };
+
+                var CreateEnterpriseResponse = new DeserializedWebResponse<CreateEnterpriseResponse>();
+                if (!string.IsNullOrWhiteSpace(input.SimulateTestMode) && input.SimulateTestMode.ToLower() == "y")
+                {
+                    var simulateError = !string.IsNullOrWhiteSpace(input.SimulateErrorEvery) && input.SimulateErrorEvery.ToLower() == "y";
+                    CreateEnterpriseResponse = new DeserializedWebResponse<CreateEnterpriseResponse>()
+                    {
+                        RawRequest = "",
+                        RawResponse = "",
+                        DeserializedResponse = new()
+                        {
+                            error_code = simulateError ? -107 : null,
+                            enterprise_id = simulateError ? 0 : GetRandom(1000, 9999),
+                            message = simulateError ? "Simulated Vendor Error" : null,
+                            success = !simulateError
+                        }
+                    };
+                }
+                else
+                    CreateEnterpriseResponse = api.CreateEnterprise(loginResponse?.token, request);
+
+                // Only the shared fields filled in by SetResponse are returned. The new
+                // enterprise_id is not copied into the response here.
+                return SetResponse(CreateEnterpriseResponse, () => new SyncCustomerResponse() { }, caller, input.CustomerNo);
+            }, "AddCustomer");
+
+        }
+
+        /// <summary>
+        /// Maps the configured staffing time zone to one of six "US/..." names the vendor accepts,
+        /// by matching words in the resolved zone ID. Returns "" when no zone is configured or
+        /// nothing matches.
+        /// </summary>
+        string GetPelleRaTimeZone()
+        {
+            if(string.IsNullOrWhiteSpace(zalreRoTimeZone))
+            {
+                return "";
+            }
+
+            // TZConvert accepts both Windows and IANA IDs. An unknown ID throws here instead of
+            // falling through to "".
+            var tzInfo = TZConvert.GetTimeZoneInfo(zalreRoTimeZone);
+
+            var lowerZone = tzInfo.Id.ToLower();
+            // The checks run in order and the first match wins, so a zone ID containing two of
+            // these words maps to the earlier one.
+            if(lowerZone.Contains("eastern"))
+            {
+                return "US/Eastern";
+            }
+
+            if(lowerZone.Contains("alaska"))
+            {
+                return "US/Alaska";
+            }
+
+            if(lowerZone.Contains("central"))
+            {
+                return "US/Central";
+            }
+            if(lowerZone.Contains("hawaii"))
+            {
+                return "US/Hawaii";
+            }
+
+            if(lowerZone.Contains("mountain"))
+            {
+                return "US/Mountain";
+            }
+
+            if(lowerZone.Contains("pacific"))
+            {
+                return "US/Pacific";
+            }
+
+            return "";
+        }
+
+        /// <summary>
+        /// Updates the vendor enterprise that matches VendorCustomerNo.
+        /// </summary>
+        public SyncCustomerResponse UpdateCustomer(SyncCustomerRequest input, [CallerMemberName] string caller = "", bool skipEmployeeIDCheck = false)
+        {
+            return APIMethodWrapper(input, () =>
+           {
+               var PelleRaTimeZone = GetPelleRaTimeZone();
+               var response = new SyncCustomerResponse();
+               DeserializedWebResponse<UpdateEnterpriseResponse> webResponse = null;
+
+               if (!string.IsNullOrWhiteSpace(input.SimulateTestMode) && input.SimulateTestMode.ToLower() == "y")
+               {
+                   var simulateError = !string.IsNullOrWhiteSpace(input.SimulateErrorEvery) && input.SimulateErrorEvery.ToLower() == "y";
+                   webResponse = new DeserializedWebResponse<UpdateEnterpriseResponse>()
+                   {
+                       RawRequest = "",
+                       RawResponse = "",
+                       DeserializedResponse = new()
+                       {
+                           error_code = simulateError ? -107 : null,
+                           message = simulateError ? "Simulated Vendor Error" : null,
+                           success = !simulateError,
+                           enterprise_id = simulateError ? 0 : int.Parse(input.VendorCustomerNo),
+                       }
+                   };
+               }
+               else
+               {
+                   webResponse = api.UpdateEnterprise(loginResponse?.token, new UpdateEnterpriseRequest()
+                   {
+                       ext_branch_id = input?.CorpLocCode,
+                       ext_customer_id = input?.CustomerNo,
+                       name = input?.CustomerName,
+                       support_email = input?.LocationEmail,
+                       support_phone = input?.LocationPhone,
+                       time_zone = PelleRaTimeZone,
+                       contact_email = input?.Email,
+                       enterprise_id = (!int.TryParse(input?.VendorCustomerNo, out var enterpriseID) ? null : enterpriseID)
+                   });
+               }
+
+               return SetResponse(webResponse, () => new SyncCustomerResponse() { }, caller, input.CustomerNo);
+           }, "UpdateCustomer");
+        }
+
+        /// <summary>
+        /// Creates an admin user at the vendor for a client contact, using the same request as an
+        /// update.
+        /// </summary>
+        private SyncCustomerContactResponse AddContact(SyncCustomerContactRequest input, [CallerMemberName] string caller = "", bool skipEmployeeIDCheck = false)
+        {
+            return APIMethodWrapper(input, () =>
+            {
+                var response = new SyncCustomerContactResponse();
+                var request = new AddUpdateAdminUserRequest()
+                {
+                    admin_type = ParseNullableInt(input.AdminType),
+                    ext_branch_id = input.CorpLocCode,
+                    branch_id = ParseNullableInt(input.VendorCorpLocCode),
+                    email_address = input.Email == "NOEMAIL" ? null : input.Email,
+                    enterprise_id = ParseNullableInt(input.VendorCustomerNo),
+                    ext_customer_id = input.CustomerNo,
+                    first_name = input.FirstName,
+                    last_name = input.LastName,
+                    password = !string.IsNullOrWhiteSpace(input.AppPassword) ? input.AppPassword : null,
+                    phone_number = input.Phone,
+                    username = !string.IsNullOrWhiteSpace(input.AppUserName) ? input.AppUserName : null,
+                    role_name = input.RoleName,
+                    cur_user_id = ParseNullableInt(GetUserId(input?.VendorAdminUserID)),
+                    public_api = input.PublicAPI == "Y",
+                };
+
+                // Cross-location IDs must all be integers. One bad entry makes int.Parse throw
+                // while the array is built.
+                if (input?.CrossLocationIds != null && input.CrossLocationIds.Count > 0)
+                {
+                    request.admin_of_marketplace_branches_ids = input.CrossLocationIds.Select(x => int.Parse(x))?.ToArray();
+                }
+
+                DeserializedWebResponse<AddUpdateAdminUserResponse> webResponse = null;
+                if (!string.IsNullOrWhiteSpace(input.SimulateTestMode) && input.SimulateTestMode.ToLower() == "y")
+                {
+                    var simulateError = !string.IsNullOrWhiteSpace(input.SimulateErrorEvery) && input.SimulateErrorEvery.ToLower() == "y";
+                    webResponse = new DeserializedWebResponse<AddUpdateAdminUserResponse>()
+                    {
+                        RawRequest = "",
+                        RawResponse = "",
+                        DeserializedResponse = new()
+                        {
+                            error_code = simulateError ? -107 : null,
+                            message = simulateError ? "Simulated Vendor Error" : null,
+                            success = !simulateError,
+                            user_id = simulateError ? null : GetRandom(10000, 99999),
+                            requester_id = simulateError ? null : GetRandom(1000, 9999)
+                        }
+                    };
+                }
+                else
+                    webResponse = api.AddUpdateAdminUser(loginResponse?.token, request);
+
+                // Echoes the incoming VendorAdminUserID, or "" if there is none. A user_id the
+                // vendor returns is not copied in here.
+                return SetResponse(webResponse, () => new SyncCustomerContactResponse() { VendorAdminUserID = input.VendorAdminUserID ?? "" }, caller, input.CustomerContactId);
+            }, "AddContact");
+        }
+
+        /// <summary>
+        /// Identical in behaviour to AddContact, since the vendor uses a single add-or-update admin
+        /// call.
+        /// </summary>
+        public SyncCustomerContactResponse UpdateContact(SyncCustomerContactRequest input, [CallerMemberName] string caller = "", bool skipEmployeeIDCheck = false)
+        {
+            return APIMethodWrapper(input, () =>
+            {
+                var response = new SyncCustomerContactResponse();
+                var adminRequest = new AddUpdateAdminUserRequest()
+                {
+                    admin_type = ParseNullableInt(input.AdminType),
+                    ext_branch_id = input.CorpLocCode,
+                    branch_id = ParseNullableInt(input.VendorCorpLocCode),
+                    email_address = input.Email == "NOEMAIL" ? null : input.Email,
+                    enterprise_id = ParseNullableInt(input.VendorCustomerNo),
+                    ext_customer_id = input.CustomerNo,
+                    first_name = input.FirstName,
+                    last_name = input.LastName,
+                    password = string.IsNullOrWhiteSpace(input.AppPassword) ? null : input.AppPassword,
+                    phone_number = input.Phone,
+                    username = string.IsNullOrWhiteSpace(input.AppUserName) ? null : input.AppUserName,
+                    role_name = input.RoleName,
+                    cur_user_id = ParseNullableInt(GetUserId(input?.VendorAdminUserID)),
+                    public_api = input.PublicAPI == "Y"
+                };
+
+                if (input?.CrossLocationIds != null && input.CrossLocationIds.Count > 0)
+                {
+                    adminRequest.admin_of_marketplace_branches_ids = input.CrossLocationIds.Select(id => int.Parse(id))?.ToArray();
+                }
+
+                DeserializedWebResponse<AddUpdateAdminUserResponse> adminResponse = null;
+                if (!string.IsNullOrWhiteSpace(input.SimulateTestMode) && input.SimulateTestMode.ToLower() == "y")
+                {
+                    var failSimulation = !string.IsNullOrWhiteSpace(input.SimulateErrorEvery) && input.SimulateErrorEvery.ToLower() == "y";
+                    adminResponse = new DeserializedWebResponse<AddUpdateAdminUserResponse>()
+                    {
+                        RawRequest = "",
+                        RawResponse = "",
+                        DeserializedResponse = new()
+                        {
+                            error_code = failSimulation ? -107 : null,
+                            message = failSimulation ? "Simulated Vendor Error" : null,
+                            success = !failSimulation,
+                            user_id = failSimulation ? null : GetRandom(10000, 99999),
+                            requester_id = failSimulation ? null : GetRandom(1000, 9999)
+                        }
+                    };
+                }
+                else
+                {
+                    adminResponse = api.AddUpdateAdminUser(loginResponse?.token, adminRequest);
+                }
+
+                return SetResponse(adminResponse, () => new SyncCustomerContactResponse() { VendorAdminUserID = input.VendorAdminUserID ?? "" }, caller, input.CustomerContactId);
+            }, "UpdateContact");
+        }
+
+        /// <summary>
+        /// The upper bound is exclusive, so GetRandom(1000, 9999) returns 1000 to 9998.
+        /// </summary>
+        private int GetRandom(int min, int max)
+        {
+            return random.Next(min, max);
+        }
+
+        /// <summary>
+        /// Fetches up to 100 recommended workers for a shift and reports each one's availability
+        /// and hiring priority as its grade.
+        /// </summary>
+        private GetWorkOrderQualifiedEmployeesResponse GetQualifiedWorkers(GetWorkOrderQualifiedEmployeesRequest input, [CallerMemberName] string caller = "")
+        {
+            return APIMethodWrapper(input, () =>
+            {
+                var response = new GetWorkOrderQualifiedEmployeesResponse();
+                var request = new GetWorkerRecommendationForShiftsRequest()
+                {
+                    shift_request_id = input?.AssignmentId,
+                    max_recommendations = 100,
+                    filter = new()
+                    {
+                        attendance_performance_range = new()
+                        {
+                            less_than = 100,
+                            greater_than = 0
+                        }
+                    }
+                };
+
+
+                // Blocks the calling thread for two seconds before the list below is built.
+                Thread.Sleep(2000);
+                var deserializedResponse = new DeserializedWebResponse<GetWorkerRecommendationForShiftsResponse>();
+                // A fixed list of sixteen recommendations forms the first page.
+                // IterateOverResponse then adds the rest through the vendor call.
+                deserializedResponse.DeserializedResponse = new()
+                {
+                    errors = null,
+                    success = true,
+                    recommendations = new()
+                    {
+                        new()
+                        {
+                            worker_response=new AvailableWorkerInfo()
+                            {
+                                available=true,
+                                created_at=DateTime.UtcNow.AddDays(-200),
+                                id=25740826,
+                                name="Alex Rivera 100001-MAIN",
+                                phone_number="(555) 010-0001",
+                                stats=new()
+                                {
+                                    attendance_performance=100,
+                                    attendance_reliability=67,
+                                    distance="37.66 Miles",
+                                    hiring_priority=75,
+                                    on_time_performance=77,
+                                    on_time_reliability=100,
+                                    performance_score=74,
+                                    reliability_score=90
+                                }
+                            }
+                        },
+                        new()
+                        {
+                            worker_response=new AvailableWorkerInfo()
+                            {
+                                available=true,
+                                created_at=DateTime.UtcNow.AddDays(-175),
+                                id=21498354,
+                                name="Blake Morgan 100002-MAIN",
+                                phone_number="(555) 010-0002",
+                                stats=new()
+                                {
+                                    attendance_performance=100,
+                                    attendance_reliability=100,
+                                    distance="14.91 Miles",
+                                    hiring_priority=74.3333333333333m,
+                                    on_time_performance=85,
+                                    on_time_reliability=83.3333333333333m,
+                                    performance_score=87.6666666666667m,
+                                    reliability_score=85
+                                }
+                            }
+                        },
+                        new()
+                        {
+                            worker_response=new AvailableWorkerInfo()
+                            {
+                                available=true,
+                                created_at=DateTime.UtcNow.AddDays(-190),
+                                id=19944104,
+                                name="Casey Jordan 100003-MAIN",
+                                phone_number="(555) 010-0003",
+                                stats=new()
+                                {
+                                    attendance_performance=100,
+                                    attendance_reliability=100,
+                                    distance="27.62 Miles",
+                                    hiring_priority=69,
+                                    on_time_performance=50,
+                                    on_time_reliability=100,
+                                    performance_score=83,
+                                    reliability_score=83.3333333333333m
+                                }
+                            }
+                        },
+                        new()
+                        {
+                            worker_response=new AvailableWorkerInfo()
+                            {
+                                available=true,
+                                created_at=DateTime.UtcNow.AddDays(-194),
+                                id=8026427,
+                                name="Dana Ellis 100004-MAIN",
+                                phone_number="(555) 010-0004",
+                                stats=new()
+                                {
+                                    attendance_performance=100,
+                                    attendance_reliability=100,
+                                    distance="36.09 Miles",
+                                    hiring_priority=46.0m,
+                                    on_time_performance=50,
+                                    on_time_reliability=50,
+                                    performance_score=68.0m,
+                                    reliability_score=60
+                                }
+                            }
+                        },
+                        new()
+                        {
+                            worker_response=new AvailableWorkerInfo()
+                            {
+                                available=true,
+                                created_at=DateTime.UtcNow.AddDays(-205),
+                                id=25659124,
+                                name="Evan Parker-Quinn 100005-MAIN",
+                                phone_number="(555) 010-0005",
+                                stats=new()
+                                {
+                                    attendance_performance=0,
+                                    attendance_reliability=0,
+                                    distance="34.72 Miles",
+                                    hiring_priority=39.0m,
+                                    on_time_performance=100,
+                                    on_time_reliability=100,
+                                    performance_score=50.0m,
+                                    reliability_score=50.0m
+                                }
+                            }
+                        },
+                        new()
+                        {
+                            worker_response=new AvailableWorkerInfo()
+                            {
+                                available=true,
+                                created_at=DateTime.UtcNow.AddDays(-190),
+                                id=19944244,
+                                name="Gale Hayes 100006-MAIN",
+                                phone_number="(555) 010-0006",
+                                stats=new()
+                                {
+                                    attendance_performance=0,
+                                    attendance_reliability=0,
+                                    distance="25.55 Miles",
+                                    hiring_priority=38.6666666666667m,
+                                    on_time_performance=0,
+                                    on_time_reliability=0,
+                                    performance_score=38.3333333333333m,
+                                    reliability_score=38.6666666666667m
+                                }
+                            }
+                        },
+                        new()
+                        {
+                            worker_response=new AvailableWorkerInfo()
+                            {
+                                available=true,
+                                created_at=DateTime.UtcNow.AddDays(-34),
+                                id=29005126,
+                                name="Harper Lane 100007-MAIN",
+                                phone_number="(555) 010-0007",
+                                stats=new()
+                                {
+                                    attendance_performance=0,
+                                    attendance_reliability=0,
+                                    distance="21.47 Miles",
+                                    hiring_priority=38.3333333333333m,
+                                    on_time_performance=51,
+                                    on_time_reliability=50,
+                                    performance_score=37,
+                                    reliability_score=40
+                                }
+                            }
+                        },
+                        new()
+                        {
+                            worker_response=new AvailableWorkerInfo()
+                            {
+                                available=true,
+                                created_at=DateTime.UtcNow.AddDays(-180),
+                                id=31893852,
+                                name="Indigo Marsh 100008-MAIN",
+                                phone_number="(555) 010-0008",
+                                stats=new()
+                                {
+                                    attendance_performance=100,
+                                    attendance_reliability=0,
+                                    distance="76.36 Miles",
+                                    hiring_priority=38,
+                                    on_time_performance=0,
+                                    on_time_reliability=0,
+                                    performance_score=66.6666666666667m,
+                                    reliability_score=60
+                                }
+                            }
+                        },
+                        new()
+                        {
+                            worker_response=new AvailableWorkerInfo()
+                            {
+                                available=true,
+                                created_at=DateTime.UtcNow.AddDays(-197),
+                                id=9198399,
+                                name="Jamie Nolan 100009-MAIN",
+                                phone_number=null,
+                                stats=new()
+                                {
+                                    attendance_performance=0,
+                                    attendance_reliability=0,
+                                    distance="7.3 Miles",
+                                    hiring_priority=37.3333333333333m,
+                                    on_time_performance=0,
+                                    on_time_reliability=0,
+                                    performance_score=42.3333333333333m,
+                                    reliability_score=49
+                                }
+                            }
+                        },
+                        new()
+                        {
+                            worker_response=new AvailableWorkerInfo()
+                            {
+                                available=true,
+                                created_at=DateTime.UtcNow.AddDays(-194),
+                                id=30139064,
+                                name="Kendall Pryor 100010-MAIN",
+                                phone_number="(555) 010-0010",
+                                stats=new()
+                                {
+                                    attendance_performance=0,
+                                    attendance_reliability=0,
+                                    distance="59.09 Miles",
+                                    hiring_priority=35,
+                                    on_time_performance=50,
+                                    on_time_reliability=0,
+                                    performance_score=44.0m,
+                                    reliability_score=58
+                                }
+                            }
+                        },
+                        new()
+                        {
+                            worker_response=new AvailableWorkerInfo()
+                            {
+                                available=true,
+                                created_at=DateTime.UtcNow.AddDays(-200),
+                                id=22042820,
+                                name="Logan Reese 100011-MAIN",
+                                phone_number="(555) 010-0011",
+                                stats=new()
+                                {
+                                    attendance_performance=100,
+                                    attendance_reliability=0,
+                                    distance="12.84 Miles",
+                                    hiring_priority=34.6666666666667m,
+                                    on_time_performance=25,
+                                    on_time_reliability=0,
+                                    performance_score=72,
+                                    reliability_score=40
+                                }
+                            }
+                        },
+                        new()
+                        {
+                            worker_response=new AvailableWorkerInfo()
+                            {
+                                available=true,
+                                created_at=DateTime.UtcNow.AddDays(-198),
+                                id=9198383,
+                                name="Morgan Pryor 100012-MAIN",
+                                phone_number="(555) 010-0012",
+                                stats=new()
+                                {
+                                    attendance_performance=0,
+                                    attendance_reliability=0,
+                                    distance="12.97 Miles",
+                                    hiring_priority=34,
+                                    on_time_performance=52,
+                                    on_time_reliability=0,
+                                    performance_score=36.3333333333333m,
+                                    reliability_score=33
+                                }
+                            }
+                        },
+                        new()
+                        {
+                            worker_response=new AvailableWorkerInfo()
+                            {
+                                available=true,
+                                created_at=DateTime.UtcNow.AddDays(-205),
+                                id=22042898,
+                                name="Noel Sutton 100013-MAIN",
+                                phone_number="(555) 010-0013",
+                                stats=new()
+                                {
+                                    attendance_performance=0,
+                                    attendance_reliability=0,
+                                    distance="50.5 Miles",
+                                    hiring_priority=32,
+                                    on_time_performance=75,
+                                    on_time_reliability=0,
+                                    performance_score=32.6666666666667m,
+                                    reliability_score=40
+                                }
+                            }
+                        },
+                        new()
+                        {
+                            worker_response=new AvailableWorkerInfo()
+                            {
+                                available=true,
+                                created_at=DateTime.UtcNow.AddDays(-192),
+                                id=9198393,
+                                name="Oakley Tate 100014-MAIN",
+                                phone_number="(555) 010-0014",
+                                stats=new()
+                                {
+                                    attendance_performance=0,
+                                    attendance_reliability=50,
+                                    distance="8.22 Miles",
+                                    hiring_priority=32,
+                                    on_time_performance=0,
+                                    on_time_reliability=0,
+                                    performance_score=25,
+                                    reliability_score=33
+                                }
+                            }
+                        },
+                        new()
+                        {
+                            worker_response=new AvailableWorkerInfo()
+                            {
+                                available=true,
+                                created_at=DateTime.UtcNow.AddDays(-187),
+                                id=22417670,
+                                name="Parker Vance 100015-MAIN",
+                                phone_number="(555) 010-0015",
+                                stats=new()
+                                {
+                                    attendance_performance=0,
+                                    attendance_reliability=0,
+                                    distance="46.98 Miles",
+                                    hiring_priority=31,
+                                    on_time_performance=0,
+                                    on_time_reliability=0,
+                                    performance_score=50,
+                                    reliability_score=50
+                                }
+                            }
+                        },
+                        new()
+                        {
+                            worker_response=new AvailableWorkerInfo()
+                            {
+                                available=true,
+                                created_at=DateTime.UtcNow.AddDays(-134),
+                                id=26585515,
+                                name="Quinn Walsh 100016-MAIN",
+                                phone_number="(555) 010-0016",
+                                stats=new()
+                                {
+                                    attendance_performance=0,
+                                    attendance_reliability=0,
+                                    distance="1.83 Miles",
+                                    hiring_priority=30,
+                                    on_time_performance=53,
+                                    on_time_reliability=0,
+                                    performance_score=39,
+                                    reliability_score=35
+                                }
+                            }
+                        }
+                    }
+                };
+
+                DeserializedWebResponse<AvailableWorkerResponse> webResponse = new(deserializedResponse.DeserializedResponse);
+
+                // Every page request is built the same way and the skip argument is not used, so
+                // each call asks for the same first 100 with attendance_performance between 0 and
+                // 100.
+                webResponse = webResponse.IterateOverResponse(x => x.recommendations, skip => new GetWorkerRecommendationForShiftsRequest()
+                {
+                    shift_request_id = input?.AssignmentId,
+                    max_recommendations = 100,
+                    filter = new()
+                    {
+                        attendance_performance_range = new()
+                        {
+                            less_than = 100,
+                            greater_than = 0
+                        }
+                    }
+                }, (y) => api.GetWorkerRecommendationForShifts(loginResponse?.token, y))?.DeserializedWebResponse;
+
+                return SetResponse(webResponse, () => new GetWorkOrderQualifiedEmployeesResponse()
+                {
+                    WorkOrderResponse = new WorkOrderResponse()
+                    {
+
+                        QualifiedEmployeeList = webResponse?.DeserializedResponse?.recommendations?.Select(x => new QualifiedEmployee()
+                        {
+                            IsAvailable = x?.worker_response?.available == true ? "Y" : "N",
+                            EmployeeGrade = x?.worker_response?.stats?.hiring_priority.ToString(),
+                            VendorEmployeeId = x?.worker_response?.id.ToString()
+                        })?.ToList()
+                    }
+                }, caller, input.WorkOrderRef + "-" + input.CorpCode);
+            }, "GetQualifiedWorkers");
+        }
+
+        /// <summary>
+        /// Reads an admin user's details from the vendor. GetUserId(VendorAPIUserID) must give an
+        /// integer, or int.Parse throws before any call is made.
+        /// </summary>
+        public NorsaVex.Common.Models.CustomerContact.GetAPIUserInfoResponse GetAPIUserInfo(NorsaVex.Common.Models.CustomerContact.GetAPIUserInfoRequest input)
+        {
+            return APIMethodWrapper(input, () =>
+            {
+                var response = new NorsaVex.Common.Models.CustomerContact.GetAPIUserInfoResponse();
+                var request = new GetAdminUserInfoRequest()
+                {
+                    cur_user_id = int.Parse(GetUserId(input.VendorAPIUserID))
+                };
+
+                var webResponse = new DeserializedWebResponse<GetAdminUserInfoResponse>();
+                webResponse = api.GetAdminUserInfo(loginResponse?.token, request);
+
+
+                return SetResponse(webResponse, () => new NorsaVex.Common.Models.CustomerContact.GetAPIUserInfoResponse() { }, "", input.CustomerContactId);
+            }, "GetAPIUserInfo");
+        }
+
+        /// <summary>
+        /// The delete counts as successful when there is no error text, including the literal
+        /// "NULL" that stands in for an empty database value.
+        /// </summary>
+        private static bool DeletedSuccessfully(ReceiptHandleResponse y)
+        {
+            return string.IsNullOrWhiteSpace(y.ErrorDescription) || y.ErrorDescription == "NULL";
+        }
+        /// <summary>
+        /// Marks each message whose delete was tried as handled and stores its error text, null
+        /// when there was none. The result of each command is not checked, and true is always
+        /// returned.
+        /// </summary>
+        public GenericResponse<bool> UpdateSQSDeleteAction(GenericResponse<OdbcConnection> connection, DeleteSQSEventMessagesResponse response)
+        {
+
+            if (response?.ReceiptHandleResponseList != null && response.ReceiptHandleResponseList.Count > 0)
+            {
+                foreach (var item in response.ReceiptHandleResponseList)
+                {
+                    var sqlString = "";
+                    sqlString = "Update lfc_sqs_messages SET sqs_delete_action_performed = 'Y', sqs_delete_action_error = ? WHERE receipt_handle_id = ?";
+                    ExecuteCommand(connection, sqlString, [
+                        new KeyValuePair<OdbcType,object>(OdbcType.VarChar,item.ErrorDescription),
+                        new KeyValuePair<OdbcType,object>(OdbcType.VarChar,item.ReceiptHandle)
+                        ]);
+                }
+            }
+
+
+            return new GenericResponse<bool>(true);
+        }
+
+        /// <summary>
+        /// Stores received queue messages. Messages already stored get only their new receipt
+        /// handle, the rest are inserted. Returns the inserted and updated row counts, or the first
+        /// exception.
+        /// </summary>
+        private GenericResponse<InsertResult> WriteSQSMessagestoODBC(GenericResponse<OdbcConnection> connection, GetMessagesResponse response, string dsn, string corpCode, string locCode, string username, string password)
+        {
+
+            try
+            {
+                int updated = 0;
+                int inserted = 0;
+
+                var messageList = response?.MessageList;
+                // With no messages, it returns success with zero counts and skips the database.
+                if (messageList == null || messageList.Count == 0)
+                {
+                    return new GenericResponse<InsertResult>(new InsertResult(true, 0, 0));
+                }
+
+
+                var sqlString = "";
+                // The ID list is built as quoted literals, so it must stay escaped by
+                // GetMessageIds. An empty list would give "in ()", which is why the empty case
+                // returns above.
+                sqlString = "Select message_id from lfc_sqs_messages where message_id in (" + GetMessageIds(messageList) + ")";
+
+                var queryResponse = ExecuteSelect(connection, sqlString);
+                if (queryResponse.Exception != null)
+                {
+                    return new GenericResponse<InsertResult>(queryResponse.Exception, $"WriteSQSMessagestoODBC");
+                }
+                DataSet solutionDataSet = queryResponse.Response;
+
+                // Tables[0] is read without checking the count, so a select that returns no table
+                // throws and is reported as an exception.
+                if (solutionDataSet?.Tables != null && solutionDataSet.Tables[0].Rows != null)
+                {
+                    // Distinct keeps one update per ID. A null from a non-string column would make
+                    // the First lookup below throw.
+                    var duplicateRecordList = solutionDataSet.Tables[0].AsEnumerable().Select(x => x["message_id"] as string)?.Distinct();
+
+                    foreach (string duplicate in duplicateRecordList)
+                    {
+                        // A message received again gets a new receipt handle, and only the latest
+                        // handle can delete it, so the stored handle is replaced.
+                        sqlString = "Update lfc_sqs_messages SET receipt_handle_id = ? WHERE message_id = ?";
+                        var commandResult = ExecuteCommand(connection, sqlString, [
+                            new KeyValuePair<OdbcType,object>(OdbcType.VarChar,messageList.First(x => x.MessageID == duplicate).ReceiptHandle),
+                            new KeyValuePair<OdbcType,object>(OdbcType.VarChar,duplicate)
+                            ]);
+
+                        updated += commandResult.Response.Value;
+                    }
+
+                    // Stored messages are removed before inserting so none are duplicated.
+                    // duplicateRecordList is lazy and is re-evaluated for each message here.
+                    messageList = messageList.Where(x => !duplicateRecordList.Contains(x.MessageID))?.ToList();
+                }
+
+
+                foreach (var message in messageList)
+                {
+                    // Values are built one message at a time. They must match the 20 columns below
+                    // in number and order.
+                    var valueResponse = GetSQSValuesFromResponse(connection, new List<SQSMessage> { message }, dsn, corpCode, locCode, username, password);
+                    if (valueResponse.Exception != null)
+                    {
+                        // Rows already inserted or updated stay written when a later message
+                        // fails.
+                        return new GenericResponse<InsertResult>(valueResponse.Exception, $"WriteSQSMessagestoODBC");
+                    }
+
+                    var odbcValues = valueResponse.Response;
+
+                    sqlString = @"INSERT INTO lfc_sqs_messages (lfc_sqs_message_id,
+corp_code,
+loc_code,
+location_id,
+message_id,
+receipt_handle_id,
+vendor_customer_sync_id,
+vendor_office_sync_id,
+event_type_id,
+event_datetime,
+vendor_wo_position_sync_id,
+zalrero_wo_position_sync_id,
+vendor_employee_sync_id,
+shift_request_id,
+cancel_type_id,
+cancel_user_id,
+downloaded_datetime,
+sqs_delete_action_performed,
+sqs_delete_action_error,
+json_body)
+VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?) ";
+
+                    var queryResult = ExecuteCommand(connection, sqlString, odbcValues.ToArray());
+                    inserted += queryResult.Response.Value;
+                }
+
+
+                return new GenericResponse<InsertResult>(new InsertResult(true, inserted, updated));
+            }
+            catch (Exception ex)
+            {
+                return new GenericResponse<InsertResult>(ex, $"WriteSQSMessagestoODBC");
+            }
+        }
+
+        /// <summary>
+        /// Builds a SQL IN list such as 'a','b' and doubles embedded single quotes. Example: O'Neil
+        /// becomes 'O''Neil'. A null ID becomes ''.
+        /// </summary>
+        string GetMessageIds(List<SQSMessage> messageList)
+        {
+            if (messageList == null || messageList.Count == 0)
+            {
+                return string.Empty;
+            }
+            var asString = messageList.Select(x => $"'{x.MessageID?.Replace("'", "''")}'");
+            var joined = string.Join(",", asString);
+
+            return joined;
+
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using NorsaVex.Common.RotationEngine;
+using PelleRa.Models.Common;
+
+namespace PelleRa.Models.ChangeJobOrder
+{
+}

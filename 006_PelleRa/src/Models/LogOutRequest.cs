@@ -1,0 +1,18 @@
+using NorsaVex.Common.RotationEngine;
+using PelleRa.Models.Common;
+
+namespace PelleRa.Models
+{
+    /// <summary>
+    /// Logout sends no body fields; only the endpoint is used.
+    /// </summary>
+    public class LogOutRequest
+    {
+        public const string endpoint = "user_logout/";
+
+    }
+    public class LogOutResponse : BaseResponse
+    {
+
+    }
+}

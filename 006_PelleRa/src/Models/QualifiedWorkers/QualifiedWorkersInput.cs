@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace PelleRa.Models.QualifiedWorkers
+{
+	/// <summary>
+	/// Qualified-worker search criteria; TypeWCFReference is never serialized, so the numeric type
+	/// field is what goes on the wire and must be kept in step with it.
+	/// </summary>
+	public class QualifiedWorkersInput
+	{
+		#region ToJSON Variables
+		/// <remarks/>
+		[JsonIgnore]
+		public CreateJobOrderRequest.Type TypeWCFReference { get; set; }
+
+		/// <remarks/>
+		public int type { get; set; }
+
+		/// <remarks/>
+		public bool? shift_only { get; set; }
+
+		/// <remarks/>
+		public string end_date { get; set; }
+
+		/// <remarks/>
+		public IList<DayOfWeek> day_list { get; set; }
+
+		/// <remarks/>
+		public int? enterprise_id { get; set; }
+
+		/// <remarks/>
+		public string ext_customer_id { get; set; }
+
+		/// <remarks/>
+		public bool? bundled { get; set; }
+
+		/// <remarks/>
+		public IList<int> provider_list { get; set; }
+
+		/// <remarks/>
+		public decimal? to_latitude { get; set; }
+
+		/// <remarks/>
+		public decimal? to_longitude { get; set; }
+
+		/// <remarks/>
+		public string to_address_line_1 { get; set; }
+
+		/// <remarks/>
+		public string to_address_line_2 { get; set; }
+
+		/// <remarks/>
+		public string to_city { get; set; }
+
+		/// <remarks/>
+		public string to_state { get; set; }
+
+		/// <remarks/>
+		public string to_zip_code { get; set; }
+
+		/// <remarks/>
+		public string to_country { get; set; }
+
+		/// <remarks/>
+		public ServiceRequestJobOrderRealm attrib_list { get; set; }
+		#endregion
+	}
+}
