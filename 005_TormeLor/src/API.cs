@@ -5,6 +5,8 @@ using System.Text;
 using RestAPI;
 using RestAPI.Models;
 using TormeLor.Models.ReviewTrackersAPI;
+using Request = TormeLor.Models.ReviewTrackersAPI.Request;
+using Response = TormeLor.Models.ReviewTrackersAPI.Response;
 
 namespace TormeLor
 {

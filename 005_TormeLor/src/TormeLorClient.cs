@@ -428,7 +428,7 @@ namespace TormeLor
                 stringList = null;
                 if (!string.IsNullOrWhiteSpace(delimiter))
                 {
-                    stringList = GetListFromCommaDeliminatedValue(value, delimiter);
+                    stringList = CommonFunctions.GetListFromCommaDeliminatedValue(value, delimiter);
                     modelProperty.SetValue(modelRequest, stringList, null);
                 }
                 else

@@ -2,6 +2,7 @@ using NorsaVex.Common.Interfaces;
 using NorsaVex.Common.Models.Common;
 using NorsaVex.Common.Models.Customer;
 using NorsaVex.Common.Models.CustomerContact;
+using SyncCustomerContactRequest = NorsaVex.Common.Models.CustomerContact.SyncCustomerContactRequest;
 using NorsaVex.Common.Models.SyncEmployee;
 using Newtonsoft.Json;
 using RestAPI.Utility;

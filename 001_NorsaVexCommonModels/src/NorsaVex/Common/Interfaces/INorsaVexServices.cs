@@ -1,5 +1,6 @@
 using NorsaVex.Common.Models.SyncEmployee;
 using NorsaVex.Common.Models.CustomerContact;
+using SyncCustomerContactRequest = NorsaVex.Common.Models.CustomerContact.SyncCustomerContactRequest;
 using NorsaVex.Common.Models.Employee;
 using NorsaVex.Common.Models.Customer;
 using NorsaVex.Common.Models.WorkOrder;
