@@ -1,6 +1,5 @@
 namespace PelleRa
 {
-    using Common;
     using Models;
     using RestAPI;
     using RestAPI.Models;

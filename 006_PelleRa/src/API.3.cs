@@ -3,7 +3,6 @@ using RestAPI.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PelleRa.Extensions;
 using PelleRa.Models;
 
 namespace PelleRa
@@ -14,7 +13,7 @@ namespace PelleRa
         /// Builds a check-out request from the input's profile attributes and submits it; returns
         /// an error response without calling the service when required attributes are unmapped.
         /// </summary>
-        public DeserializedWebResponse<Models.GetSessions.CheckOutResponse> CheckOutMapped(string token, GetAttributeListResponse attributeList, CheckOut.CheckOutInput input)
+        public DeserializedWebResponse<Models.GetSessions.CheckOutResponse> CheckOutMapped(string token, GetAttributeListResponse attributeList, Models.CheckOut.CheckOutInput input)
         {
             var request =     new Models.GetSessions.CheckOutRequest();
             string notMapped = CheckMappedAttributes(typeof(Models.WorkerReviewofRequesterRealm), GetAttributeListRequest.Realm.workflow_49, attributeList);

@@ -4,10 +4,8 @@ using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
 using Newtonsoft.Json;
-using RestAPI.Enums;
 using RestAPI.Models;
 using PelleRa.Models;
-using NorsaVex.Common.Utils;
 
 namespace PelleRa
 {

@@ -28,7 +28,6 @@ namespace PelleRa
         /// These lists are static, so every API instance shares them and a change made through one
         /// is seen by all.
         /// </summary>
-        public static List<string> NorsaVexAttributesMissing { get; set; }
         public static List<string> pelleRaAttributesMissing { get; set; }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace PelleRa
     {
         #region "UpdateWorkOrder"
 
-        public NorsaVex.Common.Models.WorkOrder.UpdateWorkOrderResponse UpdateWorkOrder(NorsaVex.Common.Models.WorkOrder.UpdateWorkOrderRequest input, bool overrideGetShiftsTimePay, bool isInterest = false)
+        public NorsaVex.Common.Models.WorkOrder.UpdateWorkOrderResponse UpdateWorkOrder(NorsaVex.Common.Models.WorkOrder.UpdateWorkOrderRequest input, bool isInterest = false, bool overrideGetShiftsTimePay = false) => APIMethodWrapper(input, () =>
         {
             //fire API calls
             var tasks = new List<Task<DeserializedWebResponseResult<ChangeJobOrderResponse>>>();
@@ -274,10 +274,10 @@ namespace PelleRa
             }
             return response;
         #endregion
-        }
+        }, "UpdateWorkOrder");
 
         #region "EmployeeCheckInOutByStaff"
-        public NorsaVex.Common.Models.WorkOrder.EmployeeCheckInOutByStaffResponse EmployeeCheckInOutByStaff(NorsaVex.Common.Models.WorkOrder.EmployeeCheckInOutByStaffRequest input)
+        public NorsaVex.Common.Models.WorkOrder.EmployeeCheckInOutByStaffResponse EmployeeCheckInOutByStaff(NorsaVex.Common.Models.WorkOrder.EmployeeCheckInOutByStaffRequest input) => APIMethodWrapper(input, () =>
         {
             var utcShiftDates = GetUTCStartEndDate(input?.ShiftExpectedStartDate, input?.ShiftExpectedStartTime, input?.ShiftExpectedDuration);
 
@@ -363,7 +363,7 @@ namespace PelleRa
                                                                             
             // Any ActionInd other than "I" or "O" reaches this line with a null response.
             return this.SetResponse<Common.EmployeeCheckInOutByStaffResponse, PelleRa.Models.GetSessions.CheckInResponse>(checkInDeserializedResponse, () => new Common.EmployeeCheckInOutByStaffResponse { RequestID = $"{requestID}" }, "EmployeeCheckInOutByStaff", requestID);
-        }
+        }, "EmployeeCheckInOutByStaff");
         #endregion
     }
 }

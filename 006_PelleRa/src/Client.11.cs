@@ -1,55 +1,29 @@
 using NorsaVex.Common;
-using NorsaVex.Common.Enumerations;
-using NorsaVex.Common.Models.BillingRate;
 using NorsaVex.Common.Models.Common;
-using NorsaVex.Common.Models.Employees;
 using NorsaVex.Common.Models.WorkOrder;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using RestAPI;
-using A = PelleRa.Models.CreateShift.CreateShiftRequest.ShiftPosition;
-using PelleRa.Models.CreateShift;
 using NorsaVex.Common.Interfaces;
 using Newtonsoft.Json;
-using AWS;
-using PelleRa.Models.GetEmployees;
-using NorsaVex.Common.Models.Login;
-using PelleRa.Models.Credentials;
-using PelleRa.Models.DeactivateEmployee;
-using PelleRa.Models.GetClients;
 
 using GetJobOrderTimePayRequest = PelleRa.Models.GetJobOrderTimePay.GetJobOrderTimePayRequest;
 using GetJobOrderTimePayResponse = PelleRa.Models.GetJobOrderTimePay.GetJobOrderTimePayResponse;
 using GetJobOrderTimePayCustomData = PelleRa.Models.GetJobOrderTimePay.GetJobOrderTimePayCustomData;
 
-using GetJobOrderPaymentTypesRequest = PelleRa.Models.GetJobOrderPaymentTypes.GetJobOrderPaymentTypesRequest;
-using GetJobOrderPaymentTypesResponse = PelleRa.Models.GetJobOrderPaymentTypes.GetJobOrderPaymentTypesResponse;
-using PelleRa.Models.GetJobOrderPaymentTypes;
 
-using GetJobOrdersRequest = PelleRa.Models.GetJobOrders.GetJobOrdersRequest;
-using GetJobOrdersResponse = PelleRa.Models.GetJobOrders.GetJobOrdersResponse;
-using PelleRa.Models.GetJobOrders;
 
-using GetJobOrderButtonsRequest = PelleRa.Models.GetJobOrderButtons.GetJobOrderButtonsRequest;
-using GetJobOrderButtonsResponse = PelleRa.Models.GetJobOrderButtons.GetJobOrderButtonsResponse;
 using RestAPI.Models;
-using PelleRa.Models.GetScheduleJobOrders;
 using TimeZoneConverter;
-using NorsaVex.Common.Models.Response;
-using PelleRa.Models.UpdateShift;
-using PelleRa.Models.GetShiftsReportConfig;
-using PelleRa.Models.BatchGetJobsID;
-using PelleRa.Models.BatchGetJobs;
 using PelleRa.Models.GetSessions;
-using PelleRa.Models.BatchGetShifts;
 
 namespace PelleRa
 {
     public partial class Client : INorsaVexServices
     {
-        public GetWoEmployeeShiftHoursWorkedResponse GetWoEmployeeShiftHoursWorked(GetWoEmployeeShiftHoursWorkedRequest input)
+        public GetWoEmployeeShiftHoursWorkedResponse GetWoEmployeeShiftHoursWorked(GetWoEmployeeShiftHoursWorkedRequest input) => APIMethodWrapper(input, () =>
         {
             var requestList = new List<GetWoEmployeeShiftHoursWorkedResponse.Request>();
             var sessionsResponse2 = new DeserializedWebResponse<GetJobOrderTimePayResponse>();
@@ -346,6 +320,6 @@ namespace PelleRa
                     RequestList = requestList ?? new List<GetWoEmployeeShiftHoursWorkedResponse.Request>()
                 };
             }, nameof(GetWoEmployeeShiftHoursWorked), string.Join(",", input.VendorEmployeeId));
-        }
+        }, "GetWoEmployeeShiftHoursWorked");
     }
 }

@@ -1,11 +1,6 @@
-using NorsaVex.Common.Constants;
 using NorsaVex.Common.Interfaces;
 using NorsaVex.Common.Models.Common;
-using NorsaVex.Common.Models.Credential;
-using NorsaVex.Common.Models.MTM;
-using NorsaVex.Common.Models.Status;
 using NorsaVex.Common.Models.WorkOrder;
-using NorsaVex.Common.Utils;
 using Newtonsoft.Json;
 using RestAPI.Models;
 using System;
@@ -14,53 +9,17 @@ using System.Data;
 using System.Linq;
 using PelleRa.Models.GetSessions;
 using PelleRa.Models.GetJobOrderTimePay;
-using PelleRa.Models.UpdateSession;
-using PelleRa.Models.GetDispatchInfo;
-using PelleRa.Models.GetWorkerData;
-using PelleRa.Models.CancelSession;
 using Newtonsoft.Json.Linq;
 
 namespace PelleRa
 {
     public partial class Client : INorsaVexServices
     {
+        private readonly log4net.ILog log = log4net.LogManager.GetLogger(typeof(Client));
+
         #region Work Order
 
-        public GetWoEmployeeShiftHoursWorkedResponse GetWoEmployeeShiftHoursWorked(GetWoEmployeeShiftHoursWorkedRequest input)
-        {
-            // requestList is never filled in this method, so callers always receive an empty list;
-            // the sessions response is fetched and logged on failure only.
-            List<GetWoEmployeeShiftHoursWorkedResponse.Request> requestList = null;
-            DeserializedWebResponse<GetSessionsResponse> getSessionsWebResponse = new DeserializedWebResponse<GetSessionsResponse>();
-            try
-            {
-                // Enum.Parse throws for an unknown DateFormat name; the catch below logs it and
-                // the method still returns an empty list.
-                DateFormat dateFormat = (DateFormat)Enum.Parse(typeof(DateFormat), input.DateFormat);
-                GetSessionsRequest geSessionsRequest = new GetSessionsRequest
-                {
-                    start_date = DateHelper.GetFormattedDate(dateFormat, input.StartDate),
-                    end_date = DateHelper.GetFormattedDate(dateFormat, input.EndDate),
-                    supplier_uid = ParseInt(input.VendorWoPositionId)
-                };
-
-                // The token is null if no login response is held; the call is still made with it.
-                getSessionsWebResponse = this.api.GetSessions(loginResponse?.token, geSessionsRequest);
-            }
-            catch (Exception ex)
-            {
-                this.log.Error(ex.ToString());
-            }
-
-            var response = new GetWoEmployeeShiftHoursWorkedResponse()
-            {
-                RequestList = requestList ?? new List<GetWoEmployeeShiftHoursWorkedResponse.Request>()
-            };
-
-            return response;
-        }
-
-        public GetWoEmployeeShiftDetailsbyRequestIdResponse GetWoEmployeeShiftDetailsbyRequestId(GetWoEmployeeShiftDetailsbyRequestIdRequest input)
+        public GetWoEmployeeShiftDetailsbyRequestIdResponse GetWoEmployeeShiftDetailsbyRequestId(GetWoEmployeeShiftDetailsbyRequestIdRequest input) => APIMethodWrapper(input, () =>
         {
             var requestList = new List<GetWoEmployeeShiftDetailsbyRequestIdResponse.Request>();
             DeserializedWebResponse<GetJobOrderTimePayResponse> jobOrderTimePayWebResponse = new DeserializedWebResponse<GetJobOrderTimePayResponse>();
@@ -193,71 +152,11 @@ namespace PelleRa
                 {
                     RequestList = requestList ?? new List<GetWoEmployeeShiftDetailsbyRequestIdResponse.Request>()
                 }, "GetWoEmployeeShiftDetailsbyRequestId", string.Join(",", input.ShiftRequestId));
-        }
-
-        public GetWoEmployeeShiftDetailsResponse GetWoEmployeeShiftDetails(GetWoEmployeeShiftDetailsRequest input)
-        {
-            // As with the hours-worked method, the fetched sessions are not mapped and the
-            // returned list is always empty.
-            var requestList = new List<GetWoEmployeeShiftDetailsResponse.Request>(); ;
-            try
-            {
-                DateFormat dateFormat = (DateFormat)Enum.Parse(typeof(DateFormat), input.DateFormat);
-                var geSessionsRequest = new GetSessionsRequest
-                {
-                    start_date = DateHelper.GetFormattedDate(dateFormat, input.StartDate),
-                    end_date = DateHelper.GetFormattedDate(dateFormat, input.EndDate),
-                    supplier_uid = ParseInt(input.VendorWoPositionId)
-                };
-                var getSessionsResponse = this.api.GetSessions(loginResponse?.token, geSessionsRequest);
-            }
-            catch (Exception ex)
-            {
-                this.log.Error(ex.ToString());
-            }
-
-            var response = new GetWoEmployeeShiftDetailsResponse()
-            {
-                RequestList = requestList ?? new List<GetWoEmployeeShiftDetailsResponse.Request>()
-            };
-
-            return response;
-        }
+        }, "GetWoEmployeeShiftDetailsbyRequestId");
 
         #endregion
 
         #region Non Interface Functions
-
-        /// <summary>
-        /// Returns the date part of the repeat date, or the raw date text when it cannot be
-        /// formatted, including null when data or its date is null.
-        /// </summary>
-        private string GetRepeatWoDate(GetJobOrderTimePayCustomData data)
-        {
-            var dateVal = DateHelper.GetFormattedDate(DateFormat.YYYYhMMDDh, data?.date);
-            if (string.IsNullOrWhiteSpace(dateVal))
-            {
-                return data?.date;
-            }
-
-            // Cuts at the first space; the formatted value is expected to contain one.
-            return dateVal.Substring(0, dateVal.IndexOf(' '));
-        }
-
-        /// <summary>
-        /// Works from the date field rather than time, falling back to the raw time text only when
-        /// the date cannot be formatted.
-        /// </summary>
-        private string GetRepeatWoTime(GetJobOrderTimePayCustomData data)
-        {
-            var timeVal = DateHelper.GetFormattedDate(DateFormat.YYYYhMMDDh, data?.date);
-            if (string.IsNullOrWhiteSpace(timeVal))
-            {
-                return data?.time;
-            }
-
-            return timeVal.Substring(0, timeVal.IndexOf(' '));
-        }
 
         #endregion
     }

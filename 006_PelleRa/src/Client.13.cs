@@ -2,34 +2,24 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NorsaVex.Common.Interfaces;
-using NorsaVex.Common.Models.Client;
 using NorsaVex.Common.Models.Common;
 using NorsaVex.Common.Models.WorkOrder;
 using PelleRa.Models;
 using RestAPI.Models;
 using RestAPI;
-using NorsaVex.Common.Models.Platform;
-using PelleRa.Models.GetDocumentMetadata;
 using PelleRa.Models.GetJobOrderTimePay;
-using PelleRa.Models.ChangeSessionStatus;
-using PelleRa.Models.GetSessionBreaks;
 using System.Reflection.Emit;
 using PelleRa.Models.GetSessions;
-using PelleRa.Models.CreateEvent;
-using PelleRa.Models.AddEmployees;
 using Newtonsoft.Json;
 using System.Data.SqlClient;
 using System.Data;
-using PelleRa.Models.GetClientData;
-using PelleRa.Models.GetEmployeeById;
-using PelleRa.Models.GetWorkOrder;
 using TimeZoneConverter;
 
 namespace PelleRa
 {
     public partial class Client : INorsaVexServices
     {
-        public NorsaVex.Common.Models.WorkOrder.GetWoEmployeeShiftDetailsResponse GetWoEmployeeShiftDetails(NorsaVex.Common.Models.WorkOrder.GetWoEmployeeShiftDetailsRequest input)
+        public NorsaVex.Common.Models.WorkOrder.GetWoEmployeeShiftDetailsResponse GetWoEmployeeShiftDetails(NorsaVex.Common.Models.WorkOrder.GetWoEmployeeShiftDetailsRequest input) => APIMethodWrapper(input, () =>
         {
             List<GetWoEmployeeShiftDetailsResponse.Request> requestList = new List<GetWoEmployeeShiftDetailsResponse.Request>();
             DeserializedWebResponse<PelleRa.Models.GetJobOrderTimePay.GetJobOrderTimePayResponse> apiResponse = new DeserializedWebResponse<PelleRa.Models.GetJobOrderTimePay.GetJobOrderTimePayResponse>();
@@ -293,6 +283,6 @@ namespace PelleRa
             {
                 RequestList = requestList ?? new List<GetWoEmployeeShiftDetailsResponse.Request>()
             };
-        }
+        }, "GetWoEmployeeShiftDetails");
     }
 }

@@ -2,129 +2,26 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using NorsaVex.Common.Enums;
 using NorsaVex.Common.Interfaces;
-using NorsaVex.Common.Models.Attribute;
 using NorsaVex.Common.Models.Common;
 using NorsaVex.Common.Models.Customer;
-using NorsaVex.Common.Models.Customer.WorkSchedule;
 using NorsaVex.Common.Models.CustomerContact;
-using NorsaVex.Common.Models.CustomerContact.CustomerBankAccount;
-using NorsaVex.Common.Models.CustomerContact.WorkSchedule;
+using SyncCustomerContactRequest = NorsaVex.Common.Models.CustomerContact.SyncCustomerContactRequest;
 using NorsaVex.Common.Models.Employee;
-using NorsaVex.Common.Models.Employee.CheckInCheckOut;
-using NorsaVex.Common.Models.Employee.WorkHistory;
-using NorsaVex.Common.Models.Employee.WorkSchedule;
-using NorsaVex.Common.Models.Position;
 using NorsaVex.Common.Models.SyncEmployee;
 using NorsaVex.Common.Models.WorkOrder;
 using RestAPI.Models;
-using PelleRa.Configs;
-using PelleRa.Enums;
-using PelleRa.Infrastructure;
 using PelleRa.Models;
-using PelleRa.Models.AddSession;
 using PelleRa.Models.ChangeJobAssignment;
 using PelleRa.Models.CreateEnterprise;
-using PelleRa.Models.GetCustomer;
-using PelleRa.Models.GetEmployeeCredentials;
-using PelleRa.Models.GetEmployeeWorkHistory;
-using PelleRa.Models.GetEmployeeWorkSchedule;
-using PelleRa.Models.GetEnterprise;
-using PelleRa.Models.GetEnterpriseJobOrders;
-using PelleRa.Models.GetExport;
-using PelleRa.Models.GetJobOrderCheckInStatus;
-using PelleRa.Models.GetJobOrderStatusLF;
 using PelleRa.Models.GetJobOrderTimePay;
-using PelleRa.Models.GetJobOrderWorkers;
-using PelleRa.Models.GetMarket;
-using PelleRa.Models.GetPositions;
-using PelleRa.Models.GetSchedule;
 using PelleRa.Models.GetSessions;
-using PelleRa.Models.GetShifts;
-using PelleRa.Models.GetShiftsTimesheet;
-using PelleRa.Models.GetSpecialty;
-using PelleRa.Models.ReassignWorker;
-using PelleRa.Models.UpdateEnterprise;
 using PelleRa.Models.VerifyShifts;
-using EmployeeWorkSchedule = NorsaVex.Common.Models.CustomerContact.WorkSchedule.EmployeeWorkSchedule;
 
 namespace PelleRa
 {
     public partial class Client : INorsaVexServices
     {
-        /// <summary>
-        /// Holds the state for matching session requests against one vendor work-order position ID.
-        /// The ol member of the parent supplies the job ID and job instance parsed from that ID.
-        /// </summary>
-        private sealed class SessionMatch
-        {
-            public string vendorWoPositionId;
-            public Client.av parent;
-
-            public SessionMatch()
-            {
-            }
-
-            /// <summary>
-            /// A session matches only if both its job_id and its job_instance equal the values
-            /// taken from vendorWoPositionId.
-            /// </summary>
-            internal bool IsSameJobInstance(
-              PelleRa.Models.GetSessions.GetSessionsResponse.Request x)
-            {
-                int? jobId1 = x.job_id;
-                int? nullable1 = this.parent.ol.GetJobID(this.vendorWoPositionId);
-                // This is lifted nullable equality. Two nulls count as equal, and a null never
-                // equals a value. So a request with no job_id matches only when GetJobID also
-                // yields null.
-                if (jobId1.GetValueOrDefault() == nullable1.GetValueOrDefault() & jobId1.HasValue == nullable1.HasValue)
-                {
-                    int? jobInstance1 = x.job_instance;
-                    int? nullable2 = this.parent.ol.GetJobInstance(this.vendorWoPositionId);
-                    return jobInstance1.GetValueOrDefault() == nullable2.GetValueOrDefault() & jobInstance1.HasValue == nullable2.HasValue;
-                }
-                return false;
-            }
-
-            /// <summary>
-            /// This has the same body and rules as IsSameJobInstance, so both predicates always
-            /// agree for the same request.
-            /// </summary>
-            internal bool IsSameJobInstanceFilter(
-              PelleRa.Models.GetSessions.GetSessionsResponse.Request x)
-            {
-                int? jobId1 = x.job_id;
-                int? nullable1 = this.parent.ol.GetJobID(this.vendorWoPositionId);
-                if (jobId1.GetValueOrDefault() == nullable1.GetValueOrDefault() & jobId1.HasValue == nullable1.HasValue)
-                {
-                    int? jobInstance1 = x.job_instance;
-                    int? nullable2 = this.parent.ol.GetJobInstance(this.vendorWoPositionId);
-                    return jobInstance1.GetValueOrDefault() == nullable2.GetValueOrDefault() & jobInstance1.HasValue == nullable2.HasValue;
-                }
-                return false;
-            }
-        }
-
-        /// <summary>
-        /// Binds one time-pay request so each of its breaks can be adjusted against that request's
-        /// checkin_datetime.
-        /// </summary>
-        private sealed class MealBreakAdjustment
-        {
-            public PelleRa.Models.GetJobOrderTimePay.GetJobOrderTimePayResponse.Request request;
-            public Client.av parent;
-
-            public MealBreakAdjustment()
-            {
-            }
-
-            internal string GetAdjustedBreakTime(
-              PelleRa.Models.GetJobOrderTimePay.GetJobOrderTimePayResponse.Request.Break x)
-            {
-                return this.parent.ol.GetAdjustedMealBreakTime(this.request.checkin_datetime, x);
-            }
-        }
 
         /// <summary>
         /// Verifies one worker's shift hours. It finds the shift's session by the UTC shift window
@@ -643,15 +540,5 @@ namespace PelleRa
             }
         }
 
-        private sealed partial class bw
-        {
-            public Client qr;
-            public SyncCustomerContactRequest input;
-            public string caller;
-
-            public bw()
-            {
-            }
-        }
     }
 }

@@ -1,19 +1,13 @@
-using NorsaVex.Common.Enums;
 using NorsaVex.Common.Interfaces;
 using NorsaVex.Common.Models;
 using NorsaVex.Common.Models.Common;
-using NorsaVex.Common.Models.Configuration;
 using NorsaVex.Common.Models.Employee;
-using NorsaVex.Common.Models.Job;
-using NorsaVex.Common.Models.Location;
-using NorsaVex.Common.Models.Placement;
 using RestAPI;
 using RestAPI.Models;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using PelleRa.Models;
-using ACNC = NorsaVex.Common.Enums;
 
 namespace PelleRa
 {
@@ -24,7 +18,7 @@ namespace PelleRa
         /// returns the first match. A failed or unsuccessful last page gives "F"; no match gives
         /// "S" with null details.
         /// </summary>
-        public GetEmployeeDetailsResponse GetEmployeeDetails(GetEmployeeDetailsRequest input)
+        public GetEmployeeDetailsResponse GetEmployeeDetails(GetEmployeeDetailsRequest input) => APIMethodWrapper(input, () =>
         {
             GetEmployeeDetailsResponse getEmployeeDetailsResponse = new GetEmployeeDetailsResponse();
             WorkerRegistrationRealm workerRegistrationRealm = new WorkerRegistrationRealm();
@@ -132,6 +126,6 @@ namespace PelleRa
                     EmployeeDetails = null // no employee found for input criteria
                 };
             }
-        }
+        }, "GetEmployeeDetails");
     }
 }

@@ -7,23 +7,11 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using NorsaVex.Common.Models.SyncEmployee;
 using System.Data;
-using NorsaVex.Common.Models.Profile;
 using RestAPI.Models;
-using NorsaVex.Common.Models.WorkerStatus;
 using PelleRa.Models;
 using RestAPI;
-using NorsaVex.Common.Models.WorkOrders;
 using System.Data.SqlClient;
-using NorsaVex.Common.Models.CloseWorkOrder;
 using System.Net.Mail;
-using NorsaVex.Common.Models.SetProviderStore;
-using NorsaVex.Common.Models.AddPlacements;
-using NorsaVex.Common.Models.CheckWorkerStatus;
-using NorsaVex.Common.Models.GetPickups;
-using NorsaVex.Common.Models.DownloadPayroll;
-using PelleRa.Models.CloseVirtualJobOrder;
-using PelleRa.Models.CloseVirtualTask;
-using NorsaVex.Common.Models.CloseProTimeSheet;
 
 namespace PelleRa
 {

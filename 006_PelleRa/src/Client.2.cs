@@ -4,11 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PelleRa.Models.CancelJobOrder;
-using PelleRa.Models.CreateJobOrder;
 using PelleRa.Models.GetJobOrderAssignments;
-using PelleRa.Models.GetJobOrderStatus;
-using PelleRa.Models.GetJobOrderTemplates;
-using PelleRa.Models.UpdateJobOrder;
 using PelleRa.Models.UpdateJobOrderPickList;
 using TZConvert = TimeZoneConverter.TZConvert;
 
@@ -16,19 +12,6 @@ namespace PelleRa
 {
     public partial class Client : NorsaVex.Common.Interfaces.INorsaVexServices
     {
-        public GetWorkOrderQualifiedEmployeesResponse GetWorkOrderQualifiedEmployees(GetWorkOrderQualifiedEmployeesRequest input)
-        {
-            var qualifiedWorkers = GetQualifiedWorkers(input, "GetWorkOrderQualifiedEmployees");
-
-            return new GetWorkOrderQualifiedEmployeesResponse
-            {
-                ConfigSettings = qualifiedWorkers?.ConfigSettings ?? "",
-                ErrorDescription = qualifiedWorkers?.ErrorDescription ?? "",
-                ResponseCode = qualifiedWorkers?.ResponseCode ?? "",
-                WorkOrderQualifiedEmployeesResponse = qualifiedWorkers?.WorkOrderQualifiedEmployeesResponse ?? new List<WorkOrderQualifiedEmployeesResponse>(),
-                Vendor = qualifiedWorkers?.Vendor ?? "",
-            };
-        }
 
         /// <summary>
         /// Creates WorkOrder.
@@ -37,64 +20,7 @@ namespace PelleRa
         /// <returns></returns>
         public CreateWorkOrderResponse CreateWorkOrder(CreateWorkOrderRequest input, bool isInterest = false)
         {
-            return APIMethodWrapper(input, () =>
-            {
-                // Maps each position to the job type of its first assigned employee row. Positions
-                // with no assigned row are left out, so the lookup of the first position below
-                // throws if that position has no assigned row.
-                var jobPositions = new Dictionary<string, string>();
-
-                if (input.CreateWorkOrderEmployeeRequest != null && input.CreateWorkOrderEmployeeRequest.Count > 0)
-                {
-                    foreach (var pid in input.WorkOrderPosition)
-                    {
-                        var jobPosition = input.CreateWorkOrderEmployeeRequest.FirstOrDefault(x => x.WoPositionId == pid && x.Assigned == "Y");
-
-                        if (jobPosition != null)
-                        {
-
-                            jobPositions.Add(pid, jobPosition.JobTypeID);
-                        }
-                    }
-                }
-
-                if (input.CreateWorkOrderEmployeeRequest == null)
-                {
-                    // With no employee rows at all, one default assigned row is added so the shift
-                    // start below can be read. jobPositions was filled before this point, so it
-                    // stays empty in that case.
-                    input.CreateWorkOrderEmployeeRequest = new List<CreateWorkOrderEmployeeRequest> { new CreateWorkOrderEmployeeRequest { JobTypeID = "9", WoPositionId = input.WorkOrderPosition[0], JobRate = "15.0", Assigned = "Y", EmployeePayRate = "0", ShiftID = "1", ShiftName = "SH1", ShiftStart = "08:00", ShiftEnd = "17:00" } };
-                }
-
-                var userInputs = new Job()
-                {
-                    job_name = input.JobName,
-                    job_description = input.JobName,
-                    job_code = Convert.ToInt32(jobPositions[input.WorkOrderPosition[0]]),
-                    job_address =
-                        $"{input.JobAddress1} {input.JobAddress2} {input.JobCity} {input.JobState} {input.JobPostalCode}",
-                    job_zip = Convert.ToInt32(input.JobPostalCode),
-                    job_start_date = ConvertTimeZonetoUTC(input.StartWorkDate + " " + input.CreateWorkOrderEmployeeRequest[0].ShiftStart),
-                    job_instances = new List<Instance>()
-                };
-
-                DeserializedWebResponse<CreateJobOrderResponse> apiResponse = api.CreateJobOrder(loginResponse?.token, userInputs);
-
-                var errorResponse = GetErrorsFromWebResponse(apiResponse, "CreateWorkOrder");
-
-                // On any error text the caller gets an empty response; the error itself is kept
-                // only by GetErrorsFromWebResponse.
-                if (errorResponse != null && !string.IsNullOrWhiteSpace(errorResponse))
-                {
-                    return new CreateWorkOrderResponse
-                    {
-                    };
-                }
-
-                var response = APIResponse(input, apiResponse);
-                
-                return response;
-            }, "CreateWorkOrder");
+            return CreateWorkOrderInternal(input, isInterest);
         }
 
         private static string GetJobNotes(List<string> safetyEquipments, string workOrderNotes, int index)
@@ -254,159 +180,6 @@ namespace PelleRa
         public CreateWorkOrderResponse CreatePastInterestWorkOrder(CreateWorkOrderRequest input)
         {
             return this.CreatePastWorkOrder(input, true);
-        }
-
-        /// <summary>
-        /// Update WorkOrder.
-        /// </summary>
-        /// <param name="input"></param>
-        /// <returns></returns>
-        public UpdateWorkOrderResponse UpdateWorkOrder(UpdateWorkOrderRequest input, bool isInterest = false, bool overrideGetShiftsTimePay = false)
-        {
-            return APIMethodWrapper(input, () =>
-            {
-                // The position ID can carry a "#" suffix; only the part before the first "#" is
-                // used as the job ID.
-                var olderValues = OlderValues(input.VendorWoPositionId.Split(new char[] { '#' })[0]);
-                DeserializedWebResponse<UpdateJobOrderResponse> apiResponse;
-
-                var primaryID = GetPrimaryID(input.VendorWoPositionId).Split(new char[] { '#' })[0];
-                var vendorWoPositionId = ParseInt(primaryID);
-                var vendorEmployeeId = ParseInt(GetSecondaryID(input.VendorEmployeeId));
-                var workerIsAirtinerant = IsWorkerAirtinerant(vendorEmployeeId);
-
-                using (var dbContext = new OrderEmployeeViewDataContext())
-                {
-                    var dbItem = dbContext.OrderEmployeeViews.AsNoTracking().FirstOrDefault(item => item.vendorWoPositionId == vendorWoPositionId);
-                    // A position whose stored order status is "Cancel" is refused before any call
-                    // is made to the service.
-                    if (dbItem != null)
-                    {
-                        if (dbItem.orderstatus == "Cancel")
-                        {
-                            var response1 = new UpdateWorkOrderResponse();
-                            response1.ErrorDescription = "The job you are requesting is cancelled. Please, create a new job to request an employee and try again.";
-                            response1.ResponseCode = "F";
-                            return response1;
-                        }
-                    }
-                }
-                // An ID that did not parse gives 0, and no call is made for it.
-                if (vendorWoPositionId == 0)
-                {
-                    var response2 = new UpdateWorkOrderResponse();
-                    response2.ErrorDescription = "Request does not match any Ordewrs";
-                    response2.ResponseCode = "F";
-                    return response2;
-                }
-
-                // Order status "3", employee status "11" or "17", or a worker already cancelled
-                // all lead to cancelling the job order instead of updating it.
-                if (input.WorkOrderStatus == "3" || input.EmployeeStatus == "11" || input.EmployeeStatus == "17" || IsWorkerCancelled(vendorEmployeeId, vendorWoPositionId))
-                {
-                    //cancel shifts
-                    DeserializedWebResponse<CancelJobOrderResponse> cancelResponse;
-
-                    cancelResponse = api.CancelJobOrder(loginResponse?.token, new CancelJobOrderRequest
-                    {
-                        job_id = vendorWoPositionId,
-                        cancel_date = !string.IsNullOrWhiteSpace(input.CancelDate) ? ConvertTimeZonetoUTC(Convert.ToDateTime(input.CancelDate)) : null,
-                    });
-
-                    var resp = SetResponse(cancelResponse, () => new UpdateWorkOrderResponse
-                    {
-                        ScheduleId = (cancelResponse.DeserializedResponse.jobs ?? new List<CancelJobOrderResponse.Job>()).Select(x => x.job_id.ToString() + "#" + ((cancelResponse.DeserializedResponse.job_instances ?? new List<CancelJobOrderResponse.JobInstance>()).FirstOrDefault(j => j.job_id == x.job_id)?.job_instance.ToString() ?? "0")).ToList(),
-                    }, "UpdateWorkOrder", input.EmployeeStatus, input.VendorWoPositionId);
-                    return resp;
-                }
-
-                // Each equipment entry is read as an optional leading quantity followed by a name,
-                // e.g. "2 Hard hat" gives the name "Hard hat". Only the name is sent; the quantity
-                // is parsed and then dropped.
-                var requestedEquipments = (olderValues.requestedEquipments ?? new List<string>()).Select(x =>
-                {
-                    try
-                    {
-                        string name, qty;
-
-                        if (x.Contains(" "))
-                        {
-                            var xSplitted = x.Split(' ');
-                            qty = xSplitted[0];
-                            name = x.Substring(qty.Length).Trim();
-                        }
-                        else
-                        {
-                            qty = "1";
-                            name = x;
-                        }
-
-                        return new UpdateJobEquipments() { equipment_name = name };
-                    }
-                    catch (Exception)
-                    {
-
-                    }
-
-                    return new UpdateJobEquipments();
-                }).ToList();
-                requestedEquipments.RemoveAll(x => x == null);
-                apiResponse = api.UpdateJobOrder(loginResponse?.token, new UpdateJobOrderRequest
-                {
-                    job_id = vendorWoPositionId,
-                    worker_id = isInterest ? null : (int?)vendorEmployeeId,
-                    job_description = input.JobDescription,
-                    job_equipment = requestedEquipments,
-                    job_workers = (input.EmployeeCount == "0" || input.EmployeeCount == null ? 1 : Convert.ToInt32(input.EmployeeCount)),
-                });
-
-                var errorResponse = GetErrorsFromWebResponse(apiResponse, "UpdateWorkOrder", input.EmployeeStatus);
-
-                if (errorResponse != null && !string.IsNullOrWhiteSpace(errorResponse))
-                {
-                    return new UpdateWorkOrderResponse
-                    {
-                        ScheduleId = new List<string>(),
-                    };
-                }
-
-                var updateWorkOrderResponse = SetResponse(apiResponse, () =>
-                {
-                    var shifts = api.GetShifts(new GetShiftsRequest
-                    {
-                        job_id = vendorWoPositionId,
-                        worker_id = isInterest ? null : (int?)vendorEmployeeId,
-                        start_date = DateTime.Now.AddYears(-1),
-                        end_date = DateTime.Now.AddMonths(2),
-                        pageno = 1,
-                    });
-
-                    if (shifts.DeserializedResponse != null)
-                    {
-                        return new UpdateWorkOrderResponse
-                        {
-                            ScheduleId = (from shift in shifts.DeserializedResponse.shifts
-                                          where shift.worker_id == vendorEmployeeId || shift.worker_id == null || apiResponse.DeserializedResponse.job_equipment == null || apiResponse.DeserializedResponse.job_equipment.Count == 0
-                                          select shift.job_id.ToString() + "#" + shift.job_instance.ToString()).ToList(),
-                        };
-                    }
-                    return new UpdateWorkOrderResponse();
-
-
-                }, "UpdateWorkOrder", input.EmployeeStatus, input.VendorWoPositionId);
-
-                int tries = 0;
-                // An empty schedule result calls the whole update again, up to two times. Each
-                // call can itself retry, so a lasting failure makes several nested calls. The
-                // overrideGetShiftsTimePay flag is not passed on.
-                while ((updateWorkOrderResponse?.ScheduleId == null || updateWorkOrderResponse.ScheduleId.Count == 0) && tries < 2)
-                {
-                    tries++;
-                    updateWorkOrderResponse = this.UpdateWorkOrder(input, isInterest);
-                }
-
-                return updateWorkOrderResponse;
-            }, "UpdateWorkOrder");
         }
 
         public UpdateWorkOrderResponse UpdateInterestWorkOrder(UpdateWorkOrderRequest input)

@@ -7,19 +7,16 @@ using RestAPI;
 using PelleRa.Models;
 using PelleRa.Models.Common;
 using NorsaVex.Common;
-using NorsaVex.Common.Utility;
 using NorsaVex.Common.Models.Common;
 using NorsaVex.Common.Models.WorkOrder;
 using NorsaVex.Common.Models.SQS;
 using Newtonsoft.Json;
 using PelleRa.Models.GetJobOrderTimePay;
 using PelleRa.Models.GetInterestedWorkers;
-using RestAPI.Common;
 using AWS_SQS;
 using RestAPI.Models;
 using PelleRa.Models.AssignWorkersToJobOrder;
-using PelleRa.Models.CreateJobOrderRequest;
-using NorsaVex.Common.Models.Messages;
+using static PelleRa.Models.CreateJobOrderRequest;
 using PelleRa.Models.GetJobOrderAssignments;
 using TimeZoneConverter;
 
@@ -119,32 +116,6 @@ namespace PelleRa
             }, "GetWorkOrderInterestedEmployees");
         }
 
-        /// <summary>
-        /// An employee who is already checked in is checked out; otherwise the employee is checked
-        /// in.
-        /// </summary>
-        public EmployeeCheckInOutByStaffResponse EmployeeCheckInOutByStaff(EmployeeCheckInOutByStaffRequest input)
-        {
-            return APIMethodWrapper(input, () =>
-            {
-                // Only the check-in start and check-out end fall back to the default minute offset
-                // when unset. The check-in end and check-out start are passed on exactly as given,
-                // null included.
-                var checkInStartOffset = input.CheckInStartOffset?.TotalMinutes ?? Constants.DefaultCheckInOutOffsetMinutes;
-                var checkInEndOffset = input.CheckInEndOffset;
-                var checkOutStartOffset = input.CheckOutStartOffset;
-                var checkOutEndOffset = input.CheckOutEndOffset?.TotalMinutes ?? Constants.DefaultCheckInOutOffsetMinutes;
-                if (input.IsEmployeeCheckedIn)
-                {
-                    return CheckOut(input.WoPositionId, input.EmployeeID, checkOutStartOffset, checkOutEndOffset);
-                }
-                else
-                {
-                    return CheckIn(input.WoPositionId, input.EmployeeID, checkInStartOffset, checkInEndOffset);
-                }
-            }, "EmployeeCheckInOutByStaff");
-        }
-        
         /// <summary>
         /// Sends exactly one assignment, and the provider id comes from the secondary part of
         /// VendorEmployeeId.
@@ -449,89 +420,6 @@ namespace PelleRa
                 };
             }
             return output;
-        }
-        /// <summary>
-        /// Sums the tracking hours for a single employee on a single position. If EmployeeId is not
-        /// an integer, every total stays at zero.
-        /// </summary>
-        public GetWoEmployeeShiftHoursWorkedResponse GetWoEmployeeShiftHoursWorked(GetWoEmployeeShiftHoursWorkedRequest input)
-        {
-            return APIMethodWrapper(input, () =>
-            {
-                var req = new GetJobOrderTrackingInfoRequest { ext_order_id = input.WoPositionId, locations = new List<int>() { 1 } };
-
-                var response = api.GetTrackingInfo(loginResponse?.token, req);
-
-                // A DateTime starting at 0001-01-01 00:00 is used as a minutes accumulator so the
-                // total can be formatted as "HH:mm". hours_multiplied is added as minutes; for
-                // example, 90 and 45 give "02:15".
-                DateTime tempRegularHours = new DateTime(1, 1, 1, 0, 0, 0);
-                DateTime tempProviderOvertime1 = new DateTime(1, 1, 1, 0, 0, 0);
-                DateTime tempProviderOvertime2 = new DateTime(1, 1, 1, 0, 0, 0);
-                DateTime tempClientOvertime1 = new DateTime(1, 1, 1, 0, 0, 0);
-                DateTime tempClientOvertime2 = new DateTime(1, 1, 1, 0, 0, 0);
-                DateTime tempBreak = new DateTime(1, 1, 1, 0, 0, 0);
-                int employeeId;
-
-                if (int.TryParse(input.EmployeeId, out employeeId))
-                {
-                    if (response.DeserializedResponse?.worker_list != null)
-                    {
-                        // Workers are matched on the string form of the ID, so the employee ID
-                        // must match ext_employee_id exactly.
-                        foreach (GetJobOrderTrackingInfoResponse.Worker worker in response.DeserializedResponse.worker_list.Where(worker => worker.ext_employee_id == input.EmployeeId))
-                        {
-                            if (worker.visit_list != null)
-                            {
-                                foreach (GetJobOrderTrackingInfoResponse.Visit visit in worker.visit_list)
-                                {
-                                    if (visit.hours_list != null)
-                                    {
-                                        foreach (GetJobOrderTrackingInfoResponse.Hours hour in visit.hours_list)
-                                        {
-                                            // Hour types 1 to 6 each go to their own total, and
-                                            // any other type is ignored.
-                                            switch (hour.hour_type)
-                                            {
-                                                case 1:
-                                                    tempRegularHours = tempRegularHours.AddMinutes(hour.hours_multiplied);
-                                                    break;
-                                                case 2:
-                                                    tempProviderOvertime1 = tempProviderOvertime1.AddMinutes(hour.hours_multiplied);
-                                                    break;
-                                                case 3:
-                                                    tempProviderOvertime2 = tempProviderOvertime2.AddMinutes(hour.hours_multiplied);
-                                                    break;
-                                                case 4:
-                                                    tempClientOvertime1 = tempClientOvertime1.AddMinutes(hour.hours_multiplied);
-                                                    break;
-                                                case 5:
-                                                    tempClientOvertime2 = tempClientOvertime2.AddMinutes(hour.hours_multiplied);
-                                                    break;
-                                                case 6:
-                                                    tempBreak = tempBreak.AddMinutes(hour.hours_multiplied);
-                                                    break;
-                                                default:
-                                                    break;
-                                            }
-                                        }
-                                    }
-                                }
-                            }
-                        }
-                    }
-                }
-
-                // Only regular and provider overtime 1 are returned. Because "HH" wraps at 24
-                // hours, 1500 minutes is shown as "01:00".
-                var res = new GetWoEmployeeShiftHoursWorkedResponse
-                {
-                    RegularHoursWorked = tempRegularHours.ToString("HH:mm"),
-                    Overtime1HoursWorked = tempProviderOvertime1.ToString("HH:mm"),
-                };
-
-                return SetResponse(response, () => res, "GetWoEmployeeShiftHoursWorked", input.WoPositionId);
-            }, "GetWoEmployeeShiftHoursWorked");
         }
     }
 }

@@ -10,36 +10,13 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RestAPI.Models;
 using PelleRa.Models;
-using static PelleRa.Constants;
 using NorsaVex.Common.Interfaces;
-using RestAPI.Enums;
-using NorsaVex.Common.Models.Contact;
-using NorsaVex.Common.Models.Responses;
 using System.Xml.Linq;
 using System.Collections;
-using PelleRa.Models.JobOrderList;
-using PelleRa.Models.JobOrderStaffing;
-using PelleRa.Models.ProviderList;
-using PelleRa.Models.CreateJobOrder;
 using System.IO;
-using PelleRa.Models.JobOrderStatus;
-using PelleRa.Models.JobOrderHoursFinal;
-using PelleRa.Models.InterestedProviderList;
 using PelleRa.Models.RejectInterestedWorkers;
-using PelleRa.Models.GetJobOrder;
-using PelleRa.Models.DeleteJobOrder;
-using PelleRa.Models.DeclineInterestedWorkers;
-using PelleRa.Models.CancelJobOrderPositions;
-using PelleRa.Models.UpdateEmployeeContact;
 using System.Management.Instrumentation;
-using NorsaVex.Common.Models.Contact.VendorContactInfo;
-using PelleRa.Models.UpdateJobOrder;
-using NorsaVex.Common.Models.WorkOrder.SyncForecast;
-using PelleRa.Models.GetEmployeeEmail;
-using PelleRa.Models.GetRegularHours;
-using static PelleRa.Models.GetRegularHours.GetEmployeeHoursResponse;
 using TimeZoneConverter;
-using PelleRa.Models.JobOrderBillRateList;
 
 namespace PelleRa
 {
@@ -47,60 +24,6 @@ namespace PelleRa
     public partial class Client
     {
         #region Interface methods implementation
-        public GetWoEmployeeShiftDetailsbyRequestIdResponse GetWoEmployeeShiftDetailsbyRequestId(GetWoEmployeeShiftDetailsbyRequestIdRequest input)
-        {
-            return APIMethodWrapper(input, () => {
-                GetWoEmployeeShiftDetailsbyRequestIdResponse getWoEmployeeShiftDetailsbyRequestIdResponse = new GetWoEmployeeShiftDetailsbyRequestIdResponse();
-                var JobOrderPosition = GetWorkOrderEmployee(input.RequestID);
-                GetWoEmployeeShiftDetailsRequest apiRequest = new GetWoEmployeeShiftDetailsRequest
-                {
-                    APIPassword = input?.APIPassword ?? "",
-                    APIUsername = input?.APIUsername ?? "",
-                    CallerMethod = "GetWoEmployeeShiftDetails",
-                    VendorEndpoint = input?.VendorEndpoint ?? "",
-                    LocationTimeZone = input?.LocationTimeZone ?? "",
-                    JSONOutput = input?.JSONOutput ?? "",
-                    JSONOutputFolder = input?.JSONOutputFolder ?? "",
-                    VendorWoPositionId = JobOrderPosition.VendorWorkOrderPositionId ?? "",
-                    VendorEmployeeId = JobOrderPosition?.VendorEmployeeList?.Select(x => x ?? "")?.ToList() ?? new List<string>()
-                };
-                GetWoEmployeeShiftDetailsResponse response = GetWoEmployeeShiftDetails(apiRequest);
-
-                if (response.WorkOrderShiftDetailsList != null && response.WorkOrderShiftDetailsList.Count > 0)
-                {
-                    getWoEmployeeShiftDetailsbyRequestIdResponse.ErrorDescription = response.ErrorDescription?.ToString() ?? "";
-                    getWoEmployeeShiftDetailsbyRequestIdResponse.OutputJSONFile = response.OutputJSONFile ?? "";
-                    getWoEmployeeShiftDetailsbyRequestIdResponse.ResponseCode = "S";
-                    getWoEmployeeShiftDetailsbyRequestIdResponse.VendorEmployeeList = response.WorkOrderShiftDetailsList[0].VendorEmployeeList ?? new List<WoEmployeeShiftDetails>();
-                    getWoEmployeeShiftDetailsbyRequestIdResponse.Vendor = response.Vendor ?? "";
-                    return getWoEmployeeShiftDetailsbyRequestIdResponse;
-                }
-                else
-                {
-                    getWoEmployeeShiftDetailsbyRequestIdResponse.ErrorDescription = response.ErrorDescription?.ToString() ?? "";
-                    getWoEmployeeShiftDetailsbyRequestIdResponse.OutputJSONFile = response.OutputJSONFile ?? "";
-                    getWoEmployeeShiftDetailsbyRequestIdResponse.ResponseCode = response.ResponseCode ?? "";
-                    getWoEmployeeShiftDetailsbyRequestIdResponse.VendorEmployeeList = response.WorkOrderShiftDetailsList?.FirstOrDefault()?.VendorEmployeeList ?? new List<WoEmployeeShiftDetails>();
-                    getWoEmployeeShiftDetailsbyRequestIdResponse.Vendor = response.Vendor ?? "";
-                    return getWoEmployeeShiftDetailsbyRequestIdResponse;
-                }
-
-            }, callerMethodName: "GetWoEmployeeShiftDetailsbyRequestId");
-        }
-
-        public GetWoEmployeeShiftDetailsResponse GetWoEmployeeShiftDetails(GetWoEmployeeShiftDetailsRequest input)
-        {
-
-            return APIMethodWrapper(input, () => {
-                GetWoEmployeeShiftDetailsResponse getWoEmployeeShiftDetailsResponse = new GetWoEmployeeShiftDetailsResponse();
-                string workOrderId = input.VendorWoPositionId.Substring(13);
-                EmployeeTimesheet request = new EmployeeTimesheet() { APIUsername = input.APIUsername, APIPassword = input.APIPassword, job_order_id = workOrderId, emp_id = input.VendorEmployeeId };
-                DeserializedWebResponse<EmployeeTimesheetResponse> apiResponse = api.GetEmployeeTimeSheet(loginResponse?.token, request);
-                getWoEmployeeShiftDetailsResponse = SetResponse<GetWoEmployeeShiftDetailsResponse, EmployeeTimesheetResponse>(apiResponse, () => new GetWoEmployeeShiftDetailsResponse(), callerMethod : "GetWoEmployeeShiftDetails");
-                
-                return getWoEmployeeShiftDetailsResponse;
-            }, callerMethodName: "GetWoEmployeeShiftDetails");
-        }
 
         public DeclineInterestedEmployeesResponse DeclineInterestedEmployees(DeclineInterestedEmployeesRequest input)
         {
@@ -121,14 +44,14 @@ namespace PelleRa
                     var reject = new RejectInterestedWorkersRequest { ext_order_id = request.VendorWorkOrderPositionId, provider_list = request.VendorEmployeeList.Select(x => ParseInt(GetSecondaryID(x)))?.ToList()};
 
                     var apiResponse = startDate > utcDate ? api.RejectInterestedWorkers(loginResponse?.token, reject) : new DeserializedWebResponse<RejectInterestedWorkersResponse> { DeserializedResponse = new RejectInterestedWorkersResponse { success = true } };
-                    var r = SetResponse<DeclineInterestedEmployeesResponse, RejectInterestedWorkersResponse>(apiResponse, () => new DeclineInterestedEmployeesResponse { WoPositionId = new List<string>() { request.VendorWorkOrderPositionId } }, callerMethod: "DeclineInterestedEmployees", request.VendorWorkOrderPositionId);
+                    var r = SetResponse<DeclineInterestedEmployeesResponse, RejectInterestedWorkersResponse>(apiResponse, () => new DeclineInterestedEmployeesResponse { WoPositionId = new List<string>() { request.VendorWorkOrderPositionId } }, caller: "DeclineInterestedEmployees", request.VendorWorkOrderPositionId);
                     declineResponse.Add(r);
                 }
                 var woPostionIds = declineResponse?.Where(x => x.ResponseCode == "S")?.Select(x => x.WoPositionId?.FirstOrDefault())?.ToList() ?? new List<string>();
                 var errorDescription = declineResponse.Any(x => !string.IsNullOrWhiteSpace(x.ErrorDescription)) ? declineResponse.FirstOrDefault(x => !string.IsNullOrWhiteSpace(x.ErrorDescription))?.ErrorDescription : "";
                 var code = declineResponse.All(x => string.IsNullOrWhiteSpace(x.ErrorDescription)) ? "S" : "F";
                 return new DeclineInterestedEmployeesResponse { WoPositionId = woPostionIds, ErrorDescription = errorDescription, ResponseCode = code };
-            }, callerMethodName: "DeclineInterestedEmployees");
+            }, caller: "DeclineInterestedEmployees");
         }
 
         public RemoveInterestedEmployeesResponse RemoveInterestedEmployees(RemoveInterestedEmployeesRequest input)
@@ -165,61 +88,7 @@ namespace PelleRa
 
         public EmployeeHoursVerifiedbyStaffResponse EmployeeHoursVerifiedbyStaff(EmployeeHoursVerifiedbyStaffRequest input)
         {
-            return APIMethodWrapper(input, () => {
-                var row = GetSyncEntityRequestFromRow<AddEmployeePaidHours, EmployeeHoursVerifiedbyStaffRequest>(new AddEmployeePaidHours(), input, callerMethod: "EmployeeHoursVerifiedbyStaff");
-                row.job_order_id = ParseInt(GetOrderId(input?.VendorWoPositionId));
-                row.provider_id = ParseInt(input.VendorEmployeeId);
-                row.rate_type = input.RateType;
-                row.first = input.EmployeeFirstName;
-                row.last = input.EmployeeLastName;
-                row.paid_date = input.ShiftDate;
-                row.on = input.ShiftStartTime;
-                row.off = input.ShiftEndTime;
-                row.regular_hours = ParseDouble(input.RoundedRegularStaffHours);
-                row.ot_hours = ParseDouble(input.RoundedOverTimeStaffHours);
-                row.notes = input.Comments;
-                row.paid_hours = ParseDouble(input.TotalStaffHours);
-                DeserializedWebResponse<AddEmployeePaidHoursResponse> apiResponse = api.AddEmployeePaidHours(loginResponse?.token, row);
-                var response = new EmployeeHoursVerifiedbyStaffResponse();
-                response = SetResponse<EmployeeHoursVerifiedbyStaffResponse, AddEmployeePaidHoursResponse>(apiResponse, () => new EmployeeHoursVerifiedbyStaffResponse(), callerMethod: "EmployeeHoursVerifiedbyStaff", input.VendorWoPositionId);
-                if (response.ResponseCode == "F")
-                {
-                    if (apiResponse.DeserializedResponse.description != null)
-                    {
-                        if (apiResponse.DeserializedResponse.description.ToLower().Contains("[time mismatch]"))
-                        {
-                            var sObj = new UpdateEmployeePaidHours
-                            {
-                                APIPassword = input.APIPassword,
-                                APIUsername = input.APIUsername,
-                                CallerMethod = input.CallerMethod,
-                                paidhr_id = GetOrderId(input.VendorWoPositionId),
-                                provider_id = input.VendorEmployeeId,
-                                paid_hours = "" + ParseDouble(input.TotalStaffHours ?? "0"),
-                                first = input.EmployeeFirstName,
-                                last = input.EmployeeLastName,
-                                paid_date = input.ShiftDate,
-                                on = input.ShiftStartTime,
-                                off = input.ShiftEndTime,
-                                VendorEndpoint = input.VendorEndpoint
-                            };
-
-                            var updatePaidHours = api.UpdateEmployeePaidHours(loginResponse?.token, sObj);
-                            var deserializedResponse = updatePaidHours.DeserializedResponse;
-                            var tempList = SetErrorPaidHour(deserializedResponse.description);
-                            tempList.AddRange(SetErrorPaidHour(deserializedResponse.error));
-
-                            var updateResponse = SetResponse<EmployeeHoursVerifiedbyStaffResponse, UpdateEmployeePaidHoursResponse>(updatePaidHours, () => new EmployeeHoursVerifiedbyStaffResponse(), callerMethod: "EmployeeHoursVerifiedbyStaff", input.VendorWoPositionId);
-                            if (response.ResponseCode == "F")
-                            {
-                                updateResponse.ErrorDescription += "\r\n" + (GetVendorError(response.ErrorDescription, "add_pay_hours") + string.Join("\r\n", tempList));
-                            }
-                            return updateResponse;
-                        }
-                    }
-                }
-                return response;
-            }, callerMethodName: "EmployeeHoursVerifiedbyStaff");
+            return APIMethodWrapper(input, () => new VerifyHoursOperation { client = this, input = input }.Execute(), caller: "EmployeeHoursVerifiedbyStaff");
         }
 
         public CancelWorkOrderResponse CancelWorkOrder(CancelWorkOrderRequest input)
@@ -270,7 +139,7 @@ namespace PelleRa
                     responseObject.ResponseCode = "F";
                 }
                 return responseObject;
-            }, callerMethodName: "CancelWorkOrder");
+            }, caller: "CancelWorkOrder");
         }
 
         public CancelInterestWorkOrderResponse CancelInterestWorkOrder(CancelInterestWorkOrderRequest input)
@@ -299,53 +168,12 @@ namespace PelleRa
 
         public UpdateWorkOrderEmployeesResponse UpdateWorkOrderEmployees(UpdateWorkOrderEmployeesRequest input)
         {
-            return APIMethodWrapper(input, () =>
-            {
-                var invoker = new ParentInvoker();
-                invoker.SetRequestCredentials(input.APIUsername, input.APIPassword, input.VendorEndpoint);
-                invoker.UpdateJobOrderEmployees(this, input);
-                return new UpdateWorkOrderEmployeesResponse
-                {
-                    WoPositionId = invoker?.WPositionIDList?.Select(x => GetWOPositionId($"{ApiEndpoint}{OrderColon}", x))?.ToList() ?? new List<string>(),
-                    ErrorDescription = invoker?.ErrorDescription ?? "",
-                    ResponseCode = invoker?.ResponseCode ?? "F"
-                };
-            }, callerMethodName: "UpdateWorkOrderEmployees");
+            return APIMethodWrapper(input, () => new UpdateWorkOrderEmployeesOperation { client = this, input = input }.Execute(), caller: "UpdateWorkOrderEmployees");
         }
 
-        public GetSmartLinkResponse GetSmartLink(GetSmartLinkRequest input) 
+        public GetSmartLinkResponse GetSmartLink(GetSmartLinkRequest input)
         {
-            return APIMethodWrapper(input, () =>
-            {
-                string orderId = GetOrderId(input.WoPositionId);
-                GetJobOrder request = new GetJobOrder
-                {
-                    APIPassword = input.APIPassword ?? "",
-                    APIUsername = input.APIUsername ?? "",
-                    CallerMethod = "GetJobOrder",
-                    VendorEndpoint = input.VendorEndpoint ?? "",
-                    LocationTimeZone = input.LocationTimeZone ?? "",
-                    JSONOutput = input.JSONOutput ?? "",
-                    JSONOutputFolder = input.JSONOutputFolder ?? "",
-                    OrderID = GetOrderId(input.WoPositionId)
-                };
-                DeserializedWebResponse<GetJobOrderResponse> apiResponse = api.GetJobOrder(loginResponse?.token, request);
-                if (CheckErrorDescription(apiResponse.DeserializedResponse.error, apiResponse.RawResponse))
-                {
-                    throw new Exception(GetVendorError(GetResponseCodes($"GetJobOrder", false), $"get_job_order"));
-                }
-                GetJobOrderResponse response = apiResponse.DeserializedResponse;
-                if (response.success && GetOrderId(input.WoPositionId) == orderId)
-                {
-                    string linkToShare = response.online_profile_url ?? "";
-                    return new GetSmartLinkResponse { ErrorDescription = "", ResponseCode = "S", SmartLinkURL = linkToShare};
-                }
-                else
-                {
-                    return new GetSmartLinkResponse { ErrorDescription = GetVendorError(GetResponseCodes($"GetJobOrder", false), $"get_job_order"), ResponseCode = "F" };
-                }
-            }, callerMethodName: "GetSmartLink");
-
+            return APIMethodWrapper(input, () => new SmartLinkOperation { client = this, input = input }.Execute(), caller: "GetSmartLink");
         }
         #endregion
     }

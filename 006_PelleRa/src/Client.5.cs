@@ -10,8 +10,8 @@ using NorsaVex.Common.Interfaces;
 using NorsaVex.Common.Models.Common;
 using NorsaVex.Common.Models.Customer;
 using NorsaVex.Common.Models.CustomerContact;
+using SyncCustomerContactRequest = NorsaVex.Common.Models.CustomerContact.SyncCustomerContactRequest;
 using NorsaVex.Common.Models.Employee;
-using NorsaVex.Common.Models.ShiftRequest;
 using NorsaVex.Common.Models.SQS;
 using NorsaVex.Common.Models.SyncEmployee;
 using NorsaVex.Common.Models.WorkOrder;
@@ -19,31 +19,19 @@ using RestAPI.Models;
 using TimeZoneConverter;
 using PelleRa.Models;
 using PelleRa.Models.AddUpdateAdminUser;
-using PelleRa.Models.CancelShiftRequest;
-using PelleRa.Models.CancelShiftRequestV2;
-using PelleRa.Models.CheckLoginStatus;
 using PelleRa.Models.CreateEnterprise;
-using PelleRa.Models.GetLocationPayTypes;
-using PelleRa.Models.LogOff;
-using PelleRa.Models.RejectWorker;
-using PelleRa.Models.SendMessage;
-using PelleRa.Models.UpdateEnterpriseAttributes;
 
 namespace PelleRa
 {
     public partial class Client : INorsaVexServices
     {
         /// <summary>
-        /// Creates the worker at the vendor. The vendor's user_id becomes VendorEmployeeID, or null
-        /// if the reply has no body.
+        /// Creates the worker at the vendor. VendorEmployeeID is "user_id#provider_id".
         /// </summary>
         private SyncEmployeeResponse AddEmployee(SyncEmployeeRequest input, [CallerMemberName] string caller = "", bool skipEmployeeIDCheck = false)
         {
             return APIMethodWrapper(input, () =>
-            {
-                AddWorkerResponse webResponse = api.AddWorkerMapped(loginResponse?.token, attributeListResponse, new AddWorkerInput() { profile_attributes = GetEmployeeProfileAttributes(input) });
-                return SetResponse(webResponse, () => new SyncEmployeeResponse() { VendorEmployeeID = webResponse?.DeserializedResponse?.user_id.ToString() }, caller, input.EmployeeId);
-            }, "AddEmployee");
+                new AddEmployeeOperation { input = input, client = this, caller = caller, skipEmployeeIDCheck = skipEmployeeIDCheck }.Execute(), "AddEmployee");
 
         }
 
@@ -222,9 +210,8 @@ namespace PelleRa
                 else
                     CreateEnterpriseResponse = api.CreateEnterprise(loginResponse?.token, request);
 
-                // Only the shared fields filled in by SetResponse are returned. The new
-                // enterprise_id is not copied into the response here.
-                return SetResponse(CreateEnterpriseResponse, () => new SyncCustomerResponse() { }, caller, input.CustomerNo);
+                // The new enterprise_id becomes VendorCustomerNo.
+                return SetResponse(CreateEnterpriseResponse, () => new CreateEnterpriseResult { webResponse = CreateEnterpriseResponse }.Build(), caller, input.CustomerNo);
             }, "AddCustomer");
 
         }
@@ -322,7 +309,7 @@ namespace PelleRa
                    });
                }
 
-               return SetResponse(webResponse, () => new SyncCustomerResponse() { }, caller, input.CustomerNo);
+               return SetResponse(webResponse, () => new UpdateEnterpriseResult { webResponse = webResponse }.Build(), caller, input.CustomerNo);
            }, "UpdateCustomer");
         }
 
@@ -381,9 +368,9 @@ namespace PelleRa
                 else
                     webResponse = api.AddUpdateAdminUser(loginResponse?.token, request);
 
-                // Echoes the incoming VendorAdminUserID, or "" if there is none. A user_id the
-                // vendor returns is not copied in here.
-                return SetResponse(webResponse, () => new SyncCustomerContactResponse() { VendorAdminUserID = input.VendorAdminUserID ?? "" }, caller, input.CustomerContactId);
+                // VendorAdminUserID combines the new user_id and requester_id, or "" when that
+                // yields null.
+                return SetResponse(webResponse, () => new SyncCustomerContactResponse() { VendorAdminUserID = CombineIDValues(webResponse?.DeserializedResponse?.user_id.ToString(), webResponse?.DeserializedResponse?.requester_id.ToString()) ?? "" }, caller, input.CustomerContactId);
             }, "AddContact");
         }
 
@@ -455,431 +442,6 @@ namespace PelleRa
         }
 
         /// <summary>
-        /// Fetches up to 100 recommended workers for a shift and reports each one's availability
-        /// and hiring priority as its grade.
-        /// </summary>
-        private GetWorkOrderQualifiedEmployeesResponse GetQualifiedWorkers(GetWorkOrderQualifiedEmployeesRequest input, [CallerMemberName] string caller = "")
-        {
-            return APIMethodWrapper(input, () =>
-            {
-                var response = new GetWorkOrderQualifiedEmployeesResponse();
-                var request = new GetWorkerRecommendationForShiftsRequest()
-                {
-                    shift_request_id = input?.AssignmentId,
-                    max_recommendations = 100,
-                    filter = new()
-                    {
-                        attendance_performance_range = new()
-                        {
-                            less_than = 100,
-                            greater_than = 0
-                        }
-                    }
-                };
-
-
-                // Blocks the calling thread for two seconds before the list below is built.
-                Thread.Sleep(2000);
-                var deserializedResponse = new DeserializedWebResponse<GetWorkerRecommendationForShiftsResponse>();
-                // A fixed list of sixteen recommendations forms the first page.
-                // IterateOverResponse then adds the rest through the vendor call.
-                deserializedResponse.DeserializedResponse = new()
-                {
-                    errors = null,
-                    success = true,
-                    recommendations = new()
-                    {
-                        new()
-                        {
-                            worker_response=new AvailableWorkerInfo()
-                            {
-                                available=true,
-                                created_at=DateTime.UtcNow.AddDays(-200),
-                                id=25740826,
-                                name="Alex Rivera 100001-MAIN",
-                                phone_number="(555) 010-0001",
-                                stats=new()
-                                {
-                                    attendance_performance=100,
-                                    attendance_reliability=67,
-                                    distance="37.66 Miles",
-                                    hiring_priority=75,
-                                    on_time_performance=77,
-                                    on_time_reliability=100,
-                                    performance_score=74,
-                                    reliability_score=90
-                                }
-                            }
-                        },
-                        new()
-                        {
-                            worker_response=new AvailableWorkerInfo()
-                            {
-                                available=true,
-                                created_at=DateTime.UtcNow.AddDays(-175),
-                                id=21498354,
-                                name="Blake Morgan 100002-MAIN",
-                                phone_number="(555) 010-0002",
-                                stats=new()
-                                {
-                                    attendance_performance=100,
-                                    attendance_reliability=100,
-                                    distance="14.91 Miles",
-                                    hiring_priority=74.3333333333333m,
-                                    on_time_performance=85,
-                                    on_time_reliability=83.3333333333333m,
-                                    performance_score=87.6666666666667m,
-                                    reliability_score=85
-                                }
-                            }
-                        },
-                        new()
-                        {
-                            worker_response=new AvailableWorkerInfo()
-                            {
-                                available=true,
-                                created_at=DateTime.UtcNow.AddDays(-190),
-                                id=19944104,
-                                name="Casey Jordan 100003-MAIN",
-                                phone_number="(555) 010-0003",
-                                stats=new()
-                                {
-                                    attendance_performance=100,
-                                    attendance_reliability=100,
-                                    distance="27.62 Miles",
-                                    hiring_priority=69,
-                                    on_time_performance=50,
-                                    on_time_reliability=100,
-                                    performance_score=83,
-                                    reliability_score=83.3333333333333m
-                                }
-                            }
-                        },
-                        new()
-                        {
-                            worker_response=new AvailableWorkerInfo()
-                            {
-                                available=true,
-                                created_at=DateTime.UtcNow.AddDays(-194),
-                                id=8026427,
-                                name="Dana Ellis 100004-MAIN",
-                                phone_number="(555) 010-0004",
-                                stats=new()
-                                {
-                                    attendance_performance=100,
-                                    attendance_reliability=100,
-                                    distance="36.09 Miles",
-                                    hiring_priority=46.0m,
-                                    on_time_performance=50,
-                                    on_time_reliability=50,
-                                    performance_score=68.0m,
-                                    reliability_score=60
-                                }
-                            }
-                        },
-                        new()
-                        {
-                            worker_response=new AvailableWorkerInfo()
-                            {
-                                available=true,
-                                created_at=DateTime.UtcNow.AddDays(-205),
-                                id=25659124,
-                                name="Evan Parker-Quinn 100005-MAIN",
-                                phone_number="(555) 010-0005",
-                                stats=new()
-                                {
-                                    attendance_performance=0,
-                                    attendance_reliability=0,
-                                    distance="34.72 Miles",
-                                    hiring_priority=39.0m,
-                                    on_time_performance=100,
-                                    on_time_reliability=100,
-                                    performance_score=50.0m,
-                                    reliability_score=50.0m
-                                }
-                            }
-                        },
-                        new()
-                        {
-                            worker_response=new AvailableWorkerInfo()
-                            {
-                                available=true,
-                                created_at=DateTime.UtcNow.AddDays(-190),
-                                id=19944244,
-                                name="Gale Hayes 100006-MAIN",
-                                phone_number="(555) 010-0006",
-                                stats=new()
-                                {
-                                    attendance_performance=0,
-                                    attendance_reliability=0,
-                                    distance="25.55 Miles",
-                                    hiring_priority=38.6666666666667m,
-                                    on_time_performance=0,
-                                    on_time_reliability=0,
-                                    performance_score=38.3333333333333m,
-                                    reliability_score=38.6666666666667m
-                                }
-                            }
-                        },
-                        new()
-                        {
-                            worker_response=new AvailableWorkerInfo()
-                            {
-                                available=true,
-                                created_at=DateTime.UtcNow.AddDays(-34),
-                                id=29005126,
-                                name="Harper Lane 100007-MAIN",
-                                phone_number="(555) 010-0007",
-                                stats=new()
-                                {
-                                    attendance_performance=0,
-                                    attendance_reliability=0,
-                                    distance="21.47 Miles",
-                                    hiring_priority=38.3333333333333m,
-                                    on_time_performance=51,
-                                    on_time_reliability=50,
-                                    performance_score=37,
-                                    reliability_score=40
-                                }
-                            }
-                        },
-                        new()
-                        {
-                            worker_response=new AvailableWorkerInfo()
-                            {
-                                available=true,
-                                created_at=DateTime.UtcNow.AddDays(-180),
-                                id=31893852,
-                                name="Indigo Marsh 100008-MAIN",
-                                phone_number="(555) 010-0008",
-                                stats=new()
-                                {
-                                    attendance_performance=100,
-                                    attendance_reliability=0,
-                                    distance="76.36 Miles",
-                                    hiring_priority=38,
-                                    on_time_performance=0,
-                                    on_time_reliability=0,
-                                    performance_score=66.6666666666667m,
-                                    reliability_score=60
-                                }
-                            }
-                        },
-                        new()
-                        {
-                            worker_response=new AvailableWorkerInfo()
-                            {
-                                available=true,
-                                created_at=DateTime.UtcNow.AddDays(-197),
-                                id=9198399,
-                                name="Jamie Nolan 100009-MAIN",
-                                phone_number=null,
-                                stats=new()
-                                {
-                                    attendance_performance=0,
-                                    attendance_reliability=0,
-                                    distance="7.3 Miles",
-                                    hiring_priority=37.3333333333333m,
-                                    on_time_performance=0,
-                                    on_time_reliability=0,
-                                    performance_score=42.3333333333333m,
-                                    reliability_score=49
-                                }
-                            }
-                        },
-                        new()
-                        {
-                            worker_response=new AvailableWorkerInfo()
-                            {
-                                available=true,
-                                created_at=DateTime.UtcNow.AddDays(-194),
-                                id=30139064,
-                                name="Kendall Pryor 100010-MAIN",
-                                phone_number="(555) 010-0010",
-                                stats=new()
-                                {
-                                    attendance_performance=0,
-                                    attendance_reliability=0,
-                                    distance="59.09 Miles",
-                                    hiring_priority=35,
-                                    on_time_performance=50,
-                                    on_time_reliability=0,
-                                    performance_score=44.0m,
-                                    reliability_score=58
-                                }
-                            }
-                        },
-                        new()
-                        {
-                            worker_response=new AvailableWorkerInfo()
-                            {
-                                available=true,
-                                created_at=DateTime.UtcNow.AddDays(-200),
-                                id=22042820,
-                                name="Logan Reese 100011-MAIN",
-                                phone_number="(555) 010-0011",
-                                stats=new()
-                                {
-                                    attendance_performance=100,
-                                    attendance_reliability=0,
-                                    distance="12.84 Miles",
-                                    hiring_priority=34.6666666666667m,
-                                    on_time_performance=25,
-                                    on_time_reliability=0,
-                                    performance_score=72,
-                                    reliability_score=40
-                                }
-                            }
-                        },
-                        new()
-                        {
-                            worker_response=new AvailableWorkerInfo()
-                            {
-                                available=true,
-                                created_at=DateTime.UtcNow.AddDays(-198),
-                                id=9198383,
-                                name="Morgan Pryor 100012-MAIN",
-                                phone_number="(555) 010-0012",
-                                stats=new()
-                                {
-                                    attendance_performance=0,
-                                    attendance_reliability=0,
-                                    distance="12.97 Miles",
-                                    hiring_priority=34,
-                                    on_time_performance=52,
-                                    on_time_reliability=0,
-                                    performance_score=36.3333333333333m,
-                                    reliability_score=33
-                                }
-                            }
-                        },
-                        new()
-                        {
-                            worker_response=new AvailableWorkerInfo()
-                            {
-                                available=true,
-                                created_at=DateTime.UtcNow.AddDays(-205),
-                                id=22042898,
-                                name="Noel Sutton 100013-MAIN",
-                                phone_number="(555) 010-0013",
-                                stats=new()
-                                {
-                                    attendance_performance=0,
-                                    attendance_reliability=0,
-                                    distance="50.5 Miles",
-                                    hiring_priority=32,
-                                    on_time_performance=75,
-                                    on_time_reliability=0,
-                                    performance_score=32.6666666666667m,
-                                    reliability_score=40
-                                }
-                            }
-                        },
-                        new()
-                        {
-                            worker_response=new AvailableWorkerInfo()
-                            {
-                                available=true,
-                                created_at=DateTime.UtcNow.AddDays(-192),
-                                id=9198393,
-                                name="Oakley Tate 100014-MAIN",
-                                phone_number="(555) 010-0014",
-                                stats=new()
-                                {
-                                    attendance_performance=0,
-                                    attendance_reliability=50,
-                                    distance="8.22 Miles",
-                                    hiring_priority=32,
-                                    on_time_performance=0,
-                                    on_time_reliability=0,
-                                    performance_score=25,
-                                    reliability_score=33
-                                }
-                            }
-                        },
-                        new()
-                        {
-                            worker_response=new AvailableWorkerInfo()
-                            {
-                                available=true,
-                                created_at=DateTime.UtcNow.AddDays(-187),
-                                id=22417670,
-                                name="Parker Vance 100015-MAIN",
-                                phone_number="(555) 010-0015",
-                                stats=new()
-                                {
-                                    attendance_performance=0,
-                                    attendance_reliability=0,
-                                    distance="46.98 Miles",
-                                    hiring_priority=31,
-                                    on_time_performance=0,
-                                    on_time_reliability=0,
-                                    performance_score=50,
-                                    reliability_score=50
-                                }
-                            }
-                        },
-                        new()
-                        {
-                            worker_response=new AvailableWorkerInfo()
-                            {
-                                available=true,
-                                created_at=DateTime.UtcNow.AddDays(-134),
-                                id=26585515,
-                                name="Quinn Walsh 100016-MAIN",
-                                phone_number="(555) 010-0016",
-                                stats=new()
-                                {
-                                    attendance_performance=0,
-                                    attendance_reliability=0,
-                                    distance="1.83 Miles",
-                                    hiring_priority=30,
-                                    on_time_performance=53,
-                                    on_time_reliability=0,
-                                    performance_score=39,
-                                    reliability_score=35
-                                }
-                            }
-                        }
-                    }
-                };
-
-                DeserializedWebResponse<AvailableWorkerResponse> webResponse = new(deserializedResponse.DeserializedResponse);
-
-                // Every page request is built the same way and the skip argument is not used, so
-                // each call asks for the same first 100 with attendance_performance between 0 and
-                // 100.
-                webResponse = webResponse.IterateOverResponse(x => x.recommendations, skip => new GetWorkerRecommendationForShiftsRequest()
-                {
-                    shift_request_id = input?.AssignmentId,
-                    max_recommendations = 100,
-                    filter = new()
-                    {
-                        attendance_performance_range = new()
-                        {
-                            less_than = 100,
-                            greater_than = 0
-                        }
-                    }
-                }, (y) => api.GetWorkerRecommendationForShifts(loginResponse?.token, y))?.DeserializedWebResponse;
-
-                return SetResponse(webResponse, () => new GetWorkOrderQualifiedEmployeesResponse()
-                {
-                    WorkOrderResponse = new WorkOrderResponse()
-                    {
-
-                        QualifiedEmployeeList = webResponse?.DeserializedResponse?.recommendations?.Select(x => new QualifiedEmployee()
-                        {
-                            IsAvailable = x?.worker_response?.available == true ? "Y" : "N",
-                            EmployeeGrade = x?.worker_response?.stats?.hiring_priority.ToString(),
-                            VendorEmployeeId = x?.worker_response?.id.ToString()
-                        })?.ToList()
-                    }
-                }, caller, input.WorkOrderRef + "-" + input.CorpCode);
-            }, "GetQualifiedWorkers");
-        }
-
-        /// <summary>
         /// Reads an admin user's details from the vendor. GetUserId(VendorAPIUserID) must give an
         /// integer, or int.Parse throws before any call is made.
         /// </summary>
@@ -897,7 +459,18 @@ namespace PelleRa
                 webResponse = api.GetAdminUserInfo(loginResponse?.token, request);
 
 
-                return SetResponse(webResponse, () => new NorsaVex.Common.Models.CustomerContact.GetAPIUserInfoResponse() { }, "", input.CustomerContactId);
+                // Every missing field maps to an empty string or empty list.
+                return SetResponse(webResponse, () => new NorsaVex.Common.Models.CustomerContact.GetAPIUserInfoResponse()
+                {
+                    APIUserName = webResponse?.DeserializedResponse?.user_info?.username ?? "",
+                    CrossLocationIds = webResponse?.DeserializedResponse?.user_info?.branch_access?.ToList() ?? new List<string>(),
+                    Email = webResponse?.DeserializedResponse?.user_info?.email ?? "",
+                    FirstName = webResponse?.DeserializedResponse?.user_info?.first_name ?? "",
+                    LastName = webResponse?.DeserializedResponse?.user_info?.last_name ?? "",
+                    Phone = webResponse?.DeserializedResponse?.user_info?.phone ?? "",
+                    PublicAPI = webResponse?.DeserializedResponse?.user_info?.public_api == true ? "Y" : "N",
+                    RoleName = webResponse?.DeserializedResponse?.user_info?.role ?? ""
+                }, "", input.CustomerContactId);
             }, "GetAPIUserInfo");
         }
 

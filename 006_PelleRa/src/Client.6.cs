@@ -9,11 +9,9 @@ using AWS_SQS;
 using NorsaVex.Common.Interfaces;
 using NorsaVex.Common.Models;
 using NorsaVex.Common.Models.Common;
-using NorsaVex.Common.Models.Credential;
 using NorsaVex.Common.Models.Customer;
 using NorsaVex.Common.Models.Employee;
 using NorsaVex.Common.Models.WorkOrder;
-using NorsaVex.Common.Utility;
 using Newtonsoft.Json;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography.X509Certificates;
@@ -22,11 +20,8 @@ using System.Threading.Tasks;
 using RestAPI;
 using RestAPI.Utility;
 using PelleRa.Models;
-using PelleRa.Models.Customer;
 using PelleRa.Models.GetJobOrderTimePay;
 using PelleRa.Models.Mapping;
-using Credentials = NorsaVex.Common.Models.Credential.Credentials;
-using Request = PelleRa.Models.Attendance.ClockInOut.Request;
 using TimeZoneConverter;
 
 namespace PelleRa
@@ -46,7 +41,7 @@ namespace PelleRa
                 List<KeyValuePair<OdbcType, object>> parameters =
                     new List<KeyValuePair<OdbcType, object>>();
 
-                foreach (PelleRaEventDetails m in messageList)
+                foreach (SQSMessage m in messageList)
                 {
                     var primaryKeyZalrero =
                         GetNextPrimaryKeyId(connection, "lfc_sqs_message_id", corpCode,
@@ -421,47 +416,6 @@ namespace PelleRa
             }, nameof(FindFakeEmployee));
         }
 
-        public GetEmployeeDetailsResponse GetEmployeeDetails(GetEmployeeDetailsRequest input)
-        {
-            return APIMethodWrapper(input,
-            () =>
-            {
-                var getEmployeeDetailsResponse = api.GetWorker(
-                        new RestAPI.Models.GetWorkerListRequest
-                        {
-                            username = _username,
-                            token = loginResponse?.token,
-                            start_row = 0,
-                            row_count = 1,
-                            employmentstatus = 1,
-                            provider_id = null,
-                            officemgr = 0,
-                            grouped = 0,
-                            active = "",
-                            profiles_requested = Constants.GetEmployeeRequestedProfile.Split(new[] { "," },
-                                    StringSplitOptions.RemoveEmptyEntries)
-                                .Select(int.Parse).ToArray(),
-                            realm_list = Enum.GetValues(typeof(RestAPI.Models.GetWorkerListRequest.Realm)).Cast<int>()
-                                .ToArray(),
-                            security_levels_allowed = null,
-                            worker_id = input.VendorEmployeeId,
-                            order_by = null
-                        }, input.AddWasteTime == "Y");
-                if (string.IsNullOrWhiteSpace(getEmployeeDetailsResponse?.DeserializedResponse?.message))
-                {
-                    return new GetEmployeeDetailsResponse
-                    {
-                        EmployeeDetails = GetEmployeeDetailsFromResponse(getEmployeeDetailsResponse.DeserializedResponse.rows[0])
-                    };
-                }
-                return new GetEmployeeDetailsResponse
-                {
-                    ErrorDescription =
-                        GetVendorError(getEmployeeDetailsResponse?.DeserializedResponse.message)
-                };
-            }, nameof(GetEmployeeDetails));
-        }
-
         private EmployeeDetails GetEmployeeDetailsFromResponse(PelleRa.Models.WorkerListResponse.Provider_list employee)
         {
             List<string> stateIdParams = GetEmployeeAttributeList(employee.profile_info, "state");
@@ -537,7 +491,7 @@ namespace PelleRa
         #region private methods
         public O APIMethodWrapper<O>(BaseRequest input, Func<O> apiMethod,
             [CallerMemberName] string caller = "")
-            where O : BaseResponse, new()
+            where O : NorsaVex.Common.Models.Common.BaseResponse, new()
         {
             if (input == null)
             {
@@ -593,7 +547,7 @@ namespace PelleRa
                         : "F";
             }
 
-            response.Vendor = PositionStaffingVendor.PELLERA.ToString();
+            response.Vendor = NorsaVex.Common.NorsaVexClient.pelleRaVendorName;
             return response;
         }
 

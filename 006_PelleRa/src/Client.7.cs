@@ -1,13 +1,4 @@
 using NorsaVex.Common.Interfaces;
-using NorsaVex.Common.Models.CreateAccount;
-using NorsaVex.Common.Models.MessagesFromCompany;
-using NorsaVex.Common.Models.MessagesFromUser;
-using NorsaVex.Common.Models.PayrollElements;
-using NorsaVex.Common.Models.TasksFromCompany;
-using NorsaVex.Common.Models.TasksFromUser;
-using NorsaVex.Common.Models.UpdateAccessLevelAndStatus;
-using NorsaVex.Common.Models.UpdateTaxElections;
-using NorsaVex.Common.Models.WorkState;
 using RestAPI;
 using RestAPI.Models;
 using System;
@@ -38,10 +29,10 @@ namespace PelleRa
                 if (webResponse?.DeserializedResponse?.GetType()?.GetProperties()?.Any(x => x.Name == "error_info") == true
                     && webResponse?.DeserializedResponse?.error_info != null
                     && webResponse?.DeserializedResponse?.error_info?.Count > 0)
-                    err = GetVendorError($" {{Id:{id}}} ", nameof(GetErrorFromErrorInfo)/*It's for error_info*/, webResponse.DeserializedResponse.error_info, caller: caller);
+                    err = GetVendorError($" {{Id:{id}}} " + GetErrorFromErrorInfo(webResponse.DeserializedResponse.error_info), caller);
                 else if (webResponse?.DeserializedResponse?.GetType()?.GetProperties()?.Any(x => x.Name == "success") == true
                     && webResponse?.DeserializedResponse?.success == false)
-                    err = GetVendorError($" {{Id:{id}}} ", nameof(webResponse.DeserializedResponse.message), webResponse.DeserializedResponse.message,caller: caller) ?? GetNorsaVexError("Web Service call unsuccessful");
+                    err = GetVendorError($" {{Id:{id}}} " + webResponse.DeserializedResponse.message, caller) ?? GetNorsaVexError("Web Service call unsuccessful");
             }
             else
                 err = GetNorsaVexError(webResponse?.LastException?.GetBaseException()?.Message ?? webResponse?.LastException?.Message ?? "Web Service call unsuccessful");

@@ -17,8 +17,7 @@ namespace PelleRa
         /// </summary>
         private CreateWorkOrderResponse CreateWorkOrderInternal(CreateWorkOrderRequest input, bool isInterest)
         {
-            return GetResponse(
-                isInterest ? "CreateInterestWorkOrder" : "CreateWorkOrder",
+            return APIMethodWrapper(input,
                 () =>
                 {
                     // Only the job position list is checked here; the loop also indexes the pay
@@ -206,7 +205,7 @@ namespace PelleRa
                         response.ErrorDescription.Add(error);
                     }
                     return response;
-                });
+                }, isInterest ? "CreateInterestWorkOrder" : "CreateWorkOrder");
         }
     }
 }

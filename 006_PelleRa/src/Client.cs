@@ -11,6 +11,7 @@ using NorsaVex.Common.Models;
 using NorsaVex.Common.Models.Common;
 using NorsaVex.Common.Models.Customer;
 using NorsaVex.Common.Models.CustomerContact;
+using SyncCustomerContactRequest = NorsaVex.Common.Models.CustomerContact.SyncCustomerContactRequest;
 using NorsaVex.Common.Models.Employee;
 using NorsaVex.Common.Models.SyncEmployee;
 using NorsaVex.Common.Models.WorkOrder;
@@ -21,19 +22,8 @@ using RestAPI.Utility;
 using TimeZoneConverter;
 using PelleRa.Models;
 using PelleRa.Models.AddUpdateAdminUser;
-using PelleRa.Models.AddUpdateJobOrder;
 using PelleRa.Models.Common;
-using PelleRa.Models.DumpBase;
-using PelleRa.Models.GetAttributeList;
-using PelleRa.Models.GetExpenseWork;
 using PelleRa.Models.GetJobOrderTimePay;
-using PelleRa.Models.GetPostingBoard;
-using PelleRa.Models.GetUserJobOrderBoard;
-using PelleRa.Models.GetUserList;
-using PelleRa.Models.ReportGenerator;
-using PelleRa.Models.StaffingResponse;
-using PelleRa.Models.UpdateUserProfile;
-using PelleRa.Models.UserTimeWorking;
 
 namespace PelleRa
 {
@@ -243,7 +233,7 @@ namespace PelleRa
 
             try
             {
-                var result = input.JsonString.Deserialize<PelleRaJobOrder[]>();
+                var result = JSONUtility.Deserialize<PelleRaJobOrder[]>(input.JsonString);
                 // Only the first element is checked for an ext_order_id. A null, empty or
                 // unreadable array fails here as a parse error before any repeat order is looked
                 // for.
@@ -308,7 +298,6 @@ namespace PelleRa
         LogInResponse? loginResponse = null;
         GetAttributeListResponse? attributeListResponse = null;
         bool jsonOutputFolderSet = false;
-        API api=null;
 
         /// <summary>
         /// A non-empty vendor id is what picks update over add. A null input passes a null id.

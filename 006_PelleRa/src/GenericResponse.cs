@@ -1,10 +1,7 @@
-using NorsaVex.Common.Models.Validations;
 using System;
 using NorsaVex.Common.Models.Common;
 using NorsaVex.Common.Models;
 using PelleRa;
-using NorsaVex.Common.Models.EnrichmentObjects;
-using NorsaVex.Common.Models.Placement;
 
 namespace PelleRa
 {

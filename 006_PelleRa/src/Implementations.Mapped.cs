@@ -1,4 +1,3 @@
-using NorsaVex.Common.Extensions;
 using RestAPI.Models;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using NorsaVex.Common.RotationEngine;
 using System.Collections.Generic;
 using PelleRa.Models.Common;
 

@@ -1,4 +1,3 @@
-using NorsaVex.Common.RotationEngine;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

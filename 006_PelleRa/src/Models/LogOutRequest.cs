@@ -1,4 +1,3 @@
-using NorsaVex.Common.RotationEngine;
 using PelleRa.Models.Common;
 
 namespace PelleRa.Models

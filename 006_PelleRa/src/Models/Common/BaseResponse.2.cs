@@ -29,7 +29,7 @@ namespace PelleRa.Models.Common
     /// Common envelope for the API. Check success before reading the other fields, and read message
     /// and error_code on failure.
     /// </summary>
-    public class BaseResponse
+    public partial class BaseResponse
     {
         public bool success { get; set; }
         public string message { get; set; }
@@ -37,5 +37,6 @@ namespace PelleRa.Models.Common
         /// Nullable, so when the reply leaves it out this is null, not 0.
         /// </summary>
         public Int32? error_code  { get; set; }
+        public System.Collections.Generic.IList<string> error_info { get; set; }
     }
 }

@@ -3,12 +3,10 @@ namespace PelleRa.Models.Common
 	/// <summary>
 	/// Common response fields; every response type here inherits status and message.
 	/// </summary>
-	public class BaseResponse
+	public partial class BaseResponse
 	{
 		/// <remarks/>
 		public int status { get; set; }
 
-		/// <remarks/>
-		public string message { get; set; }
 	}
 }

@@ -1,9 +1,6 @@
 using System;
 using System.Reflection;
-using NorsaVex.Common.Models.BranchUser;
 using NorsaVex.Common.Models.CustomerContact;
-using NorsaVex.Common.Models.MarketPlace;
-using NorsaVex.Common.Models.Requester;
 
 namespace PelleRa.Models.Common
 {

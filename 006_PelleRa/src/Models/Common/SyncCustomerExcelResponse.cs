@@ -1,9 +1,7 @@
 using System;
 using System.Reflection;
-using NorsaVex.Common.Models.Branch;
 using NorsaVex.Common.Models.CustomerContact;
 using NorsaVex.Common.Models.Customer;
-using NorsaVex.Common.Models.Finance;
 
 namespace PelleRa.Models.Common
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Reflection;
 using NorsaVex.Common.Models.Employee;
-using NorsaVex.Common.Models.Provider;
 using NorsaVex.Common.Models.SyncEmployee;
 
 namespace PelleRa.Models.Common
