@@ -10,8 +10,14 @@ namespace NorsaVex.Tests
         /// A WebServicesInput whose request properties are given as Key:Delimiter:Value texts.
         /// </summary>
         public static string Input(string callerMethod, string requestType, params string[] properties) =>
+            CriteriaInput("", callerMethod, requestType, properties);
+
+        /// <summary>
+        /// The same, with more WebServicesCriteria elements (endpoint, credentials) given as XML.
+        /// </summary>
+        public static string CriteriaInput(string criteria, string callerMethod, string requestType, params string[] properties) =>
             "<WebServicesInput><LoginCredentials><LoginCorpCode>CORP1</LoginCorpCode><LoginLocCode>LOC1</LoginLocCode></LoginCredentials>" +
-            $"<WebServicesCriteria><CallerMethod>{callerMethod}</CallerMethod><PropertyList><Property><Value>{requestType}</Value><PropertyList>" +
+            $"<WebServicesCriteria><CallerMethod>{callerMethod}</CallerMethod>{criteria}<PropertyList><Property><Value>{requestType}</Value><PropertyList>" +
             string.Concat(properties.Select(x => $"<Property><Value>{x}</Value></Property>")) +
             "</PropertyList></Property></PropertyList></WebServicesCriteria></WebServicesInput>";
 

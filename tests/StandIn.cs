@@ -3,7 +3,10 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
+using Xunit;
+
+// The library keeps its attribute mapping in static lists, as a COM caller calls it one job at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace NorsaVex.Tests
 {
@@ -15,6 +18,13 @@ namespace NorsaVex.Tests
         private readonly Process process;
         public int Port { get; }
         public string Url => "http://127.0.0.1:" + Port;
+
+        /// <summary>
+        /// WebServicesCriteria elements that point a NorsaVex job at the PelleRa stand-in.
+        /// </summary>
+        public string PelleRa(string password = "api-secret") =>
+            $"<VendorEndpoint>{Url}/public-api/</VendorEndpoint><APIUsername>api.user</APIUsername><APIPassword>{password}</APIPassword>" +
+            "<LocationTimeZone>Eastern Standard Time</LocationTimeZone>";
 
         public StandIn()
         {
