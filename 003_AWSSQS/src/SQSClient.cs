@@ -4,6 +4,7 @@ using System.Linq;
 using Amazon;
 using Amazon.SQS;
 using Amazon.Runtime;
+using System.Configuration;
 using System.Net;
 using Amazon.SQS.Model;
 using Newtonsoft.Json;
@@ -13,7 +14,7 @@ namespace AWS_SQS
 {
     public class SQSClient
     {
-        private string _serviceURL = "http://sqs.us-east-1.amazonaws.com";
+        private string _serviceURL = ConfigurationManager.AppSettings["SQSServiceURL"] ?? "http://sqs.us-east-1.amazonaws.com";
 
         public AmazonSQSConfig GetSQSConfig()
         {
@@ -125,8 +126,8 @@ namespace AWS_SQS
         public static DateTime ConvertUTCtoEST(DateTime startDate)
         {
             string timeZone = "Eastern Standard Time";
-            // To find Eastern Standard Time in the registry, use FindSystemTimeZoneById.
-            startDate = TimeZoneInfo.ConvertTimeFromUtc(startDate, TimeZoneInfo.FindSystemTimeZoneById(timeZone));
+            // TZConvert knows the Windows name on every system, where FindSystemTimeZoneById may not.
+            startDate = TimeZoneInfo.ConvertTimeFromUtc(startDate, TimeZoneConverter.TZConvert.GetTimeZoneInfo(timeZone));
             return startDate;
         }
 
