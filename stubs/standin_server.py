@@ -8,8 +8,14 @@ Listens on 127.0.0.1:PORT. It keeps in memory what it is sent and answers from i
                        "Authorization: Token <token>". Refusals answer success false and a message.
 The accounts and the PelleRa attribute catalogue come from DATAFILE (default: standin_data.json
 beside this file).
+
+PelleRa work orders: every worker an order is offered to (its provider_list, a change of it, or its
+pick list) is "notified" at that moment and counts as "interested" from then on, until the worker is
+rejected or assigned. A shift request exists for each worker assigned to an order on each day from
+the order's date_time to its end_date, planned at date_time's time of day for its duration.
 """
 import base64
+import datetime
 import itertools
 import json
 import os
@@ -88,15 +94,13 @@ def attribute_id(name):
 
 
 def profile_value(entry):
-    """The value slot of a profile_info entry, as its attribute's type says."""
-    kind = attribute(entry["attrib_id"])["type"]
-    if kind == "single_list":
-        return entry.get("value_single_list")
-    if kind == "multi_list":
-        return [c["choice_id"] for c in entry.get("value_multi_list") or []]
-    slot = {"image": "value_image", "flag": "value_flag", "count": "value_count", "decimal": "value_decimal",
-            "location": "value_location", "place": "value_place"}.get(kind, "value_text")
-    return entry.get(slot)
+    """The value of a profile_info or attrib_list entry: the value slot that is filled."""
+    attribute(entry["attrib_id"])
+    if entry.get("value_multi_list") is not None:
+        return [c["choice_id"] for c in entry["value_multi_list"]]
+    slots = ("value_single_list", "value_text", "value_image", "value_flag", "value_count", "value_decimal",
+             "value_location", "value_place")
+    return next((entry[slot] for slot in slots if entry.get(slot) is not None), None)
 
 
 def user_named(name):
@@ -265,6 +269,323 @@ def p_get_admin_user_info(body, user):
         "branch_access": [str(b) for b in admin.get("admin_of_marketplace_branches_ids") or []]}}
 
 
+ORDERS = {}          # (job_id, job_instance) -> order
+SHIFTS = {}          # request_id -> shift request
+COMMITTED, CANCELLED, CHECKED_IN, COMPLETED = 7, 6, 8, 9
+STATUS_NAMES = {COMMITTED: "Committed", CANCELLED: "Cancelled", CHECKED_IN: "Checked In", COMPLETED: "Completed"}
+
+
+def now():
+    return datetime.datetime.utcnow().replace(microsecond=0)
+
+
+def job_attributes(attrib_list):
+    """Job-order attributes by name, from a list of attrib_id/value_* entries (a name that two realms
+    share is sent under either one's id)."""
+    return {attribute(entry["attrib_id"])["name"]: profile_value(entry) for entry in attrib_list or []}
+
+
+def worker(provider_id):
+    for w in USERS.values():
+        if w["kind"] == "worker" and w["provider_id"] == provider_id:
+            return w
+    raise Refused(200, "Unknown provider_id: %s" % provider_id)
+
+
+def worker_fields(w):
+    value = lambda name: w["profile"].get(attribute_id(name))
+    return {"user_id": w["user_id"], "provider_id": w["provider_id"], "ext_employee_id": value("ext_employee_id"),
+            "first_name": value("first_name"), "last_name": value("last_name"),
+            "full_name": " ".join(filter(None, [value("first_name"), value("last_name")]))}
+
+
+def find_order(body):
+    if body.get("job_id") is not None:
+        order = ORDERS.get((body["job_id"], body.get("job_instance") or 1))
+    else:
+        order = next((o for o in ORDERS.values() if o["ext_order_id"] and o["ext_order_id"] == body.get("ext_order_id")), None)
+    if order is None:
+        raise Refused(200, "Unknown job order: %s" % (body.get("ext_order_id") or body.get("job_id")))
+    return order
+
+
+def order_ids(order):
+    return {"success": True, "job_id": order["job_id"], "job_instance": order["job_instance"], "job_order_id": order["job_order_id"]}
+
+
+def offer(order, provider_ids):
+    for provider_id in provider_ids or []:
+        worker(provider_id)
+        order["offered"].setdefault(provider_id, now())
+
+
+def plan_shifts(order, provider_id, start=None):
+    """(Re)plans the worker's shift requests on the order from start (default: the order's date_time)."""
+    for request_id in [r for r, shift in SHIFTS.items() if shift["order"] is order and shift["provider_id"] == provider_id]:
+        del SHIFTS[request_id]
+    start = start or order["attributes"].get("date_time")
+    if not start:
+        return
+    first = datetime.datetime.strptime(start, "%m%d%Y %H%M")
+    last = datetime.datetime.strptime(order["end_date"], "%Y%m%d").date() if order.get("end_date") else first.date()
+    duration = datetime.timedelta(minutes=order["attributes"].get("duration") or 0)
+    day = first
+    while day.date() <= last:
+        request_id = next(IDS)
+        SHIFTS[request_id] = {"request_id": request_id, "order": order, "provider_id": provider_id, "request_status": COMMITTED,
+                              "planned_checkin": day, "planned_checkout": day + duration, "break_list": []}
+        day += datetime.timedelta(days=1)
+
+
+def assign(order, assignments):
+    for assignment in assignments or []:
+        worker(assignment["provider_id"])
+        pay = job_attributes(assignment.get("attrib_list")).get("manual_pay_hourly")
+        order["assigned"][assignment["provider_id"]] = {"pay": pay, "at": now()}
+        order["removed"].discard(assignment["provider_id"])
+        plan_shifts(order, assignment["provider_id"])
+
+
+def p_create_job_order(body, user):
+    attributes = job_attributes(body.get("attrib_list"))
+    if not attributes.get("date_time"):
+        return refuse("date_time is required")
+    key = (next(IDS), 1)
+    order = ORDERS[key] = {"job_id": key[0], "job_instance": 1, "job_order_id": next(IDS), "attributes": attributes,
+                           "ext_order_id": attributes.get("ext_order_id"), "worker_count": body.get("worker_count"),
+                           "day_list": body.get("day_list"), "end_date": body.get("end_date"),
+                           "offered": {}, "assigned": {}, "removed": set(), "rejected": set()}
+    try:
+        offer(order, body.get("provider_list"))
+        assign(order, body.get("worker_assignments"))
+    except Refused:
+        del ORDERS[key]
+        raise
+    return order_ids(order)
+
+
+def p_change_job_order(body, user):
+    order = find_order(body)
+    changes = job_attributes(body.get("attrib_list"))
+    order["attributes"].update(changes)
+    for key in ("worker_count", "end_date", "day_list"):
+        if body.get(key) is not None:
+            order[key] = body[key]
+    offer(order, body.get("provider_list"))
+    assign(order, body.get("worker_assignments"))
+    if "date_time" in changes or body.get("end_date"):
+        for provider_id in order["assigned"]:
+            plan_shifts(order, provider_id)
+    return order_ids(order)
+
+
+def p_get_prelim_qualified_workers(body, user):
+    wanted = job_attributes(body.get("attrib_list"))
+    skill, credentials = wanted.get("lf_skills"), set(wanted.get("lf_credentials") or [])
+    qualified = []
+    for w in USERS.values():
+        held = lambda name: w["profile"].get(attribute_id(name)) or []
+        if w["kind"] == "worker" and (skill is None or skill in held("lf_skills")) and credentials <= set(held("lf_credentials")):
+            fields = worker_fields(w)
+            qualified.append({key: fields[key] for key in ("user_id", "provider_id", "ext_employee_id", "full_name")})
+            qualified[-1].update(login_status=0, vetting_status=w["profile"].get(attribute_id("provider_vetting_status"), 0))
+    return {"success": True, "provider_list": qualified}
+
+
+def p_assign_job_workers(body, user):
+    order = find_order(body)
+    assign(order, [{"provider_id": p} for p in body.get("provider_list") or []] + (body.get("worker_assignments") or []))
+    return {"success": True}
+
+
+def p_cancel_job_assignment(body, user):
+    order = find_order(body)
+    if order["assigned"].pop(body.get("provider_id"), None) is None:
+        return refuse("Worker %s is not assigned to job %s" % (body.get("provider_id"), order["job_id"]))
+    order["removed"].add(body["provider_id"])
+    since = datetime.datetime.strptime(body["cancel_date"], "%Y%m%d") if body.get("cancel_date") else datetime.datetime.min
+    for shift in SHIFTS.values():
+        if shift["order"] is order and shift["provider_id"] == body["provider_id"] and shift["planned_checkin"] >= since:
+            shift["request_status"] = CANCELLED
+    return {"success": True}
+
+
+def p_get_job_order_assignments(body, user):
+    order = find_order(body)
+    rows = [dict(worker_fields(worker(p)), assigned=True, assignment_datetime=a["at"].isoformat()) for p, a in order["assigned"].items()]
+    rows += [dict(worker_fields(worker(p)), assigned=False, assignment_datetime=now().isoformat()) for p in sorted(order["removed"])]
+    return {"success": True, "order_assignments": rows}
+
+
+def interested(order):
+    return [p for p in order["offered"] if p not in order["rejected"] and p not in order["assigned"]]
+
+
+def p_get_order_tracking_info(body, user):
+    order = find_order(body)
+    status = lambda p: 3 if p in order["rejected"] else 2 if p in order["assigned"] else 1
+    return {"success": True, "worker_list": [dict(worker_fields(worker(p)), notify_datetime=at.isoformat(), status=status(p))
+                                             for p, at in order["offered"].items()]}
+
+
+def p_get_order_interested_workers(body, user):
+    order = find_order(body)
+    return {"success": True, "worker_list": [dict(worker_fields(worker(p)), notify_datetime=order["offered"][p].isoformat(),
+                                                  interest_datetime=order["offered"][p].isoformat()) for p in interested(order)]}
+
+
+def p_reject_interested_order_workers(body, user):
+    order = find_order(body)
+    if not body.get("provider_list"):
+        return refuse("provider_list is required")
+    for provider_id in body["provider_list"]:
+        if provider_id not in interested(order):
+            return refuse("Worker %s is not interested in job %s" % (provider_id, order["job_id"]))
+    order["rejected"].update(body["provider_list"])
+    return {"success": True}
+
+
+def p_update_job_pick_list(body, user):
+    order = find_order(body)
+    if not body.get("provider_list"):
+        return refuse("provider_list is required")
+    offer(order, body["provider_list"])
+    return {"success": True}
+
+
+def p_change_job_assignment(body, user):
+    order = find_order(body)
+    if body.get("provider_id") not in order["assigned"]:
+        return refuse("Worker %s is not assigned to job %s" % (body.get("provider_id"), order["job_id"]))
+    changes = job_attributes(body.get("attrib_list"))
+    if changes.get("manual_pay_hourly") is not None:
+        order["assigned"][body["provider_id"]]["pay"] = changes["manual_pay_hourly"]
+    if changes.get("date_time"):
+        order["end_date"] = body.get("end_date") or order["end_date"]
+        plan_shifts(order, body["provider_id"], changes["date_time"])
+    return order_ids(order)
+
+
+def p_create_welcome_smartlink(body, user):
+    links = []
+    for ext_id in body.get("ext_employee_ids") or []:
+        if any(w["kind"] == "worker" and w["profile"].get(attribute_id("ext_employee_id")) == ext_id for w in USERS.values()):
+            links.append({"id": ext_id, "smart_link": "%s/welcome/%s" % (BASE_URL, uuid.uuid4().hex)})
+    if not links:
+        return refuse("No worker has these ext_employee_ids")
+    return {"success": True, "smartlinks": links}
+
+
+def stamp(value):
+    return value.strftime("%Y-%m-%d %H:%M:%S") if value else None
+
+
+def clock(text):
+    return datetime.datetime.strptime(text, "%m%d%Y %H%M%S")
+
+
+def find_shift(body):
+    shift = SHIFTS.get(body.get("request_id"))
+    if shift is None:
+        raise Refused(200, "Unknown request_id: %s" % body.get("request_id"))
+    return shift
+
+
+def session(shift):
+    w, order = worker_fields(worker(shift["provider_id"])), shift["order"]
+    return {"request_id": shift["request_id"], "job_id": order["job_id"], "job_instance": order["job_instance"],
+            "job_order_id": order["job_order_id"], "type": 1,
+            "status": {"type": shift["request_status"], "name": STATUS_NAMES[shift["request_status"]]},
+            "service_checkin": shift.get("checkin") is not None, "service_complete": shift.get("checkout") is not None,
+            "serv_user_id": str(w["user_id"]), "serv_provider_id": str(w["provider_id"]),
+            "serv_first_name": w["first_name"], "serv_last_name": w["last_name"]}
+
+
+def p_list_sessions(body, user):
+    start, end = (datetime.datetime.strptime(body[key], "%Y%m%d %H%M") for key in ("start_date", "end_date"))
+    providers = {int(o) for f in body.get("system_filters") or [] if f.get("type") == 1 for o in f.get("options") or []}
+    return {"success": True, "request_list": [session(shift) for shift in SHIFTS.values()
+                                              if start <= shift["planned_checkin"] <= end
+                                              and (not providers or shift["provider_id"] in providers)]}
+
+
+def p_worker_checkin(body, user):
+    shift = find_shift(body)
+    if shift["request_status"] != COMMITTED:
+        return refuse("Shift %s is %s" % (shift["request_id"], STATUS_NAMES[shift["request_status"]]))
+    shift.update(checkin=clock(body["checkin_datetime"]), checkin_lat=body.get("latitude"), checkin_lon=body.get("longitude"),
+                 request_status=CHECKED_IN)
+    return {"success": True, "request_list": [session(shift)]}
+
+
+def worked_minutes(shift):
+    return int((shift["checkout"] - shift["checkin"]).total_seconds() // 60) - sum(b["break_time"] for b in shift["break_list"])
+
+
+def p_worker_checkout(body, user):
+    shift = find_shift(body)
+    if shift["request_status"] != CHECKED_IN:
+        return refuse("Shift %s is not checked in" % shift["request_id"])
+    shift.update(checkout=clock(body["checkout_datetime"]), checkout_lat=body.get("latitude"), checkout_lon=body.get("longitude"),
+                 request_status=COMPLETED, review={attribute(e["attrib_id"])["name"]: profile_value(e) for e in body.get("attrib_list") or []})
+    shift["request_total_time"] = worked_minutes(shift)
+    return {"success": True, "request_list": [session(shift)]}
+
+
+def timepay(shift):
+    return {"request_id": shift["request_id"], "request_status": shift["request_status"],
+            "planned_checkin": stamp(shift["planned_checkin"]), "planned_checkout": stamp(shift["planned_checkout"]),
+            "estimated_duration": shift["order"]["attributes"].get("duration"),
+            "checkin_datetime": stamp(shift.get("checkin")), "checkout_datetime": stamp(shift.get("checkout")),
+            "checkin_lat": shift.get("checkin_lat"), "checkin_lon": shift.get("checkin_lon"),
+            "checkout_lat": shift.get("checkout_lat"), "checkout_lon": shift.get("checkout_lon") or 0,
+            "request_total_time": shift.get("request_total_time"), "verified": shift.get("verified", False),
+            "verifier_name": shift.get("verifier_name"), "verified_user_id": shift.get("verified_user_id"),
+            "verified_datetime": stamp(shift.get("verified_datetime")),
+            "break_list": [dict(b, break_start_datetime=stamp(b["break_start_datetime"]), break_end_datetime=stamp(b["break_end_datetime"]))
+                           for b in shift["break_list"]]}
+
+
+def p_get_order_shifts_timepay(body, user):
+    if body.get("request_id") is not None:
+        shifts = [find_shift(body)]
+        order = shifts[0]["order"]
+    else:
+        order = find_order(body)
+        first, last = (datetime.datetime.strptime(body[key], "%Y%m%d").date() for key in ("start_date", "end_date"))
+        shifts = sorted((x for x in SHIFTS.values() if x["order"] is order and first <= x["planned_checkin"].date() <= last),
+                        key=lambda x: x["planned_checkin"])
+    every = [x for x in SHIFTS.values() if x["order"] is order]
+    return {"success": True, "request_list": [timepay(x) for x in shifts],
+            "order_info": {"job_id": order["job_id"], "job_instance": order["job_instance"], "ext_order_id": order["ext_order_id"],
+                           "verified": all(x.get("verified") for x in every), "custom_data": order.get("custom_data", {})}}
+
+
+def p_verify_shifts(body, user):
+    if not body.get("request_list"):
+        return refuse("request_list is required")
+    verified = []
+    for item in body["request_list"]:
+        shift, changes = find_shift(item), item.get("changes") or {}
+        if changes.get("checkin_datetime"):
+            shift["checkin"] = clock(changes["checkin_datetime"])
+        if changes.get("checkout_datetime"):
+            shift["checkout"] = clock(changes["checkout_datetime"])
+        if shift.get("checkin") is None or shift.get("checkout") is None:
+            return refuse("Shift %s has no check-in and check-out times" % shift["request_id"])
+        if changes.get("break_total_time") is not None:
+            # One break of that many minutes, halfway through the shift.
+            start = shift["checkin"] + (shift["checkout"] - shift["checkin"]) / 2
+            shift["break_list"] = [{"break_type": 1, "break_start_datetime": start, "break_time": changes["break_total_time"],
+                                    "break_end_datetime": start + datetime.timedelta(minutes=changes["break_total_time"])}]
+        shift["request_total_time"] = changes["request_total_time"] if changes.get("request_total_time") is not None else worked_minutes(shift)
+        shift.update(verified=True, verifier_name=user, verified_user_id=0, verified_datetime=now(),
+                     worker_rating=changes.get("worker_rating"), request_status=COMPLETED)
+        order = shift["order"]
+        verified.append({"job_id": order["job_id"], "job_instance": order["job_instance"], "ext_order_id": order["ext_order_id"]})
+    return {"success": True, "verified_orders": verified, "shift_errors": []}
+
+
 def USERS_BRANCH(user):
     return DATA.get("pellera_users", {}).get(user, {}).get("branch_id")
 
@@ -279,6 +600,23 @@ PELLERA = {
     "update_enterprise": p_update_enterprise,
     "add_update_admin_user": p_add_update_admin_user,
     "get_admin_user_info": p_get_admin_user_info,
+    "create_job_order": p_create_job_order,
+    "change_job_order": p_change_job_order,
+    "get_prelim_qualified_workers": p_get_prelim_qualified_workers,
+    "assign_job_workers": p_assign_job_workers,
+    "cancel_job_assignment": p_cancel_job_assignment,
+    "get_job_order_assignments": p_get_job_order_assignments,
+    "get_order_tracking_info": p_get_order_tracking_info,
+    "get_order_interested_workers": p_get_order_interested_workers,
+    "reject_interested_order_workers": p_reject_interested_order_workers,
+    "update_job_pick_list": p_update_job_pick_list,
+    "change_job_assignment": p_change_job_assignment,
+    "create_welcome_smartlink": p_create_welcome_smartlink,
+    "get_order_shifts_timepay": p_get_order_shifts_timepay,
+    "list_sessions": p_list_sessions,
+    "worker_checkin": p_worker_checkin,
+    "worker_checkout": p_worker_checkout,
+    "verify_shifts": p_verify_shifts,
 }
 
 
@@ -294,7 +632,10 @@ def pellera(path, body, headers):
         if user is None:
             return 200, refuse("Invalid token")
     with LOCK:
-        return 200, route(body, user)
+        try:
+            return 200, route(body, user)
+        except Refused as refused:
+            return 200, refuse(str(refused))
 
 
 ROUTES = {
@@ -337,6 +678,8 @@ def main():
     data_file = sys.argv[2] if len(sys.argv) > 2 else os.path.join(os.path.dirname(os.path.abspath(__file__)), "standin_data.json")
     with open(data_file) as f:
         DATA.update(json.load(f))
+    global BASE_URL
+    BASE_URL = "http://127.0.0.1:%d" % port
     server = ThreadingHTTPServer(("127.0.0.1", port), Handler)
     print("stand-in listening on 127.0.0.1:%d" % port, flush=True)
     server.serve_forever()

@@ -209,15 +209,14 @@ namespace PelleRa
 
                     var temp = SetResponse(apiResponse, () =>
                     {
-                        return new UpdateWorkOrderPickListResponse { WoPositionId = input.VendorEmployeeId ?? new List<string>() };
+                        return new UpdateWorkOrderPickListResponse { WoPositionId = new List<string> { jobOrder.VendorWorkOrderPositionId } };
                     }, "UpdateWorkOrderPickList", jobOrder.VendorWorkOrderPositionId);
 
                     updateJobOrderPickListResponseList.Add(temp);
                 }
 
-                // Only successful pick-list calls count, and each adds the first entry of the
-                // input's VendorEmployeeId list, so a success with an empty list throws here. The
-                // first error found decides the description, and any error makes the code "F".
+                // Only successful pick-list calls count, each adding its position id. The first
+                // error found decides the description, and any error makes the code "F".
                 response.WoPositionId = updateJobOrderPickListResponseList.Where(x => x.ResponseCode == "S").Select(x => x.WoPositionId.First()).ToList() ?? new List<string>();
                 response.ErrorDescription = updateJobOrderPickListResponseList.Any(x => !string.IsNullOrWhiteSpace(x.ErrorDescription)) ? updateJobOrderPickListResponseList.Where(x => !string.IsNullOrWhiteSpace(x.ErrorDescription)).First().ErrorDescription : "";
                 response.ResponseCode = updateJobOrderPickListResponseList.Any(x => !string.IsNullOrWhiteSpace(x.ErrorDescription)) ? "F" : "S";
