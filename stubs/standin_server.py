@@ -10,8 +10,8 @@ The accounts and the PelleRa attribute catalogue come from DATAFILE (default: st
 beside this file).
 
 PelleRa work orders: every worker an order is offered to (its provider_list, a change of it, or its
-pick list) is "notified" at that moment and counts as "interested" from then on, until the worker is
-rejected or assigned. A shift request exists for each worker assigned to an order on each day from
+pick list) is "notified" at that moment; on an order whose interest_flag is set, a notified worker
+counts as "interested" from then on, until the worker is rejected or assigned. A shift request exists for each worker assigned to an order on each day from
 the order's date_time to its end_date, planned at date_time's time of day for its duration.
 """
 import base64
@@ -418,7 +418,8 @@ def p_get_job_order_assignments(body, user):
 
 
 def interested(order):
-    return [p for p in order["offered"] if p not in order["rejected"] and p not in order["assigned"]]
+    return [p for p in order["offered"] if order["attributes"].get("interest_flag")
+            and p not in order["rejected"] and p not in order["assigned"]]
 
 
 def p_get_order_tracking_info(body, user):
