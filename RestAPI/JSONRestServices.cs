@@ -82,9 +82,11 @@ namespace RestAPI
         {
             if (jsonOutputPrefix == null)
                 return;
-            var fileName = $"{jsonOutputPrefix}_{(webRequest.Endpoint ?? "").Trim('/').Replace('/', '_')}_{direction}_{DateTime.Now:yyyyMMddHHmmssfff}.json";
+            // Calls run in parallel, so the name carries a unique part besides the time.
+            var fileName = $"{jsonOutputPrefix}_{(webRequest.Endpoint ?? "").Trim('/').Replace('/', '_')}_{direction}_{DateTime.Now:yyyyMMddHHmmssfff}_{Guid.NewGuid():N}.json";
             File.WriteAllText(fileName, json);
-            files.Add(fileName);
+            lock (files)
+                files.Add(fileName);
         }
     }
 }
