@@ -21,6 +21,12 @@ namespace NorsaVex.Tests
             string.Concat(properties.Select(x => $"<Property><Value>{x}</Value></Property>")) +
             "</PropertyList></Property></PropertyList></WebServicesCriteria></WebServicesInput>";
 
+        /// <summary>
+        /// The value of a Key::Value or Key:,:List output property.
+        /// </summary>
+        public static string Value(string output, string key) =>
+            System.Text.RegularExpressions.Regex.Match(output, $"<Value>{key}::?,?:([^<]*)</Value>").Groups[1].Value;
+
         private static string Sync(string xml) => new NorsaVexLocal().SyncNorsaVex(xml);
 
         [Fact]

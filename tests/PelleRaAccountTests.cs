@@ -20,8 +20,6 @@ namespace NorsaVex.Tests
         private string Run(string callerMethod, string requestType, params string[] properties) =>
             new NorsaVexLocal().SyncNorsaVex(NorsaVexLocalTests.CriteriaInput(standIn.PelleRa(), callerMethod, requestType, properties));
 
-        private static string Value(string output, string key) =>
-            Regex.Match(output, $"<Value>{key}::([^<]*)</Value>").Groups[1].Value;
 
         private string AddEmployee(string employeeId, string userName, string vendorEmployeeId = "") =>
             Run("SyncEmployee", "SyncEmployeeRequest", $"EmployeeId::{employeeId}", "CorpLocCode::CORP1-LOC1",
@@ -31,14 +29,14 @@ namespace NorsaVex.Tests
         [Fact]
         public void SyncEmployeeAddsUpdatesAndResyncs()
         {
-            var added = Value(AddEmployee("E-1", "e1@example.com"), "VendorEmployeeID");
+            var added = NorsaVexLocalTests.Value(AddEmployee("E-1", "e1@example.com"), "VendorEmployeeID");
             Assert.Matches("^[0-9]+#[0-9]+$", added);
 
             var updated = AddEmployee("E-1", "e1@example.com", added);
             Assert.Contains("<ResponseCode>S</ResponseCode>", updated);
-            Assert.Equal(added, Value(updated, "VendorEmployeeID"));
+            Assert.Equal(added, NorsaVexLocalTests.Value(updated, "VendorEmployeeID"));
 
-            var resynced = Value(AddEmployee("E-1R", "e1r@example.com", "RESYNC"), "VendorEmployeeID");
+            var resynced = NorsaVexLocalTests.Value(AddEmployee("E-1R", "e1r@example.com", "RESYNC"), "VendorEmployeeID");
             Assert.Matches("^[0-9]+#[0-9]+$", resynced);
             Assert.NotEqual(added, resynced);
         }
@@ -60,7 +58,7 @@ namespace NorsaVex.Tests
             var output = AddEmployee("E-4", "taken@example.com");
 
             Assert.Contains("<ResponseCode>S</ResponseCode>", output);
-            Assert.Equal("taken@example.lfCORP1.com", Value(output, "AppUserName"));
+            Assert.Equal("taken@example.lfCORP1.com", NorsaVexLocalTests.Value(output, "AppUserName"));
         }
 
         [Fact]
@@ -75,26 +73,26 @@ namespace NorsaVex.Tests
         [Fact]
         public void GetEmployeeDetailsMapsTheStoredWorkerBackByRealmAttribute()
         {
-            var vendorId = Value(AddEmployee("E-6", "e6@example.com"), "VendorEmployeeID");
+            var vendorId = NorsaVexLocalTests.Value(AddEmployee("E-6", "e6@example.com"), "VendorEmployeeID");
 
             var output = Run("GetEmployeeDetails", "GetEmployeeDetailsRequest", "ExtEmployeeId::E-6");
 
-            Assert.Equal(vendorId, Value(output, "VendorEmployeeId"));
-            Assert.Equal("e6@example.com", Value(output, "AppUserName"));
-            Assert.Equal("Ohio", Value(output, "StateDesc"));
-            Assert.Equal("A", Value(output, "Status"));
+            Assert.Equal(vendorId, NorsaVexLocalTests.Value(output, "VendorEmployeeId"));
+            Assert.Equal("e6@example.com", NorsaVexLocalTests.Value(output, "AppUserName"));
+            Assert.Equal("Ohio", NorsaVexLocalTests.Value(output, "StateDesc"));
+            Assert.Equal("A", NorsaVexLocalTests.Value(output, "Status"));
             Assert.Contains("<Value>PositionsList:,:11,12</Value>", output);
         }
 
         [Fact]
         public void SyncCustomerAddsThenUpdatesByVendorCustomerNo()
         {
-            var added = Value(Run("SyncCustomer", "SyncCustomerRequest", "CustomerNo::C-1", "CustomerName::Acme"), "VendorCustomerNo");
+            var added = NorsaVexLocalTests.Value(Run("SyncCustomer", "SyncCustomerRequest", "CustomerNo::C-1", "CustomerName::Acme"), "VendorCustomerNo");
             Assert.Matches("^[0-9]+$", added);
 
             var updated = Run("SyncCustomer", "SyncCustomerRequest", "CustomerNo::C-1", "CustomerName::Acme Corp", $"VendorCustomerNo::{added}");
             Assert.Contains("<ResponseCode>S</ResponseCode>", updated);
-            Assert.Equal(added, Value(updated, "VendorCustomerNo"));
+            Assert.Equal(added, NorsaVexLocalTests.Value(updated, "VendorCustomerNo"));
 
             Assert.Contains("Unknown enterprise_id: 999999", Run("SyncCustomer", "SyncCustomerRequest", "CustomerNo::C-2", "CustomerName::X", "VendorCustomerNo::999999"));
         }
@@ -102,14 +100,14 @@ namespace NorsaVex.Tests
         [Fact]
         public void SyncCustomerContactAddAnswersTheNewIdsAndGetAPIUserInfoReadsThem()
         {
-            var contactId = Value(Run("SyncCustomerContact", "SyncCustomerContactRequest", "CustomerContactId::K-1", "AdminType::3",
+            var contactId = NorsaVexLocalTests.Value(Run("SyncCustomerContact", "SyncCustomerContactRequest", "CustomerContactId::K-1", "AdminType::3",
                 "FirstName::Cara", "LastName::Dunn", "AppUserName::cara@example.com", "Email::cara@example.com", "CrossLocationIds:,:10,11"), "VendorAdminUserID");
             Assert.Matches("^[0-9]+#[0-9]+$", contactId);
 
             var info = Run("GetAPIUserInfo", "GetAPIUserInfoRequest", $"VendorAPIUserID::{contactId}", "CustomerContactId::K-1");
 
-            Assert.Equal("cara@example.com", Value(info, "APIUserName"));
-            Assert.Equal("Dunn", Value(info, "LastName"));
+            Assert.Equal("cara@example.com", NorsaVexLocalTests.Value(info, "APIUserName"));
+            Assert.Equal("Dunn", NorsaVexLocalTests.Value(info, "LastName"));
             Assert.Contains("<Value>CrossLocationIds:,:10,11</Value>", info);
         }
 
@@ -119,21 +117,21 @@ namespace NorsaVex.Tests
             var output = Run("SyncOfficeasAdminUser", "SyncOfficeasAdminUserRequest", "CustomerContactId::O-1", "AdminType::6", "FirstName::Office");
 
             Assert.Contains("<ResponseCode>S</ResponseCode>", output);
-            Assert.Matches("^[0-9]+#[0-9]+$", Value(output, "VendorAdminUserID"));
+            Assert.Matches("^[0-9]+#[0-9]+$", NorsaVexLocalTests.Value(output, "VendorAdminUserID"));
         }
 
         [Fact]
         public void SyncLoginPasswordAndCredentialsChangeWhatTheUserLogsInWith()
         {
-            var workerId = Value(AddEmployee("E-7", "e7@example.com"), "VendorEmployeeID");
+            var workerId = NorsaVexLocalTests.Value(AddEmployee("E-7", "e7@example.com"), "VendorEmployeeID");
             Assert.Contains("<ResponseCode>S</ResponseCode>", Run("SyncLoginPassword", "SyncLoginPasswordRequest", $"VendorId::{workerId}", "AppPassword::new-pw"));
 
             var workerLogin = new NorsaVexLocal().SyncNorsaVex(NorsaVexLocalTests.CriteriaInput(standIn.PelleRa("new-pw").Replace("api.user", "e7@example.com"), "GetEmployeeDetails", "GetEmployeeDetailsRequest", "ExtEmployeeId::E-7"));
-            Assert.Equal(workerId, Value(workerLogin, "VendorEmployeeId"));
+            Assert.Equal(workerId, NorsaVexLocalTests.Value(workerLogin, "VendorEmployeeId"));
 
-            var contactId = Value(Run("SyncCustomerContact", "SyncCustomerContactRequest", "CustomerContactId::K-2", "AdminType::3", "AppUserName::k2@example.com"), "VendorAdminUserID");
+            var contactId = NorsaVexLocalTests.Value(Run("SyncCustomerContact", "SyncCustomerContactRequest", "CustomerContactId::K-2", "AdminType::3", "AppUserName::k2@example.com"), "VendorAdminUserID");
             Assert.Contains("<ResponseCode>S</ResponseCode>", Run("SyncLoginCredentials", "SyncLoginCredentialsRequest", $"VendorId::{contactId}", "CallerInd::C", "AdminType::3", "AppUserName::k2b@example.com", "AppPassword::pw2"));
-            Assert.Equal("k2b@example.com", Value(Run("GetAPIUserInfo", "GetAPIUserInfoRequest", $"VendorAPIUserID::{contactId}"), "APIUserName"));
+            Assert.Equal("k2b@example.com", NorsaVexLocalTests.Value(Run("GetAPIUserInfo", "GetAPIUserInfoRequest", $"VendorAPIUserID::{contactId}"), "APIUserName"));
 
             Assert.Contains("Unknown user_id: 999999", Run("SyncLoginCredentials", "SyncLoginCredentialsRequest", "VendorId::999999#1", "AppPassword::pw3"));
         }
@@ -144,9 +142,9 @@ namespace NorsaVex.Tests
             var output = Run("ParseRepeatWo", "ParseRepeatWoRequest",
                 "JsonString::[{\"ext_order_id\":\"WO-1-I\",\"repeat_data\":{}},{\"ext_order_id\":\"WO-1\",\"repeat_data\":{\"repeat_order\":true,\"worker_cnt\":2,\"comment\":\"weekly\"}}]");
 
-            Assert.Equal("WO-1", Value(output, "WorkOrderNo"));
-            Assert.Equal("Y", Value(output, "RepeatWo"));
-            Assert.Equal("2", Value(output, "RepeatWoWorkersRequested"));
+            Assert.Equal("WO-1", NorsaVexLocalTests.Value(output, "WorkOrderNo"));
+            Assert.Equal("Y", NorsaVexLocalTests.Value(output, "RepeatWo"));
+            Assert.Equal("2", NorsaVexLocalTests.Value(output, "RepeatWoWorkersRequested"));
             Assert.Contains("Error parsing Repeat Data", Run("ParseRepeatWo", "ParseRepeatWoRequest", "JsonString::not json"));
         }
 

@@ -35,8 +35,6 @@ namespace NorsaVex.Tests
             return new NorsaVexLocal().SyncNorsaVex(input);
         }
 
-        private static string Value(string output, string key) =>
-            Regex.Match(output, $"<Value>{key}::?,?:([^<]*)</Value>").Groups[1].Value;
 
         private static string[] Values(string output, string key) =>
             Regex.Matches(output, $"<Value>{key}::([^<]*)</Value>").Cast<Match>().Select(x => x.Groups[1].Value).ToArray();
@@ -44,7 +42,7 @@ namespace NorsaVex.Tests
         private string Worker(string skills = "11")
         {
             var id = "T-" + ++next;
-            return Value(Run("SyncEmployee", "SyncEmployeeRequest", new[] { $"EmployeeId::{id}", $"AppUserName::{id}@example.com",
+            return NorsaVexLocalTests.Value(Run("SyncEmployee", "SyncEmployeeRequest", new[] { $"EmployeeId::{id}", $"AppUserName::{id}@example.com",
                 "FirstName::Tess", "Status::A", $"PositionsList:,:{skills}", "CredentialsList:,:21" }), "VendorEmployeeID");
         }
 
@@ -62,7 +60,7 @@ namespace NorsaVex.Tests
                 "CreateWorkOrderEmployeeRequest",
                 new[] { $"WoPositionId::{positions[0]}", $"VendorEmployeeId::{assigned}", "Assigned::Y", "EmployeePayRate::21" },
                 new[] { $"WoPositionId::{positions[0]}", $"VendorEmployeeId::{offered}", "Assigned::N" });
-            var vendorIds = Value(output, "VendorWoPositionId").Split(',');
+            var vendorIds = NorsaVexLocalTests.Value(output, "VendorWoPositionId").Split(',');
             return (positions, vendorIds, output);
         }
 
@@ -109,7 +107,7 @@ namespace NorsaVex.Tests
 
             var output = Run("UpdateWorkOrderPickList", "UpdateWorkOrderPickListRequest", new[] { $"VendorEmployeeId:,:{positions[0]},{first},{positions[1]},{second}" });
 
-            Assert.Equal($"{positions[0]},{positions[1]}", Value(output, "WoPositionId"));
+            Assert.Equal($"{positions[0]},{positions[1]}", NorsaVexLocalTests.Value(output, "WoPositionId"));
             var interested = Run("GetWorkOrderInterestedEmployees", "GetWorkOrderInterestedEmployeesRequest", new[] { $"WoPositionId:,:{positions[1]}" });
             Assert.Equal(new[] { positions[1] }, Values(interested, "WoPositionId"));
         }
@@ -152,7 +150,7 @@ namespace NorsaVex.Tests
 
             var changed = Run("UpdateWorkOrder", "UpdateWorkOrderRequest", update.Concat(new[] { "WorkersRequested:,:3,1" }).ToArray());
             Assert.Contains("<ResponseCode>S</ResponseCode>", changed);
-            Assert.Equal(string.Join(",", vendorIds), Value(changed, "VendorWoPositionId"));
+            Assert.Equal(string.Join(",", vendorIds), NorsaVexLocalTests.Value(changed, "VendorWoPositionId"));
 
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N"))).FullName + "/";
             var cancel = new NorsaVexLocal().SyncNorsaVex(NorsaVexLocalTests.CriteriaInput(standIn.PelleRa() + $"<JSONOutput>Y</JSONOutput><JSONOutputFolder>{folder}</JSONOutputFolder>",
@@ -189,7 +187,7 @@ namespace NorsaVex.Tests
             var shift = Run("GetWoEmployeeShiftDetails", "GetWoEmployeeShiftDetailsRequest", new[] { $"VendorEmployeeId:,:{positions[0]},{assigned}",
                 $"VendorWoPositionId:,:{vendorIds[0]}", "ShiftDate:,:2026-11-02", $"ShiftStartTime::{Time}", $"ShiftDuration::{Minutes}" });
 
-            Assert.Equal("2026-11-02 08:00:00", Value(shift, "PlannedCheckIn"));
+            Assert.Equal("2026-11-02 08:00:00", NorsaVexLocalTests.Value(shift, "PlannedCheckIn"));
             Assert.Contains("<ResponseCode>S</ResponseCode>", Order("CreatePastInterestWorkOrder", Worker(), Worker(), "2026-11-02", "Y").output);
         }
 
@@ -203,7 +201,7 @@ namespace NorsaVex.Tests
                 "EmployeePayRate:,:25", "StartWorkDate::2027-01-12", "EndWorkDate::2027-01-12", $"StartWorkTime::{Time}", $"WorkDuration::{Minutes}" });
 
             Assert.Contains("<ResponseCode>S</ResponseCode>", output);
-            Assert.Equal(vendorIds[0], Value(output, "VendorWoPositionId"));
+            Assert.Equal(vendorIds[0], NorsaVexLocalTests.Value(output, "VendorWoPositionId"));
             Assert.Contains("is not assigned", Run("UpdateWorkOrderEmployees", "UpdateWorkOrderEmployeesRequest", new[] { $"VendorEmployeeId:,:{vendorIds[1]},{assigned}",
                 "EmployeePayRate:,:25,25", $"StartWorkDate::{Day}", $"EndWorkDate::{Day}", $"StartWorkTime::{Time}", $"WorkDuration::{Minutes}" }));
         }
@@ -216,8 +214,8 @@ namespace NorsaVex.Tests
 
             var output = Run("GetSmartLink", "GetSmartLinkRequest", new[] { $"EmployeeIDs:,:{id}", "IsResendLink::N" });
 
-            Assert.Equal(id, Value(output, "EmployeeIDs"));
-            Assert.Matches($"^{Regex.Escape(standIn.Url)}/welcome/[0-9a-f]+$", Value(output, "SmartLinkList"));
+            Assert.Equal(id, NorsaVexLocalTests.Value(output, "EmployeeIDs"));
+            Assert.Matches($"^{Regex.Escape(standIn.Url)}/welcome/[0-9a-f]+$", NorsaVexLocalTests.Value(output, "SmartLinkList"));
             Assert.Contains("No worker has these ext_employee_ids", Run("GetSmartLink", "GetSmartLinkRequest", new[] { "EmployeeIDs:,:nobody", "IsResendLink::N" }));
         }
 
@@ -237,15 +235,15 @@ namespace NorsaVex.Tests
             var checkOut = ClockShift(worker, vendorIds[0], "O", $"{Day} 16:10");
 
             Assert.Contains("<ResponseCode>S</ResponseCode>", checkOut);
-            Assert.Equal(Value(checkIn, "RequestID"), Value(checkOut, "RequestID"));
-            Assert.NotEqual(Value(checkIn, "RequestID"), Value(ClockShift(worker, other, "I", $"{Day} 08:06"), "RequestID"));
+            Assert.Equal(NorsaVexLocalTests.Value(checkIn, "RequestID"), NorsaVexLocalTests.Value(checkOut, "RequestID"));
+            Assert.NotEqual(NorsaVexLocalTests.Value(checkIn, "RequestID"), NorsaVexLocalTests.Value(ClockShift(worker, other, "I", $"{Day} 08:06"), "RequestID"));
             Assert.Contains("No shifts were found for the given date", ClockShift(worker, vendorIds[0], "I", "2027-01-20 08:05", "2027-01-20"));
 
             var hours = Run("GetWoEmployeeShiftHoursWorked", "GetWoEmployeeShiftHoursWorkedRequest", new[] { $"VendorEmployeeId:,:{positions[0]},{worker}",
                 $"VendorWoPositionId:,:{vendorIds[0]}", $"ShiftDate:,:{Day}", $"ShiftStartTime::{Time}", $"ShiftDuration::{Minutes}" });
-            Assert.Equal($"{Day} 08:05:00", Value(hours, "CheckInTime"));
-            Assert.Equal($"{Day} 16:10:00", Value(hours, "CheckOutTime"));
-            Assert.Equal("485", Value(hours, "TotalMinutesWorked"));
+            Assert.Equal($"{Day} 08:05:00", NorsaVexLocalTests.Value(hours, "CheckInTime"));
+            Assert.Equal($"{Day} 16:10:00", NorsaVexLocalTests.Value(hours, "CheckOutTime"));
+            Assert.Equal("485", NorsaVexLocalTests.Value(hours, "TotalMinutesWorked"));
             Assert.Contains("Unable to find specified shift", Run("GetWoEmployeeShiftHoursWorked", "GetWoEmployeeShiftHoursWorkedRequest", new[] {
                 $"VendorEmployeeId:,:{positions[0]},{worker}", $"VendorWoPositionId:,:{vendorIds[1]}", $"ShiftDate:,:{Day}", $"ShiftStartTime::{Time}", $"ShiftDuration::{Minutes}" }));
         }
@@ -256,19 +254,19 @@ namespace NorsaVex.Tests
             var worker = Worker();
             var (positions, vendorIds, _) = Order("CreateWorkOrder", worker, Worker());
             var shift = new[] { $"VendorEmployeeId:,:{positions[0]},{worker}", $"VendorWoPositionId:,:{vendorIds[0]}", $"ShiftDate:,:{Day}", $"ShiftStartTime::{Time}", $"ShiftDuration::{Minutes}" };
-            var requestId = Value(Run("GetWoEmployeeShiftDetails", "GetWoEmployeeShiftDetailsRequest", shift), "RequestId");
+            var requestId = NorsaVexLocalTests.Value(Run("GetWoEmployeeShiftDetails", "GetWoEmployeeShiftDetailsRequest", shift), "RequestId");
 
             var verified = Run("EmployeeHoursVerifiedbyStaff", "EmployeeHoursVerifiedbyStaffRequest", new[] { $"VendorEmployeeId:,:{positions[0]},{worker}",
                 $"ShiftStartDate::{Day}", $"ShiftStartTime::{Time}", $"ShiftDuration::{Minutes}", "Rating::4", $"CheckInTime::{Day} 08:00",
                 $"CheckOutTime::{Day} 16:30", "TotalMinutesWorked::480", "TotalMinutesBreak::30" });
-            Assert.Equal(requestId, Value(verified, "RequestId"));
+            Assert.Equal(requestId, NorsaVexLocalTests.Value(verified, "RequestId"));
 
             var details = Run("GetWoEmployeeShiftDetails", "GetWoEmployeeShiftDetailsRequest", shift);
-            Assert.Equal("30", Value(details, "TotalMinutesBreak"));
-            Assert.Equal("True", Value(details, "Verified"));
+            Assert.Equal("30", NorsaVexLocalTests.Value(details, "TotalMinutesBreak"));
+            Assert.Equal("True", NorsaVexLocalTests.Value(details, "Verified"));
             var byId = Run("GetWoEmployeeShiftDetailsbyRequestId", "GetWoEmployeeShiftDetailsbyRequestIdRequest", new[] { $"ShiftRequestId::{requestId}" });
-            Assert.Equal("480", Value(byId, "TotalMinutesWorked"));
-            Assert.Equal($"{Day} 16:30:00", Value(byId, "CheckOutTime"));
+            Assert.Equal("480", NorsaVexLocalTests.Value(byId, "TotalMinutesWorked"));
+            Assert.Equal($"{Day} 16:30:00", NorsaVexLocalTests.Value(byId, "CheckOutTime"));
             Assert.Contains("ShiftRequestId cannot be empty or whitespace", Run("GetWoEmployeeShiftDetailsbyRequestId", "GetWoEmployeeShiftDetailsbyRequestIdRequest", new[] { "ShiftRequestId::" }));
             Assert.Contains("Unknown request_id: 999999", Run("GetWoEmployeeShiftDetailsbyRequestId", "GetWoEmployeeShiftDetailsbyRequestIdRequest", new[] { "ShiftRequestId::999999" }));
         }
