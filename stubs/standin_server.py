@@ -271,8 +271,8 @@ def p_get_admin_user_info(body, user):
 
 ORDERS = {}          # (job_id, job_instance) -> order
 SHIFTS = {}          # request_id -> shift request
-COMMITTED, CANCELLED, CHECKED_IN, COMPLETED = 7, 6, 8, 9
-STATUS_NAMES = {COMMITTED: "Committed", CANCELLED: "Cancelled", CHECKED_IN: "Checked In", COMPLETED: "Completed"}
+COMMITTED, CANCELLED, CHECKED_IN, COMPLETED = 2, 7, 1, 5
+STATUS_NAMES = {COMMITTED: "Committed", CANCELLED: "Canceled", CHECKED_IN: "Active", COMPLETED: "Completed"}
 
 
 def now():

@@ -20,7 +20,6 @@ namespace NorsaVex.Tests
         private string Run(string callerMethod, string requestType, params string[] properties) =>
             new NorsaVexLocal().SyncNorsaVex(NorsaVexLocalTests.CriteriaInput(standIn.PelleRa(), callerMethod, requestType, properties));
 
-
         private string AddEmployee(string employeeId, string userName, string vendorEmployeeId = "") =>
             Run("SyncEmployee", "SyncEmployeeRequest", $"EmployeeId::{employeeId}", "CorpLocCode::CORP1-LOC1",
                 $"AppUserName::{userName}", "AppPassword::pw", "FirstName::Ann", "LastName::Lee", "StateDesc::Ohio",

@@ -15,6 +15,7 @@ namespace NorsaVex.Tests
         private const string Day = "2027-01-11", Time = "08:00", Minutes = "480";
         private static int next;
         private readonly StandIn standIn;
+        private string jsonOutput = "";
 
         public WorkOrderTests(StandIn standIn)
         {
@@ -26,7 +27,7 @@ namespace NorsaVex.Tests
         /// </summary>
         private string Run(string callerMethod, string requestType, string[] properties, string listName = null, params string[][] rows)
         {
-            var input = NorsaVexLocalTests.CriteriaInput(standIn.PelleRa(), callerMethod, requestType, properties);
+            var input = NorsaVexLocalTests.CriteriaInput(standIn.PelleRa() + jsonOutput, callerMethod, requestType, properties);
             if (rows.Length > 0)
                 input = input.Replace("</PropertyList></Property></PropertyList></WebServicesCriteria>",
                     $"<Property><Value>{listName}</Value><PropertyList>" +
@@ -35,6 +36,15 @@ namespace NorsaVex.Tests
             return new NorsaVexLocal().SyncNorsaVex(input);
         }
 
+        /// <summary>
+        /// Makes the following jobs write the JSON they send into a new folder, and answers it.
+        /// </summary>
+        private string WriteJsonOutput()
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N"))).FullName + "/";
+            jsonOutput = $"<JSONOutput>Y</JSONOutput><JSONOutputFolder>{folder}</JSONOutputFolder>";
+            return folder;
+        }
 
         private static string[] Values(string output, string key) =>
             Regex.Matches(output, $"<Value>{key}::([^<]*)</Value>").Cast<Match>().Select(x => x.Groups[1].Value).ToArray();
@@ -48,9 +58,10 @@ namespace NorsaVex.Tests
 
         /// <summary>
         /// An order with two positions: the first assigns one worker and offers another, the second has none.
-        /// Answers the ZalreRo position ids and the vendor ids.
+        /// More workers are assigned as (position index, vendor employee id, pay rate). Answers the ZalreRo position ids and the vendor ids.
         /// </summary>
-        private (string[] positions, string[] vendorIds, string output) Order(string callerMethod, string assigned, string offered, string day = Day, string past = "N")
+        private (string[] positions, string[] vendorIds, string output) Order(string callerMethod, string assigned, string offered, string day = Day, string past = "N",
+            params (int position, string worker, string payRate)[] alsoAssigned)
         {
             var wo = ++next;
             var positions = new[] { $"{wo}-1-1", $"{wo}-1-2" };
@@ -58,8 +69,9 @@ namespace NorsaVex.Tests
                     "WorkersRequested:,:2,1", "CredentialsList:,:NULL,NULL", "PositionPayRate:,:20,NULL", $"StartWorkDate::{day}", $"EndWorkDate::{day}",
                     $"StartWorkTime::{Time}", $"WorkDuration::{Minutes}", "RequestSessionTypeId::1", "JobName::Dock", $"PastWorkOrder::{past}" },
                 "CreateWorkOrderEmployeeRequest",
-                new[] { $"WoPositionId::{positions[0]}", $"VendorEmployeeId::{assigned}", "Assigned::Y", "EmployeePayRate::21" },
-                new[] { $"WoPositionId::{positions[0]}", $"VendorEmployeeId::{offered}", "Assigned::N" });
+                new[] { new[] { $"WoPositionId::{positions[0]}", $"VendorEmployeeId::{assigned}", "Assigned::Y", "EmployeePayRate::21" },
+                    new[] { $"WoPositionId::{positions[0]}", $"VendorEmployeeId::{offered}", "Assigned::N" } }
+                .Concat(alsoAssigned.Select(x => new[] { $"WoPositionId::{positions[x.position]}", $"VendorEmployeeId::{x.worker}", "Assigned::Y", $"EmployeePayRate::{x.payRate}" })).ToArray());
             var vendorIds = NorsaVexLocalTests.Value(output, "VendorWoPositionId").Split(',');
             return (positions, vendorIds, output);
         }
@@ -129,8 +141,10 @@ namespace NorsaVex.Tests
             var extra = Worker();
             var (positions, vendorIds, _) = Order("CreateWorkOrder", Worker(), Worker());
 
-            Assert.Contains("<ResponseCode>S</ResponseCode>", Run("AssignEmployeetoWorkOrder", "AssignEmployeetoWorkOrderRequest",
-                new[] { $"WoPositionId::{positions[1]}", $"VendorEmployeeId::{extra}", "EmployeePayRate::19" }));
+            var assignment = Run("AssignEmployeetoWorkOrder", "AssignEmployeetoWorkOrderRequest",
+                new[] { $"WoPositionId::{positions[1]}", $"VendorEmployeeId::{extra}", "EmployeePayRate::19" });
+            Assert.Contains("<ResponseCode>S</ResponseCode>", assignment);
+            Assert.Equal(positions[1], NorsaVexLocalTests.Value(assignment, "WoPositionId"));
             Assert.Single(Values(Assigned(positions[1]), "AssignedFlag"), "Y");
 
             Assert.Contains("<ResponseCode>S</ResponseCode>", Run("RemoveEmployeefromWorkOrder", "RemoveEmployeefromWorkOrderRequest",
@@ -141,9 +155,10 @@ namespace NorsaVex.Tests
         }
 
         [Fact]
-        public void UpdateWorkOrderChangesAndTheCancelBranchCountsTheCommittedWorkers()
+        public void UpdateWorkOrderChangesAndTheCancelBranchCountsTheCanceledShiftsOfTheLastDay()
         {
-            var (positions, vendorIds, _) = Order("CreateWorkOrder", Worker(), Worker());
+            var assigned = Worker();
+            var (positions, vendorIds, _) = Order("CreateWorkOrder", assigned, Worker());
             var update = new[] { $"WoPositionId:,:{positions[0]},{positions[1]}", $"VendorWoPositionId:,:{vendorIds[0]},{vendorIds[1]}", "JobPositionId:,:11,12",
                 "CredentialsList:,:NULL,NULL", "PositionPayRate:,:22,NULL", $"StartWorkDate::{Day}", $"EndWorkDate::{Day}", $"StartWorkTime::{Time}",
                 $"WorkDuration::{Minutes}", "RequestSessionTypeId::1" };
@@ -152,14 +167,15 @@ namespace NorsaVex.Tests
             Assert.Contains("<ResponseCode>S</ResponseCode>", changed);
             Assert.Equal(string.Join(",", vendorIds), NorsaVexLocalTests.Value(changed, "VendorWoPositionId"));
 
-            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N"))).FullName + "/";
-            var cancel = new NorsaVexLocal().SyncNorsaVex(NorsaVexLocalTests.CriteriaInput(standIn.PelleRa() + $"<JSONOutput>Y</JSONOutput><JSONOutputFolder>{folder}</JSONOutputFolder>",
-                "UpdateInterestWorkOrder", "UpdateWorkOrderRequest", update.Concat(new[] { "WorkersRequested:,:0,0" }).ToArray()));
+            Run("RemoveEmployeefromWorkOrder", "RemoveEmployeefromWorkOrderRequest", new[] { $"VendorWoPositionId::{vendorIds[0]}", $"VendorEmployeeId::{assigned}" });
+            var folder = WriteJsonOutput();
+            var cancel = Run("UpdateInterestWorkOrder", "UpdateWorkOrderRequest", update.Concat(new[] { "WorkersRequested:,:0,0" }).ToArray());
             Assert.Contains("<ResponseCode>S</ResponseCode>", cancel);
             var sent = Directory.GetFiles(folder, "*change_job_order_Input*").Select(File.ReadAllText).ToList();
             Assert.Contains(sent, x => x.Contains("\"worker_count\":1,"));
             Assert.Contains(sent, x => x.Contains("\"worker_count\":0,"));
             Directory.Delete(folder, true);
+            jsonOutput = "";
 
             Assert.Contains("Unknown job order", Run("UpdateWorkOrder", "UpdateWorkOrderRequest",
                 update.Select(x => x.Replace(vendorIds[0], "999999#1#1")).Concat(new[] { "WorkersRequested:,:3,1" }).ToArray()));
@@ -180,14 +196,21 @@ namespace NorsaVex.Tests
         [Fact]
         public void PastWorkOrderIsCreatedAheadThenItsShiftsMovedToThePastDates()
         {
-            var assigned = Worker();
-            var (positions, vendorIds, output) = Order("CreatePastWorkOrder", assigned, Worker(), "2026-11-02", "Y");
+            var (assigned, second, third) = (Worker(), Worker(), Worker());
+            var folder = WriteJsonOutput();
+            var (positions, vendorIds, output) = Order("CreatePastWorkOrder", assigned, Worker(), "2026-11-02", "Y", (0, second, "23"), (1, third, "22"));
             Assert.Contains("<ResponseCode>S</ResponseCode>", output);
+            var payRates = Directory.GetFiles(folder, "*change_job_assignment_Input*").Select(File.ReadAllText)
+                .Select(x => Regex.Match(x, "\"provider_id\":([0-9]+)").Groups[1].Value + "=" + Regex.Match(x, "\"value_text\":\"([0-9.]+)\"").Groups[1].Value);
+            Assert.Equal(new[] { assigned.Split('#')[1] + "=21", second.Split('#')[1] + "=23", third.Split('#')[1] + "=22" }.OrderBy(x => x), payRates.OrderBy(x => x));
+            Directory.Delete(folder, true);
+            jsonOutput = "";
 
             var shift = Run("GetWoEmployeeShiftDetails", "GetWoEmployeeShiftDetailsRequest", new[] { $"VendorEmployeeId:,:{positions[0]},{assigned}",
                 $"VendorWoPositionId:,:{vendorIds[0]}", "ShiftDate:,:2026-11-02", $"ShiftStartTime::{Time}", $"ShiftDuration::{Minutes}" });
 
             Assert.Equal("2026-11-02 08:00:00", NorsaVexLocalTests.Value(shift, "PlannedCheckIn"));
+            Assert.Equal("2", NorsaVexLocalTests.Value(shift, "Status"));
             Assert.Contains("<ResponseCode>S</ResponseCode>", Order("CreatePastInterestWorkOrder", Worker(), Worker(), "2026-11-02", "Y").output);
         }
 
@@ -222,7 +245,7 @@ namespace NorsaVex.Tests
         private string ClockShift(string vendorEmployeeId, string vendorWoPositionId, string action, string clock, string day = Day) =>
             Run("EmployeeCheckInOutByStaff", "EmployeeCheckInOutByStaffRequest", new[] { $"VendorEmployeeId::{vendorEmployeeId}", $"VendorWoPositionId::{vendorWoPositionId}",
                 $"ShiftExpectedStartDate::{day}", $"ShiftExpectedStartTime::{Time}", $"ShiftExpectedDuration::{Minutes}", $"ClockDateTime::{clock}", $"ActionInd::{action}",
-                "ShiftWorkedDuration::485", "CustomerRating::5" });
+                "ShiftWorkedDuration::485", "CustomerRating::5", "Latitude::36.7378" });
 
         [Fact]
         public void CheckInAndOutFindTheShiftOfTheGivenJobInstanceInTheLocalShiftWindow()
@@ -244,6 +267,8 @@ namespace NorsaVex.Tests
             Assert.Equal($"{Day} 08:05:00", NorsaVexLocalTests.Value(hours, "CheckInTime"));
             Assert.Equal($"{Day} 16:10:00", NorsaVexLocalTests.Value(hours, "CheckOutTime"));
             Assert.Equal("485", NorsaVexLocalTests.Value(hours, "TotalMinutesWorked"));
+            Assert.Equal("36.7378", NorsaVexLocalTests.Value(hours, "CheckInLat"));
+            Assert.Equal("5", NorsaVexLocalTests.Value(hours, "Status"));
             Assert.Contains("Unable to find specified shift", Run("GetWoEmployeeShiftHoursWorked", "GetWoEmployeeShiftHoursWorkedRequest", new[] {
                 $"VendorEmployeeId:,:{positions[0]},{worker}", $"VendorWoPositionId:,:{vendorIds[1]}", $"ShiftDate:,:{Day}", $"ShiftStartTime::{Time}", $"ShiftDuration::{Minutes}" }));
         }

@@ -328,16 +328,16 @@ namespace PelleRa
 
             var checkInRequest = new PelleRa.Models.GetSessions.CheckInRequest()
             {
-                latitude = (decimal?)ParseNullableInt(input.Latitude),
-                longitude = (decimal?)ParseNullableInt(input.Longitude),
+                latitude = ParseNullableDecimal(input.Latitude),
+                longitude = ParseNullableDecimal(input.Longitude),
                 request_id = ParseNullableInt(requestID),
                 checkin_datetime = ConvertTimeZonetoUTC(DateTime.Parse(input.ClockDateTime)).ToString("MMddyyyy HHmmss")
             };
 
             var checkOutRequest = new PelleRa.Models.CheckOut.CheckOutInput()
             {
-                latitude = (decimal?)ParseNullableInt(input.Latitude),
-                longitude = (decimal?)ParseNullableInt(input.Longitude),
+                latitude = ParseNullableDecimal(input.Latitude),
+                longitude = ParseNullableDecimal(input.Longitude),
                 request_id = ParseNullableInt(requestID),
                 checkout_datetime = ConvertTimeZonetoUTC(DateTime.Parse(input.ClockDateTime)).ToString("MMddyyyy HHmmss"),
                 profile_attributes = new WorkerReviewofRequesterRealm

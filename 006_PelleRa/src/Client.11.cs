@@ -13,8 +13,6 @@ using GetJobOrderTimePayRequest = PelleRa.Models.GetJobOrderTimePay.GetJobOrderT
 using GetJobOrderTimePayResponse = PelleRa.Models.GetJobOrderTimePay.GetJobOrderTimePayResponse;
 using GetJobOrderTimePayCustomData = PelleRa.Models.GetJobOrderTimePay.GetJobOrderTimePayCustomData;
 
-
-
 using RestAPI.Models;
 using TimeZoneConverter;
 using PelleRa.Models.GetSessions;

@@ -155,9 +155,5 @@ namespace PelleRa
         }, "GetWoEmployeeShiftDetailsbyRequestId");
 
         #endregion
-
-        #region Non Interface Functions
-
-        #endregion
     }
 }

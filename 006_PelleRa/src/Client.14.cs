@@ -22,7 +22,6 @@ namespace PelleRa
 {
     public partial class Client : INorsaVexServices
     {
-
         /// <summary>
         /// Verifies one worker's shift hours. It finds the shift's session by the UTC shift window
         /// and the worker's secondary ID, then posts the verified times for that session's
@@ -159,6 +158,7 @@ namespace PelleRa
                 };
                 List<WorkOrderEmployees> workOrderEmployeesList = this.client.GetVendorWorkOrderEmployeeList(this.input?.VendorEmployeeId);
                 var orderDateTimes = new JobOrderDateTimes(this.input.StartWorkDate, this.input.EndWorkDate, this.input.StartWorkTime, this.input.WorkDuration);
+                int payRateCount = 0;
                 for (int index = 0; index < workOrderEmployeesList.Count; ++index)
                 {
                     // These are per-iteration copies. A for-loop variable is shared across
@@ -167,10 +167,10 @@ namespace PelleRa
                     int _index = index;
                     int? jobId = this.client.GetJobID(workOrderEmployeesList[index].VendorWorkOrderPositionId);
                     int? jobInstance = this.client.GetJobInstance(workOrderEmployeesList[_index].VendorWorkOrderPositionId);
-                    // EmployeePayRate is indexed by position, not by employee. It must have at
-                    // least as many entries as the work-order list, or this indexer throws outside
-                    // the try block. A blank rate sends manual_pay_hourly as null.
-                    string notes = this.input.EmployeePayRate[_index];
+                    // EmployeePayRate holds one rate per employee, in the order of VendorEmployeeId
+                    // across all positions. A blank rate sends manual_pay_hourly as null.
+                    int firstPayRate = payRateCount;
+                    payRateCount += workOrderEmployeesList[index].VendorEmployeeList.Count;
                     string jobNotes = "";
                     try
                     {
@@ -190,6 +190,7 @@ namespace PelleRa
                     {
                         // This is a per-iteration copy, for the same capture reason as _index.
                         int _employeeIndex = employeeIndex;
+                        string notes = this.input.EmployeePayRate[firstPayRate + employeeIndex];
                         var createTaskInstance = new ChangeJobAssignmentInput()
                         {
                             attrib_list = new ServiceRequestJobOrderRealm()
@@ -539,6 +540,5 @@ namespace PelleRa
                 };
             }
         }
-
     }
 }

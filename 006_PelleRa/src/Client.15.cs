@@ -21,7 +21,6 @@ namespace PelleRa
 {
     public partial class Client : INorsaVexServices
     {
-
         public GetWorkOrderQualifiedEmployeesResponse GetWorkOrderQualifiedEmployees(
             GetWorkOrderQualifiedEmployeesRequest input) => APIMethodWrapper(input, () =>
         {
@@ -135,6 +134,5 @@ namespace PelleRa
                 id: ""
             );
         }, "GetWorkOrderQualifiedEmployees");
-
     }
 }

@@ -141,7 +141,7 @@ namespace PelleRa
                     }
                 };
                 var response = api.AssignWorkersToJobOrderMapped(loginResponse?.token, attributeListResponse, request);
-                return SetResponse(response, () => new AssignEmployeetoWorkOrderResponse(), "AssignEmployeetoWorkOrder", input.WoPositionId);
+                return SetResponse(response, () => new AssignEmployeetoWorkOrderResponse() { WoPositionId = input.WoPositionId }, "AssignEmployeetoWorkOrder", input.WoPositionId);
             }, "AssignEmployeetoWorkOrder");
         }
         /// <summary>

@@ -123,6 +123,14 @@ namespace PelleRa
             return null;
         }
 
+        private decimal? ParseNullableDecimal(string s)
+        {
+            if (decimal.TryParse(s, out decimal d))
+                return d;
+
+            return null;
+        }
+
         #endregion PrivateFunctions
 
         public void SetLoginCredentials(NorsaVex.Common.Models.Common.BaseRequest request)

@@ -7,13 +7,6 @@ namespace RestAPI.Models
     /// </summary>
     public class DeserializedWebResponse<T>
     {
-        public DeserializedWebResponse() { }
-
-        public DeserializedWebResponse(T deserializedResponse)
-        {
-            DeserializedResponse = deserializedResponse;
-        }
-
         public T DeserializedResponse { get; set; }
         public string RawRequest { get; set; }
         public string RawResponse { get; set; }

@@ -7,6 +7,5 @@ namespace PelleRa.Models.Common
 	{
 		/// <remarks/>
 		public int status { get; set; }
-
 	}
 }
