@@ -15,7 +15,7 @@ namespace NorsaVex.Tests
         private const string Day = "2027-01-11", Time = "08:00", Minutes = "480";
         private static int next;
         private readonly StandIn standIn;
-        private string jsonOutput = "";
+        private string jsonFolder;
 
         public WorkOrderTests(StandIn standIn)
         {
@@ -27,7 +27,7 @@ namespace NorsaVex.Tests
         /// </summary>
         private string Run(string callerMethod, string requestType, string[] properties, string listName = null, params string[][] rows)
         {
-            var input = NorsaVexLocalTests.CriteriaInput(standIn.PelleRa() + jsonOutput, callerMethod, requestType, properties);
+            var input = NorsaVexLocalTests.CriteriaInput(standIn.PelleRa() + (jsonFolder == null ? "" : $"<JSONOutput>Y</JSONOutput><JSONOutputFolder>{jsonFolder}</JSONOutputFolder>"), callerMethod, requestType, properties);
             if (rows.Length > 0)
                 input = input.Replace("</PropertyList></Property></PropertyList></WebServicesCriteria>",
                     $"<Property><Value>{listName}</Value><PropertyList>" +
@@ -37,13 +37,20 @@ namespace NorsaVex.Tests
         }
 
         /// <summary>
-        /// Makes the following jobs write the JSON they send into a new folder, and answers it.
+        /// Makes the following jobs write the JSON they send into a new folder.
         /// </summary>
-        private string WriteJsonOutput()
+        private void WriteJsonOutput() =>
+            jsonFolder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N"))).FullName + "/";
+
+        /// <summary>
+        /// The requests of one API call that the jobs sent since WriteJsonOutput; ends the JSON output.
+        /// </summary>
+        private string[] SentJson(string apiCall)
         {
-            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N"))).FullName + "/";
-            jsonOutput = $"<JSONOutput>Y</JSONOutput><JSONOutputFolder>{folder}</JSONOutputFolder>";
-            return folder;
+            var sent = Directory.GetFiles(jsonFolder, $"*{apiCall}_Input*").Select(File.ReadAllText).ToArray();
+            Directory.Delete(jsonFolder, true);
+            jsonFolder = null;
+            return sent;
         }
 
         private static string[] Values(string output, string key) =>
@@ -168,14 +175,12 @@ namespace NorsaVex.Tests
             Assert.Equal(string.Join(",", vendorIds), NorsaVexLocalTests.Value(changed, "VendorWoPositionId"));
 
             Run("RemoveEmployeefromWorkOrder", "RemoveEmployeefromWorkOrderRequest", new[] { $"VendorWoPositionId::{vendorIds[0]}", $"VendorEmployeeId::{assigned}" });
-            var folder = WriteJsonOutput();
+            WriteJsonOutput();
             var cancel = Run("UpdateInterestWorkOrder", "UpdateWorkOrderRequest", update.Concat(new[] { "WorkersRequested:,:0,0" }).ToArray());
             Assert.Contains("<ResponseCode>S</ResponseCode>", cancel);
-            var sent = Directory.GetFiles(folder, "*change_job_order_Input*").Select(File.ReadAllText).ToList();
+            var sent = SentJson("change_job_order");
             Assert.Contains(sent, x => x.Contains("\"worker_count\":1,"));
             Assert.Contains(sent, x => x.Contains("\"worker_count\":0,"));
-            Directory.Delete(folder, true);
-            jsonOutput = "";
 
             Assert.Contains("Unknown job order", Run("UpdateWorkOrder", "UpdateWorkOrderRequest",
                 update.Select(x => x.Replace(vendorIds[0], "999999#1#1")).Concat(new[] { "WorkersRequested:,:3,1" }).ToArray()));
@@ -197,14 +202,12 @@ namespace NorsaVex.Tests
         public void PastWorkOrderIsCreatedAheadThenItsShiftsMovedToThePastDates()
         {
             var (assigned, second, third) = (Worker(), Worker(), Worker());
-            var folder = WriteJsonOutput();
+            WriteJsonOutput();
             var (positions, vendorIds, output) = Order("CreatePastWorkOrder", assigned, Worker(), "2026-11-02", "Y", (0, second, "23"), (1, third, "22"));
             Assert.Contains("<ResponseCode>S</ResponseCode>", output);
-            var payRates = Directory.GetFiles(folder, "*change_job_assignment_Input*").Select(File.ReadAllText)
+            var payRates = SentJson("change_job_assignment")
                 .Select(x => Regex.Match(x, "\"provider_id\":([0-9]+)").Groups[1].Value + "=" + Regex.Match(x, "\"value_text\":\"([0-9.]+)\"").Groups[1].Value);
             Assert.Equal(new[] { assigned.Split('#')[1] + "=21", second.Split('#')[1] + "=23", third.Split('#')[1] + "=22" }.OrderBy(x => x), payRates.OrderBy(x => x));
-            Directory.Delete(folder, true);
-            jsonOutput = "";
 
             var shift = Run("GetWoEmployeeShiftDetails", "GetWoEmployeeShiftDetailsRequest", new[] { $"VendorEmployeeId:,:{positions[0]},{assigned}",
                 $"VendorWoPositionId:,:{vendorIds[0]}", "ShiftDate:,:2026-11-02", $"ShiftStartTime::{Time}", $"ShiftDuration::{Minutes}" });
