@@ -48,6 +48,18 @@ namespace NorsaVex.Tests
         }
 
         [Fact]
+        public void AnEmptyPropertyListStillReachesTheJobAndSettingsAreReportedOncePerCall()
+        {
+            var local = new NorsaVexLocal();
+            local.SyncNorsaVex(Input("MockSyncEmployee", "SyncEmployeeRequest"));
+
+            var output = local.SyncNorsaVex("<WebServicesInput><WebServicesCriteria><CallerMethod>MockSyncEmployee</CallerMethod><PropertyList/></WebServicesCriteria></WebServicesInput>");
+
+            Assert.Contains("<Value>VendorEmployeeID::2042#3084</Value>", output);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "responseDelimiter"));
+        }
+
+        [Fact]
         public void UnknownCallerMethodIsNotFound()
         {
             var output = Sync(Input("NoSuchJob", "SyncEmployeeRequest"));

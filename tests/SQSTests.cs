@@ -37,7 +37,7 @@ namespace NorsaVex.Tests
         private void Send(int count)
         {
             for (var i = 0; i < count; i++)
-                sqs.SendMessage(queueUrl, "{\"event_type\":\"12\",\"event_datetime\":\"2026-12-13 15:00:00\",\"job_id\":\"501\",\"job_instance\":\"2\",\"provider_id\":\"1002\",\"ext_order_id\":\"WO-" + i + "\"}");
+                sqs.SendMessage(queueUrl, "{\"event_type\":\"12\",\"event_datetime\":\"2026-12-13T15:00:00Z\",\"job_id\":\"501\",\"job_instance\":\"2\",\"provider_id\":\"1002\",\"ext_order_id\":\"WO-" + i + "\"}");
         }
 
         private int Waiting() =>
@@ -115,6 +115,7 @@ namespace NorsaVex.Tests
                 var inserted = Write(first);
                 Assert.Equal(2, inserted.RowsInserted);
                 var message = first.MessageList[0];
+                Assert.Equal("2026-12-13 10:00:00", message.EventDateTime);
                 Assert.Equal("501#2", Column("vendor_wo_position_sync_id", message.MessageID));
                 Assert.StartsWith("1-2-", Column("lfc_sqs_message_id", message.MessageID));
 

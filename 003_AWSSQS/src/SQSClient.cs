@@ -5,6 +5,7 @@ using Amazon;
 using Amazon.SQS;
 using Amazon.Runtime;
 using System.Configuration;
+using System.Globalization;
 using System.Net;
 using Amazon.SQS.Model;
 using Newtonsoft.Json;
@@ -110,11 +111,11 @@ namespace AWS_SQS
 
         /// <summary>
         /// Unparsable or missing text leaves DateTime.MinValue, which still converts and prints, so
-        /// an empty event time never yields "".
+        /// an empty event time never yields "". Text with a zone designator is read as UTC.
         /// </summary>
         private string GetESTTime(string dateText)
         {
-            DateTime.TryParse(dateText, out DateTime dt);
+            DateTime.TryParse(dateText, CultureInfo.CurrentCulture, DateTimeStyles.AdjustToUniversal, out DateTime dt);
             dt = ConvertUTCtoEST(dt);
             return ConvertTimeStampToString(dt);
         }
@@ -174,6 +175,7 @@ namespace AWS_SQS
                 // Unlike the receive path, an exception with an empty message leaves Error empty.
                 response = new BaseResponse() { Error = e.Message };
             }
+            client.Dispose();
             return response;
 
         }

@@ -36,7 +36,7 @@ namespace TormeLor
         private void ReadAppSettings()
         {
             NameValueCollection appSettings = ConfigurationManager.AppSettings;
-            configSettings += "responseDelimiter: " + responseDelimiter + " ";
+            configSettings = "responseDelimiter: " + responseDelimiter + " ";
             string configSetting = SetIsInputModeOnly(appSettings);
             configSettings += "inputModeOnly: " + configSetting + " ";
             configSetting = SetWriteXMLFiles(appSettings);
@@ -268,7 +268,7 @@ namespace TormeLor
                     }
                 }
 
-                createReviewTrackerCampaignResponse.ResponseCode = createReviewTrackerCampaignResponse.ResponseObjectList.All(x => !string.IsNullOrWhiteSpace(x.ReturnIds)) ? "S" : "F";
+                createReviewTrackerCampaignResponse.ResponseCode = createReviewTrackerCampaignResponse.ResponseObjectList.Count > 0 && createReviewTrackerCampaignResponse.ResponseObjectList.All(x => !string.IsNullOrWhiteSpace(x.ReturnIds)) ? "S" : "F";
 
                 return createReviewTrackerCampaignResponse;
             }
@@ -371,7 +371,7 @@ namespace TormeLor
         /// <returns></returns>
         private static WebServicesInput HardCodeValidation(WebServicesInput zalreRoRequest)
         {
-            if (zalreRoRequest.WebServicesCriteria.PropertyList?[0]?.Value == "SyncCustomerRequest")
+            if (zalreRoRequest.WebServicesCriteria.PropertyList?.FirstOrDefault()?.Value == "SyncCustomerRequest")
             {
                 if (zalreRoRequest.WebServicesCriteria.PropertyList[0].PropertyList.Any(x => x.Value == "SyncCustomerContactRequest"))
                     zalreRoRequest.WebServicesCriteria.PropertyList[0].PropertyList.Remove(zalreRoRequest.WebServicesCriteria.PropertyList[0].PropertyList.First(x => x.Value == "SyncCustomerContactRequest"));

@@ -61,7 +61,7 @@ namespace PelleRa
                             // out of the request even when they hold a value.
                             if (!NorsaVexAttributesMissing.Contains(serviceAttribProp.Name))
                             {
-                                wa.attrib_list = new List<Models.CreateJobOrderRequest.Worker_Assignments.Attrib_list>();
+                                wa.attrib_list = wa.attrib_list ?? new List<Models.CreateJobOrderRequest.Worker_Assignments.Attrib_list>();
                                 // profileData is dynamic, so its members are resolved at run time;
                                 // a member it lacks fails with a binder exception here rather than
                                 // at compile time.

@@ -150,14 +150,16 @@ namespace PelleRa
 
                         response.ErrorDescription.Add(GetNorsaVexError(ex.Message));
 
-                        // A position whose notes cannot be built gets an error entry but no task.
-                        // After this, ErrorDescription no longer lines up index-for-index with
-                        // WoPositionId.
+                        // A position whose notes cannot be built gets no task: it gets its entry in
+                        // all three lists, with a "NULL" vendor id, and marks the response "F".
+                        response.WoPositionId.Add(woPositionId);
+                        response.VendorWoPositionId.Add("NULL");
+                        response.ResponseCode = "F";
                         continue;
                     }
 
 
-                    int[] jobIds = GetIntArrayFromStringList(new string[] { jobPositionId });
+                    int[] jobIds = GetIntArrayFromStringList(new string[] { jobPositionId }.Where(x => int.TryParse(x, out _)).ToArray());
                     // An empty parse result leaves lf_skills null rather than failing.
                     var jobId = jobIds?.Length == 0 ? (int?)null : jobIds?.First();
 

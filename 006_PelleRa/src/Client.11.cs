@@ -160,11 +160,11 @@ namespace PelleRa
 
                     }
 
-                    // When every position failed or nothing matched, a synthetic success response
-                    // is built. SetResponse then still returns the per-position error entries
-                    // instead of failing the whole call.
-                    if (jobRequests == null ||
-                        jobRequests.Count == 0)
+                    // When every position failed or nothing matched, and no earlier date got a
+                    // time/pay response, a synthetic success response is built. SetResponse then
+                    // still returns the per-position error entries instead of failing the whole call.
+                    if ((jobRequests == null ||
+                        jobRequests.Count == 0) && sessionsResponse2?.DeserializedResponse == null)
                     {
                         sessionsResponse2 = new DeserializedWebResponse<GetJobOrderTimePayResponse>()
                         {
@@ -183,7 +183,7 @@ namespace PelleRa
 
                             // sessionsResponse2 is overwritten on every call. The order_info used
                             // after the loops (verification and repeat data) comes from the last
-                            // call made for the last shift date.
+                            // call made.
                             sessionsResponse2 = api.GetJobOrderTimePay(loginResponse?.token, pay);
 
                             var dwrErr = GetErrorsFromWebResponse(sessionsResponse2, "GetWoEmployeeShiftHoursWorked", "");
@@ -213,10 +213,10 @@ namespace PelleRa
 
                                 requestList.Add(badRequest);
                             }
-                            else if(sessionsResponse2?.DeserializedResponse?.request_list != null)
+                            else if(sessionsResponse2?.DeserializedResponse?.request_list?.Count > 0)
                             {
-                                // Only the first time/pay record is reported for each request id.
-                                // An empty, non-null list would throw here.
+                                // Only the first time/pay record is reported for each request id;
+                                // an empty list adds nothing.
                                 var request = sessionsResponse2?.DeserializedResponse?.request_list?.First();
 
                                 requestList.Add(new GetWoEmployeeShiftHoursWorkedResponse.Request()

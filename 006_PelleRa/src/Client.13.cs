@@ -235,10 +235,10 @@ namespace PelleRa
                                 };
                                 requestList.Add(newRequest);
                             }
-                            else if (apiResponse?.DeserializedResponse?.request_list != null)
+                            else if (apiResponse?.DeserializedResponse?.request_list?.Count > 0)
                             {
                                 // Only the first entry of request_list is reported per session; an
-                                // empty list throws InvalidOperationException from First.
+                                // empty list adds nothing.
                                 GetJobOrderTimePayResponse.Request request = apiResponse.DeserializedResponse.request_list.First();
                                 GetWoEmployeeShiftDetailsResponse.Request newRequest = new GetWoEmployeeShiftDetailsResponse.Request()
                                 {

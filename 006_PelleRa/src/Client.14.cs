@@ -180,10 +180,16 @@ namespace PelleRa
                     {
                         if (response1.ErrorDescription == null)
                             response1.ErrorDescription = new List<string>();
-                        response1.ErrorDescription.Add(Client.GetNorsaVexError(ex.Message));
-                        // When notes cannot be built, the position gets an error text and no
-                        // assignment calls. No VendorWoPositionId or VendorEmployeeId entries are
-                        // added for its employees.
+                        // When notes cannot be built, the position gets no assignment calls: each
+                        // of its employees gets a "NULL" VendorWoPositionId and the error text, and
+                        // the response is "F".
+                        foreach (string employeeId in workOrderEmployeesList[index].VendorEmployeeList)
+                        {
+                            response1.VendorWoPositionId.Add("NULL");
+                            response1.VendorEmployeeId.Add(employeeId);
+                            response1.ErrorDescription.Add(Client.GetNorsaVexError(ex.Message));
+                        }
+                        response1.ResponseCode = "F";
                         continue;
                     }
                     for (int employeeIndex = 0; employeeIndex < workOrderEmployeesList[index].VendorEmployeeList.Count; ++employeeIndex)
@@ -327,9 +333,9 @@ namespace PelleRa
                     ext_employee_ids = input.EmployeeIDs?.ToArray()
                 };
                 var webResponse = this.client.api.CreateSmartLink(this.client.loginResponse?.token, request);
-                // A non-success reply goes through SetResponse so the service's error is reported.
-                // Only a successful reply with no smartlinks throws.
-                if (!webResponse.DeserializedResponse.success)
+                // A non-success or missing reply goes through SetResponse so the service's error is
+                // reported. Only a successful reply with no smartlinks throws.
+                if (webResponse?.DeserializedResponse?.success != true)
                     return this.client.SetResponse<GetSmartLinkResponse, CreateSmartLinkResponse>(webResponse, (Func<GetSmartLinkResponse>)(() => new GetSmartLinkResponse()), "GetSmartLink", "");
                 if (webResponse?.DeserializedResponse?.smartlinks == null)
                     throw new Exception("Unable to get smart link");

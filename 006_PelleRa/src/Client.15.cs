@@ -120,7 +120,7 @@ namespace PelleRa
                     Status = x.vetting_status.ToString() ?? "",
                     VendorEmployeeId = $"{x.user_id}#{x.provider_id}",
                     WoPositionId = task.Result.Identifier ?? ""
-                })?.ToList());
+                })?.ToList() ?? new List<WorkOrderQualifiedEmployeesResponse>());
             }
 
             response.WorkOrderQualifiedEmployeesResponse = qualifiedEmployees ?? new List<WorkOrderQualifiedEmployeesResponse>();

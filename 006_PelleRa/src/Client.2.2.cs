@@ -247,7 +247,7 @@ namespace PelleRa
             {
                 attrib_id = attribObject?.attrib_id ?? 0,
                 value_text = type == "text" ? input.ToString() : type == "password" ? input.ToString() : type == "date" ? ((DateTime?)input)?.ToString("MMddyyyy") : type == "time" ? ((DateTime?)input)?.ToString("HHmm") : type == "date_time" ? ((DateTime?)input)?.ToString("MMddyyyy HHmm") : null,
-                value_list = type == "single_list" || type == "multi_list" ? ((List<string>)input)?.Cast<int>()?.ToList() : null,
+                value_list = type == "single_list" || type == "multi_list" ? ((List<string>)input)?.Select(int.Parse)?.ToList() : null,
                 value_flag = type == "flag" ? (input.ToString() == "Y") : (bool?)null,
                 value_count = type == "count" ? int.TryParse(input.ToString(), out int valueCount) ? valueCount : (int?)null : (int?)null,
                 value_decimal = type == "decimal" ? decimal.TryParse(input.ToString(), out decimal valueDecimal) ? valueDecimal : (decimal?)null : (decimal?)null,
@@ -627,9 +627,9 @@ namespace PelleRa
                 var valueSingleId = int.Parse(subJson);
 
 
-                // Finds the position by searching for the text again instead of using i, so a
-                // repeated identical value always lands at its first occurrence.
-                indexesToInsertapending.Add((json.IndexOf(identifier + "\":" + valueSingleId))+(identifier + "\":" + valueSingleId).Length);
+                // Finds the position by searching for the text again from i, so each value lands
+                // right after its own occurrence.
+                indexesToInsertapending.Add((json.IndexOf(identifier + "\":" + valueSingleId, i))+(identifier + "\":" + valueSingleId).Length);
                 if (attributeListResponse.attrib_list.Any(x => x.choice_list != null&&x.choice_list.Any(y => y.choice_id == valueSingleId)))
                 {
                     var attributeDescription = attributeListResponse.attrib_list.First(x => x.choice_list != null && x.choice_list.Any(y => y.choice_id == valueSingleId)).choice_list.First(x => x.choice_id == valueSingleId).name;

@@ -164,14 +164,16 @@ namespace PelleRa
                 UpdateWorkOrderEmployeesResponse response = this.UpdateWorkOrderEmployees(workOrderRequest);
 
                 // Retries the employee update up to five more times, 500 ms apart, until the
-                // response code is "S". The result of the last try is not returned; the create
-                // response is returned whatever happens.
+                // response code is "S". The create response is returned, marked "F" when the last
+                // try still failed.
                 while ((response == null || response.ResponseCode != "S") && tries < 5)
                 {
                     tries++;
                     System.Threading.Thread.Sleep(500);
                     response = this.UpdateWorkOrderEmployees(workOrderRequest);
                 }
+                if (response == null || response.ResponseCode != "S")
+                    createWorkOrderResponse.ResponseCode = "F";
 
                 return createWorkOrderResponse;
             }, "CreatePastWorkOrder");

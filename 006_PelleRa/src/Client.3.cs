@@ -70,7 +70,7 @@ namespace PelleRa
                 }
                 // The response status comes from the last position that was queried. When
                 // WoPositionId is null, it comes from an empty response that was never sent.
-                return SetResponse(response, () => new GetWorkOrderNotifiedEmployeesResponse { EmployeeList = employeeList ?? new List<GetWorkOrderNotifiedEmployeesResponse.Employee>() }, "GetWorkOrderNotifiedEmployees", string.Join(",", input.WoPositionId));
+                return SetResponse(response, () => new GetWorkOrderNotifiedEmployeesResponse { EmployeeList = employeeList ?? new List<GetWorkOrderNotifiedEmployeesResponse.Employee>() }, "GetWorkOrderNotifiedEmployees", string.Join(",", input.WoPositionId ?? new List<string>()));
             }, "GetWorkOrderNotifiedEmployees");
         }
         /// <summary>
@@ -112,7 +112,7 @@ namespace PelleRa
                         }
                     }
                 }
-                return SetResponse(response, () => new GetWorkOrderInterestedEmployeesResponse { EmployeeList = employeeList ?? new List<GetWorkOrderInterestedEmployeesResponse.Employee>() }, "GetWorkOrderInterestedEmployees", string.Join(",", input.WoPositionId));
+                return SetResponse(response, () => new GetWorkOrderInterestedEmployeesResponse { EmployeeList = employeeList ?? new List<GetWorkOrderInterestedEmployeesResponse.Employee>() }, "GetWorkOrderInterestedEmployees", string.Join(",", input.WoPositionId ?? new List<string>()));
             }, "GetWorkOrderInterestedEmployees");
         }
 
@@ -305,7 +305,7 @@ namespace PelleRa
                             ReceiptHandle = x.ReceiptHandle
                         }).ToList();
                         var deleteResponse = DeleteSQSEventMessages(deleteRequest);
-                        var deletedSQSMessagesCount = deleteResponse.ReceiptHandleResponseList.Count(y => DeletedSuccessfully(y));
+                        var deletedSQSMessagesCount = deleteResponse?.ReceiptHandleResponseList?.Count(y => DeletedSuccessfully(y)) ?? 0;
                         output.DeletedMessagesCount = (int.Parse(output.DeletedMessagesCount) + deletedSQSMessagesCount).ToString();
                         // The outcome of the delete is written back to the database against the
                         // same connection.

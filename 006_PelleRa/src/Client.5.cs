@@ -55,10 +55,10 @@ namespace PelleRa
                 {
                     var corpSubstring = appUserName.Substring(appUserName.LastIndexOf("@"), appUserName.LastIndexOf(corpString) - appUserName.LastIndexOf("@"));
 
-                    // Collects every digit in the segment, not just a trailing counter, so digits
-                    // already in the domain are counted too. "@mail7" yields "7", which the else
+                    // Takes the digits that end the segment as the counter, so digits already at
+                    // the end of the domain are counted too. "@mail7" yields "7", which the else
                     // branch bumps to "8".
-                    var numbers = new string(corpSubstring.Where(x => Char.IsDigit(x)).ToArray());
+                    var numbers = new string(corpSubstring.Reverse().TakeWhile(x => Char.IsDigit(x)).Reverse().ToArray());
 
                     if(string.IsNullOrWhiteSpace(numbers))
                     {
@@ -72,10 +72,8 @@ namespace PelleRa
                         // int.Parse throws once the gathered digits exceed the int range, and the
                         // outer catch turns that into the generic error. Example: "7" becomes "8".
                         var newSubNumb = (int.Parse(numbers) + 1).ToString();
-                        // Replaces the digit string wherever it occurs inside the segment, so
-                        // digits split by letters ("@m1a2", digits "12") match nothing and leave
-                        // the name unchanged.
-                        var replaced = corpSubstring.Replace(numbers, newSubNumb);
+                        // Replaces the counter at the end of the segment: "@m1a2" becomes "@m1a3".
+                        var replaced = corpSubstring.Substring(0, corpSubstring.Length - numbers.Length) + newSubNumb;
                         returnString = appUserName.Replace(corpSubstring, replaced);
                     }
 

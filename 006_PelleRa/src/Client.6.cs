@@ -111,7 +111,7 @@ namespace PelleRa
 
             try
             {
-                var cmd = new OdbcCommand(asSQL, cnn);
+                using var cmd = new OdbcCommand(asSQL, cnn);
                 nReturn = cmd.ExecuteNonQuery();
             }
             catch (Exception ex)
@@ -150,6 +150,10 @@ namespace PelleRa
             {
                 return new GenericResponse<KeyValuePair<string, int>>(ex, nameof(ExecuteCommand));
             }
+            finally
+            {
+                cmd?.Dispose();
+            }
 
             return new GenericResponse<KeyValuePair<string, int>>(new KeyValuePair<string, int>("",
                 nReturn));
@@ -167,8 +171,9 @@ namespace PelleRa
 
             try
             {
-                OdbcDataAdapter odadapter = new OdbcDataAdapter();
-                odadapter.SelectCommand = new OdbcCommand(sql, cnn);
+                using OdbcDataAdapter odadapter = new OdbcDataAdapter();
+                using OdbcCommand selectCommand = new OdbcCommand(sql, cnn);
+                odadapter.SelectCommand = selectCommand;
                 odadapter.Fill(ds);
             }
             catch (Exception ex)
@@ -218,6 +223,7 @@ namespace PelleRa
             }
             catch (Exception ex)
             {
+                cnn.Dispose();
                 return new GenericResponse<OdbcConnection>(ex, nameof(getConnection));
             }
 
@@ -560,7 +566,7 @@ namespace PelleRa
             {
                 if (!Directory.Exists(jSONOutputFolder))
                     Directory.CreateDirectory(jSONOutputFolder);
-                jSONOutputFolder += caller;
+                jSONOutputFolder = Path.Combine(jSONOutputFolder, caller);
                 return jSONOutputFolder;
             }
             catch (Exception)

@@ -73,13 +73,16 @@ namespace PelleRa
                                 response.ErrorDescription = new List<string>();
                             }
                             response.ErrorDescription.Add(GetNorsaVexError(ex.Message));
-                            // A position whose notes cannot be built is skipped with only an error
-                            // added, so ErrorDescription can end up longer than WoPositionId and
-                            // VendorWoPositionId, and ResponseCode is not set to "F" for it.
+                            // A position whose notes cannot be built is sent no order: it gets its
+                            // entry in all three lists, with a "NULL" vendor id, and marks the
+                            // response "F".
+                            response.WoPositionId.Add(woPositionId);
+                            response.VendorWoPositionId.Add("NULL");
+                            response.ResponseCode = "F";
                             continue;
                         }
 
-                        int[] skills = GetIntArrayFromStringList(new string[] { jobPositionId });
+                        int[] skills = GetIntArrayFromStringList(new string[] { jobPositionId }.Where(x => int.TryParse(x, out _)).ToArray());
                         // Only the first parsed skill is sent; an unparsable or empty job position
                         // ID sends no skill.
                         int? skillId = skills == null || skills.Length == 0 ? (int?)null : skills.First();
@@ -165,7 +168,7 @@ namespace PelleRa
                     // surfaces here as an AggregateException instead of a per-position error.
                     Task.WaitAll(tasks.ToArray());
                     // Results are read in the order the tasks were added, which keeps the three
-                    // output lists aligned by position, apart from positions skipped above.
+                    // output lists aligned by position, after the positions whose notes failed.
                     foreach (var task in tasks)
                     {
                         string identifier = task.Result.Identifier;

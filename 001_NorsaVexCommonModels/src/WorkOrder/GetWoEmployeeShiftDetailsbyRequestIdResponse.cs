@@ -118,9 +118,9 @@ namespace NorsaVex.Common.Models.WorkOrder
             /// </summary>
             [ResponseType]
             [ZalreRoComments("This will only have a value for the first returned request in the list ")]
-            [VendorComments(" ")]
+            [VendorComments("String - OPTIONAL - Any comments entered by the user")]
             [VendorRequired(" ")]
-            [VendorNode("String - OPTIONAL - Any comments entered by the user")]
+            [VendorNode("comment")]
             public string RepeatWoComment { get; set; }
 
             /// <summary>
@@ -129,23 +129,23 @@ namespace NorsaVex.Common.Models.WorkOrder
             /// </summary>
             [ResponseType]
             [ZalreRoComments("This will only have a value for the first returned request in the list ")]
-            [VendorComments("")]
+            [VendorComments("String - OPTIONAL - If the order is to be repeated this is the date of the order in UTC in the format of YYYY-MM-DD")]
             [VendorRequired(" ")]
-            [VendorNode("String - OPTIONAL - If the order is to be repeated this is the date of the order in UTC in the format of YYYY-MM-DD")]
+            [VendorNode("date")]
             public string RepeatWoDate { get; set; }
 
             [ResponseType]
             [ZalreRoComments(" This will only have a value for the first returned request in the list")]
-            [VendorComments(" ")]
+            [VendorComments("String - OPTIONAL - If the order is to be repeated this is the time of the order in UTC in the format of HH24:MM")]
             [VendorRequired(" ")]
-            [VendorNode("String - OPTIONAL - If the order is to be repeated this is the time of the order in UTC in the format of HH24:MM")]
+            [VendorNode("time")]
             public string RepeatWoTime { get; set; }
 
             [ResponseType]
             [ZalreRoComments("This will only have a value for the first returned request in the list ")]
-            [VendorComments("")]
+            [VendorComments("Integer - OPTIONAL - If the order is to be repeated this is the number of workers requested")]
             [VendorRequired(" ")]
-            [VendorNode("Integer - OPTIONAL - If the order is to be repeated this is the number of workers requested")]
+            [VendorNode("worker_cnt")]
             public string RepeatWoWorkersRequested { get; set; }
 
             [ResponseType]

@@ -116,36 +116,36 @@ namespace NorsaVex.Common.Models.WorkOrder
             /// </summary>
             [ResponseType()]
             [ZalreRoComments("This will only have a value for the first returned request in the list ")]
-            [VendorComments(" ")]
+            [VendorComments("String - OPTIONAL - Any comments entered by the user")]
             [VendorRequired(" ")]
-            [VendorNode("String - OPTIONAL - Any comments entered by the user")]
+            [VendorNode("comment")]
             public String RepeatWoComment { get; set; }
             /// <summary>
             /// UTC date in YYYY-MM-DD form, present only when the order is to be repeated.
             /// </summary>
             [ResponseType()]
             [ZalreRoComments("This will only have a value for the first returned request in the list ")]
-            [VendorComments("")]
+            [VendorComments("String - OPTIONAL - If the order is to be repeated this is the date of the order in UTC in the format of YYYY-MM-DD")]
             [VendorRequired(" ")]
-            [VendorNode("String - OPTIONAL - If the order is to be repeated this is the date of the order in UTC in the format of YYYY-MM-DD")]
+            [VendorNode("date")]
             public String RepeatWoDate { get; set; }
             /// <summary>
             /// UTC time in HH24:MM form, present only when the order is to be repeated.
             /// </summary>
             [ResponseType()]
             [ZalreRoComments(" This will only have a value for the first returned request in the list")]
-            [VendorComments(" ")]
+            [VendorComments("String - OPTIONAL - If the order is to be repeated this is the time of the order in UTC in the format of HH24:MM")]
             [VendorRequired(" ")]
-            [VendorNode("String - OPTIONAL - If the order is to be repeated this is the time of the order in UTC in the format of HH24:MM")]
+            [VendorNode("time")]
             public String RepeatWoTime { get; set; }
             /// <summary>
             /// Integer worker count sent as text, present only when the order is to be repeated.
             /// </summary>
             [ResponseType()]
             [ZalreRoComments("This will only have a value for the first returned request in the list ")]
-            [VendorComments("")]
+            [VendorComments("Integer - OPTIONAL - If the order is to be repeated this is the number of workers requested")]
             [VendorRequired(" ")]
-            [VendorNode("Integer - OPTIONAL - If the order is to be repeated this is the number of workers requested")]
+            [VendorNode("worker_cnt")]
             public String RepeatWoWorkersRequested { get; set; }
             [ResponseType()]
             [ZalreRoComments("This will only have a value for the first returned request in the list ")]

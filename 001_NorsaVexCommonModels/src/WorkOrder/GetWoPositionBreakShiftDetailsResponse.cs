@@ -59,7 +59,7 @@ namespace NorsaVex.Common.Models.WorkOrder
             [ZalreRoComments(" ")]
             [VendorComments("this will contain the latitude of the worker at break start (it will be 0 if no latitude was supplied) ")]
             [VendorRequired(" ")]
-            [VendorNode("breat_start_lat")]
+            [VendorNode("break_start_lat")]
             public String BreakStartLatitude { get; set; }
             [ResponseType()]
             [ZalreRoComments(" ")]
@@ -87,7 +87,7 @@ namespace NorsaVex.Common.Models.WorkOrder
             [ZalreRoComments(" ")]
             [VendorComments(" ")]
             [VendorRequired(" ")]
-            [VendorNode("")]
+            [VendorNode("break_end_lon")]
             public String BreakEndLongitude { get; set; }
             /// <summary>
             /// Whole minutes on this break. For example, 12:00:00 to 12:30:00 gives 30.
@@ -96,7 +96,7 @@ namespace NorsaVex.Common.Models.WorkOrder
             [ZalreRoComments(" ")]
             [VendorComments("this will be the total number of minutes the worker was on this break for. ")]
             [VendorRequired(" ")]
-            [VendorNode("break_end_lon")]
+            [VendorNode("break_time")]
             public String TotalMinutesBreak { get; set; }
         }
 

@@ -74,7 +74,7 @@ namespace NorsaVex.Common.Models.WorkOrder
 
         /// <summary>
         /// Needed once several positions are sent, to tell which position each returned worker
-        /// belongs to; its partner field name is the same one used for Status.
+        /// belongs to; it comes from the request, not from a partner field.
         /// </summary>
         [ResponseType]
 
@@ -84,7 +84,7 @@ namespace NorsaVex.Common.Models.WorkOrder
 
         [VendorRequired(" ")]
 
-        [VendorNode("vetting_status")]
+        [VendorNode("")]
 
         public string WoPositionId { get; set; }
 

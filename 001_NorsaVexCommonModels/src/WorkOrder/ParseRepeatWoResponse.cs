@@ -15,22 +15,18 @@ namespace NorsaVex.Common.Models.WorkOrder
         [VendorNode("")]
         public string WorkOrderNo { get; set; }
 
-        /// <summary>
-        /// RepeatWo reuses the VendorNode text of RepeatWoComment, so the attributes alone do not
-        /// tell these two fields apart.
-        /// </summary>
         [ResponseType]
         [ZalreRoComments("This will only have a value for the first returned request in the list ")]
         [VendorComments(" ")]
         [VendorRequired(" ")]
-        [VendorNode("String - OPTIONAL - Any comments entered by the user")]
+        [VendorNode("repeat_order")]
         public string RepeatWo { get; set; }
 
         [ResponseType]
         [ZalreRoComments("This will only have a value for the first returned request in the list ")]
-        [VendorComments(" ")]
+        [VendorComments("String - OPTIONAL - Any comments entered by the user")]
         [VendorRequired(" ")]
-        [VendorNode("String - OPTIONAL - Any comments entered by the user")]
+        [VendorNode("comment")]
         public string RepeatWoComment { get; set; }
 
         /// <summary>
@@ -39,16 +35,16 @@ namespace NorsaVex.Common.Models.WorkOrder
         /// </summary>
         [ResponseType]
         [ZalreRoComments("This will only have a value for the first returned request in the list ")]
-        [VendorComments("")]
+        [VendorComments("String - OPTIONAL - If the order is to be repeated this is the date of the order in UTC in the format of YYYY-MM-DD")]
         [VendorRequired(" ")]
-        [VendorNode("String - OPTIONAL - If the order is to be repeated this is the date of the order in UTC in the format of YYYY-MM-DD")]
+        [VendorNode("date")]
         public string RepeatWoDate { get; set; }
 
         [ResponseType]
         [ZalreRoComments(" This will only have a value for the first returned request in the list")]
-        [VendorComments(" ")]
+        [VendorComments("String - OPTIONAL - If the order is to be repeated this is the time of the order in UTC in the format of HH24:MM")]
         [VendorRequired(" ")]
-        [VendorNode("String - OPTIONAL - If the order is to be repeated this is the time of the order in UTC in the format of HH24:MM")]
+        [VendorNode("time")]
         public string RepeatWoTime { get; set; }
 
         /// <summary>
@@ -56,9 +52,9 @@ namespace NorsaVex.Common.Models.WorkOrder
         /// </summary>
         [ResponseType]
         [ZalreRoComments("This will only have a value for the first returned request in the list ")]
-        [VendorComments("")]
+        [VendorComments("Integer - OPTIONAL - If the order is to be repeated this is the number of workers requested")]
         [VendorRequired(" ")]
-        [VendorNode("Integer - OPTIONAL - If the order is to be repeated this is the number of workers requested")]
+        [VendorNode("worker_cnt")]
         public string RepeatWoWorkersRequested { get; set; }
     }
 }

@@ -69,9 +69,9 @@ namespace NorsaVex.Common
         private void ReadAppSettings()
         {
             NameValueCollection appSettings = ConfigurationManager.AppSettings;
-            // configSettings records the values that were read, for diagnostics. It is appended to
-            // on every read, including the per-call reads.
-            configSettings += $"responseDelimiter: {responseDelimiter} ";
+            // configSettings records the values that were read, for diagnostics. Each read,
+            // including the per-call reads, starts it anew.
+            configSettings = $"responseDelimiter: {responseDelimiter} ";
             string inputModeStr = SetIsInputModeOnly(appSettings);
             configSettings += $"inputModeOnly: {inputModeStr} ";
             string writeXMLStr = SetWriteXMLFiles(appSettings);
@@ -737,7 +737,7 @@ namespace NorsaVex.Common
             // This runs before the try block below, so the whole request, including
             // WebServicesCriteria, must be non-null here. Only the first nested entry whose Value
             // is exactly "SyncCustomerContactRequest" is removed.
-            if (zalreRoRequest.WebServicesCriteria.PropertyList?[0]?.Value == "SyncCustomerRequest")
+            if (zalreRoRequest.WebServicesCriteria.PropertyList?.FirstOrDefault()?.Value == "SyncCustomerRequest")
             {
                 // The following property is defined as TEXT so we need to remove it. TEXT property type in the BaseREquest is marked as read only property, so the value is not persisted.
                 if((zalreRoRequest.WebServicesCriteria.PropertyList[0].PropertyList.Any(x=> x.Value == "SyncCustomerContactRequest")))

@@ -63,7 +63,7 @@ namespace PelleRa.Models.JobOrder_Shifts_Time_Pay
 			public decimal? checkout_lat { get; set; }
 
 			/// <remarks/>
-			public decimal checkout_lon { get; set; }
+			public decimal? checkout_lon { get; set; }
 
 			/// <remarks/>
 			public int? request_total_time { get; set; }
