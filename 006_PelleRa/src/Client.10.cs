@@ -159,9 +159,8 @@ namespace PelleRa
                     }
 
 
-                    int[] jobIds = GetIntArrayFromStringList(new string[] { jobPositionId }.Where(x => int.TryParse(x, out _)).ToArray());
-                    // An empty parse result leaves lf_skills null rather than failing.
-                    var jobId = jobIds?.Length == 0 ? (int?)null : jobIds?.First();
+                    // An unparsable or empty job position ID leaves lf_skills null.
+                    var jobId = ParseNullableInt(jobPositionId);
 
 
                     updateTaskInstance = new ChangeJobOrderInput()

@@ -82,10 +82,8 @@ namespace PelleRa
                             continue;
                         }
 
-                        int[] skills = GetIntArrayFromStringList(new string[] { jobPositionId }.Where(x => int.TryParse(x, out _)).ToArray());
-                        // Only the first parsed skill is sent; an unparsable or empty job position
-                        // ID sends no skill.
-                        int? skillId = skills == null || skills.Length == 0 ? (int?)null : skills.First();
+                        // An unparsable or empty job position ID sends no skill.
+                        int? skillId = ParseNullableInt(jobPositionId);
 
                         CreateJobOrderInput createInput = new CreateJobOrderInput
                         {
