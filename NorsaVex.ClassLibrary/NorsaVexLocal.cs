@@ -82,10 +82,10 @@ namespace NorsaVex.ClassLibrary
 
         private void SetClient(WebServicesCriteria criteria)
         {
-            NorsaVexClient.Client = (Common.Interfaces.INorsaVexServices)pelleRaClient;
+            NorsaVexClient.Client = pelleRaClient;
         }
 
-        private WebServicesOutput SyncNorsaVex(Common.Models.Common.WebServicesInput input)
+        private WebServicesOutput SyncNorsaVex(WebServicesInput input)
         {
             SetClient(input?.WebServicesCriteria);
             try
@@ -97,8 +97,7 @@ namespace NorsaVex.ClassLibrary
                 var method = NorsaVexClient.GetType().GetMethod(input?.WebServicesCriteria?.CallerMethod);
                 if (method == null) throw new MissingMethodException($"Method Not Found: {input?.WebServicesCriteria?.CallerMethod}");
 
-                var result = method?.Invoke(NorsaVexClient, new object[] { input });
-                return (WebServicesOutput)result;
+                return (WebServicesOutput)method.Invoke(NorsaVexClient, new object[] { input });
             }
             catch (Exception ex)
             {
@@ -175,7 +174,7 @@ namespace NorsaVex.ClassLibrary
         /// The root call skips the outer property and walks its child list only, so it expects at
         /// least one entry in the list.
         /// </summary>
-        private static XElement[] GetXMLNodesFromPropertyList(List<Common.Models.Common.Property> propertyList, bool isRoot = false)
+        private static XElement[] GetXMLNodesFromPropertyList(List<Property> propertyList, bool isRoot = false)
         {
             if (isRoot)
                 propertyList = propertyList.First().PropertyList;
