@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml.Linq;
-using SOLDANO.API.ReviewTrackers;
 using TormeLor;
 using TormeLor.Models.ReviewTrackers.Common;
 using RestAPI.Utility;
@@ -14,8 +13,8 @@ namespace SOLDANO.API.ReviewTrackers
   [ProgId("SOLDANO.API.ReviewTrackers")]
   [ClassInterface(ClassInterfaceType.AutoDual)]
   public class ReviewTrackersClient
-  {   
-        private TormeLorClient TormeLorClient { get; set; } = new TormeLorClient();
+  {
+    private TormeLorClient TormeLorClient { get; set; } = new TormeLorClient();
 
     public ReviewTrackersClient()
     {
@@ -36,7 +35,7 @@ namespace SOLDANO.API.ReviewTrackers
         errorState++;
         xmlOutput = ConvertToFormattedXML(output);
       }
-      catch (Exception e)
+      catch (Exception)
       {
         output = new WebServicesOutput { ResponseCode = "F" };
         switch (errorState)
@@ -68,11 +67,11 @@ namespace SOLDANO.API.ReviewTrackers
         {
           throw new MissingMethodException("Method Not Found: " + input?.WebServicesCriteria?.CallerMethod);
         }
-        return method?.Invoke(TormeLorClient, new object[] { input }) as WebServicesOutput;
+        return method.Invoke(TormeLorClient, new object[] { input }) as WebServicesOutput;
       }
       catch (Exception e)
       {
-        return new WebServicesOutput { ErrorDescription = "{LFMessaging Error} " + e.GetBaseException()?.Message ?? e.Message, ResponseCode = "F" };
+        return new WebServicesOutput { ErrorDescription = GetLFMessagingError(e.GetBaseException().Message), ResponseCode = "F" };
       }
     }
 
@@ -109,7 +108,7 @@ namespace SOLDANO.API.ReviewTrackers
 
       var nodes = new List<XElement>();
       var currentParent = new XElement("PropertyList");
-      bool canAdd = false;
+      bool hasAddedParent = false;
 
       foreach (var prop in propertyList)
       {
@@ -121,10 +120,10 @@ namespace SOLDANO.API.ReviewTrackers
         }
         else if (!string.IsNullOrWhiteSpace(prop.Value) && prop.Value.Contains(":"))
         {
-          if (!canAdd)
+          if (!hasAddedParent)
           {
             nodes.Add(currentParent);
-            canAdd = true;
+            hasAddedParent = true;
           }
 
           currentParent.Add(new XElement("Value", prop.Value));
