@@ -5,12 +5,12 @@ using System.Web;
 namespace AWS_SQS
 {
     /// <summary>
-    /// Vendor-side notes for a property, such as code value lists.
+    /// Names the vendor field a property is filled from.
     /// </summary>
     [AttributeUsage(AttributeTargets.Property)]
-    public class VendorComments : System.ComponentModel.DescriptionAttribute
+    public class VendorNode : DescriptionAttribute
     {
-        public VendorComments(string description)
+        public VendorNode(string description)
         {
             this.DescriptionValue = description;
         }

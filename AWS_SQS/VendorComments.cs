@@ -5,12 +5,12 @@ using System.Web;
 namespace AWS_SQS
 {
     /// <summary>
-    /// Names the vendor field a property is filled from.
+    /// Vendor-side notes for a property, such as code value lists.
     /// </summary>
     [AttributeUsage(AttributeTargets.Property)]
-    public class VendorNode : System.ComponentModel.DescriptionAttribute
+    public class VendorComments : DescriptionAttribute
     {
-        public VendorNode(string description)
+        public VendorComments(string description)
         {
             this.DescriptionValue = description;
         }

@@ -43,18 +43,18 @@ namespace AWS_SQS
                 AttributeNames = { "SentTimestamp", "MessageGroupId" },
                 MessageAttributeNames = { "All" },
                 QueueUrl = queueURL,
-                WaitTimeSeconds = int.TryParse(waitTimeInSeconds, out int wsec) ? wsec : 20,
-                MaxNumberOfMessages = int.TryParse(maxNumberOfMessages, out int msg) ? msg : 10,
-                VisibilityTimeout = int.TryParse(visibilityTimeOut, out int vto) ? vto : 30
+                WaitTimeSeconds = int.TryParse(waitTimeInSeconds, out int waitSeconds) ? waitSeconds : 20,
+                MaxNumberOfMessages = int.TryParse(maxNumberOfMessages, out int maxMessages) ? maxMessages : 10,
+                VisibilityTimeout = int.TryParse(visibilityTimeOut, out int visibilitySeconds) ? visibilitySeconds : 30
             };
 
             // Any exception becomes an Error result, so callers never see a throw from the receive
             // call.
             try
             {
-                var mr = client.ReceiveMessage(sqsRequest);
+                var receiveResponse = client.ReceiveMessage(sqsRequest);
 
-                if (mr == null)
+                if (receiveResponse == null)
                 {
                     response = new GetMessagesResponse() { Error = "Error retrieving new events" };
                 }
@@ -66,13 +66,13 @@ namespace AWS_SQS
                     {
                         MessageList = new List<SQSMessage>()
                     };
-                    if (mr?.Messages != null && mr.Messages.Count > 0)
+                    if (receiveResponse.Messages != null && receiveResponse.Messages.Count > 0)
                     {
-                        foreach (var m in mr.Messages)
+                        foreach (var m in receiveResponse.Messages)
                         {
                             // Empty bodies skip deserialization, so every mapped field falls back
                             // to an empty string.
-                            var ne = !string.IsNullOrWhiteSpace(m.Body) ? JSONUtility.Deserialize<PelleRaEventDetails>(m.Body) : null;
+                            var eventDetails = !string.IsNullOrWhiteSpace(m.Body) ? JSONUtility.Deserialize<PelleRaEventDetails>(m.Body) : null;
                             // Job id and instance join with '#', for example job 123 instance 2
                             // gives "123#2"; no job id gives "".
                             response.MessageList.Add(new SQSMessage()
@@ -80,18 +80,18 @@ namespace AWS_SQS
                                 MessageID = m.MessageId ?? "",
                                 Body = m.Body ?? "",
                                 ReceiptHandle = m.ReceiptHandle ?? "",
-                                EventDateTime = GetESTTime(ne?.event_datetime) ?? "",
-                                EventTypeId = ne?.event_type ?? "",
-                                VendorCorpLocCode = ne?.branch_id ?? "",
-                                VendorWoPositionId = !string.IsNullOrWhiteSpace(ne?.job_id) ? ne?.job_id + "#" + ne?.job_instance : "",
-                                VendorEmployeeId = ne?.provider_id ?? "",
-                                ShiftRequestId = ne?.request_id ?? "",
-                                ZalreRoWoPositionId = ne?.ext_order_id ?? "",
-                                CancelTypeId = ne?.cancel_type ?? "",
-                                CancelUserId = ne?.canceler_user_id ?? "",
-                                VendorCustomerNo = ne?.ent_id ?? "",
-                                mkt_id = ne?.mkt_id ?? "",
-                                job_orders = ne?.job_orders
+                                EventDateTime = GetESTTime(eventDetails?.event_datetime) ?? "",
+                                EventTypeId = eventDetails?.event_type ?? "",
+                                VendorCorpLocCode = eventDetails?.branch_id ?? "",
+                                VendorWoPositionId = !string.IsNullOrWhiteSpace(eventDetails?.job_id) ? eventDetails?.job_id + "#" + eventDetails?.job_instance : "",
+                                VendorEmployeeId = eventDetails?.provider_id ?? "",
+                                ShiftRequestId = eventDetails?.request_id ?? "",
+                                ZalreRoWoPositionId = eventDetails?.ext_order_id ?? "",
+                                CancelTypeId = eventDetails?.cancel_type ?? "",
+                                CancelUserId = eventDetails?.canceler_user_id ?? "",
+                                VendorCustomerNo = eventDetails?.ent_id ?? "",
+                                mkt_id = eventDetails?.mkt_id ?? "",
+                                job_orders = eventDetails?.job_orders
                             });
                         }
                     }
@@ -156,16 +156,16 @@ namespace AWS_SQS
 
             try
             {
-                var mr = client.DeleteMessage(sqsRequest);
+                var deleteResponse = client.DeleteMessage(sqsRequest);
 
-                if (mr == null)
+                if (deleteResponse == null)
                 {
-                    response = new GetMessagesResponse() { Error = "Error deleting SQS message" };
+                    response = new BaseResponse() { Error = "Error deleting SQS message" };
                 }
                 else
                 {
                     // Only an HTTP 200 counts as success; any other status sets the Error.
-                    response = new BaseResponse() { Error = mr?.HttpStatusCode == HttpStatusCode.OK ? null : "Error deleting SQS message" };
+                    response = new BaseResponse() { Error = deleteResponse.HttpStatusCode == HttpStatusCode.OK ? null : "Error deleting SQS message" };
 
                 }
 

@@ -8,7 +8,7 @@ namespace AWS_SQS
     /// Description text for a property, applied to properties only.
     /// </summary>
     [AttributeUsage(AttributeTargets.Property)]
-    public class ZalreRoComments : System.ComponentModel.DescriptionAttribute
+    public class ZalreRoComments : DescriptionAttribute
     {
         public ZalreRoComments(string description)
         {
