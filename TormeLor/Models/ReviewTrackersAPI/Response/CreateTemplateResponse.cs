@@ -1,4 +1,3 @@
-using TormeLor.Models.ReviewTrackersAPI.Response;
 using System;
 
 namespace TormeLor.Models.ReviewTrackersAPI.Response

@@ -17,7 +17,7 @@ namespace TormeLor
     public static class API
     {
         public const string prodUrl = "https://api.reviewtrackers.com";
-        private static JSONRestServices jsonUtility = new JSONRestServices();
+        private static JSONRestServices jsonRestServices = new JSONRestServices();
 
         /// <summary>
         /// The password is sent as Basic credentials. The token in the result is what the other
@@ -25,8 +25,7 @@ namespace TormeLor
         /// </summary>
         public static DeserializedWebResponse<Response.LogInResponse> Login(string url, string username, string password)
         {
-            var request = LoginWebRequest<Response.LogInResponse, Request.LogInRequest>(url, username, password, Request.LogInRequest.endpoint, new Request.LogInRequest());
-            return request;
+            return LoginWebRequest<Response.LogInResponse, Request.LogInRequest>(url, username, password, Request.LogInRequest.endpoint, new Request.LogInRequest());
         }
 
         /// <summary>
@@ -35,14 +34,12 @@ namespace TormeLor
         /// </summary>
         public static DeserializedWebResponse<Response.CreateTemplateResponse> CreateTemplate(Request.CreateTemplateRequest request, string url, string username, string token)
         {
-            var response = WebRequest<Response.CreateTemplateResponse, Request.CreateTemplateRequest>(url, username, token, Request.CreateTemplateRequest.endpoint, request);
-            return response;
+            return WebRequest<Response.CreateTemplateResponse, Request.CreateTemplateRequest>(url, username, token, Request.CreateTemplateRequest.endpoint, request);
         }
 
         public static DeserializedWebResponse<Response.CreateReviewTrackerCampaignResponse> CreateReviewTrackerCampaign(Request.CreateReviewTrackerCampaignRequest request, string url, string username, string token)
         {
-            var response = WebRequest<Response.CreateReviewTrackerCampaignResponse, Request.CreateReviewTrackerCampaignRequest>(url, username, token, Request.CreateReviewTrackerCampaignRequest.endpoint, request);
-            return response;
+            return WebRequest<Response.CreateReviewTrackerCampaignResponse, Request.CreateReviewTrackerCampaignRequest>(url, username, token, Request.CreateReviewTrackerCampaignRequest.endpoint, request);
         }
 
         /// <summary>
@@ -51,8 +48,7 @@ namespace TormeLor
         /// </summary>
         public static DeserializedWebResponse<Object> GetLocations(Request.GetLocationsRequest request, string url, string username, string token)
         {
-            var response = GetWebRequest<Object, Request.GetLocationsRequest>(url, username, token, Request.GetLocationsRequest.endpoint, request);
-            return response;
+            return GetWebRequest<Object, Request.GetLocationsRequest>(url, username, token, Request.GetLocationsRequest.endpoint, request);
         }
 
         private static DeserializedWebResponse<O> LoginWebRequest<O, I>(string url, string username, string password, string endpoint, I request) where O : class, new()
@@ -82,7 +78,7 @@ namespace TormeLor
                         ContentType = "application/json",
                         Accept = "application/json"
                     };
-                    deserializedResponse = jsonUtility.POSTWebService<O, I>(webRequest, request);
+                    deserializedResponse = jsonRestServices.POSTWebService<O, I>(webRequest, request);
                 }
             }
             catch (Exception e)
@@ -128,7 +124,7 @@ namespace TormeLor
                         ContentType = "application/json",
                         Accept = "application/json"
                     };
-                    deserializedResponse = jsonUtility.POSTWebService<O, I>(webRequest, request);
+                    deserializedResponse = jsonRestServices.POSTWebService<O, I>(webRequest, request);
                 }
             }
             catch (Exception e)
@@ -173,7 +169,7 @@ namespace TormeLor
                     };
                     // GET carries no body, so only the URL, endpoint and headers reach the
                     // service.
-                    deserializedResponse = jsonUtility.GETWebService<O>(webRequest);
+                    deserializedResponse = jsonRestServices.GETWebService<O>(webRequest);
                 }
             }
             catch (Exception e)

@@ -59,31 +59,30 @@ namespace TormeLor
         }
         private string SetIsInputModeOnly(NameValueCollection appSettings)
         {
-            string configSetting = !string.IsNullOrWhiteSpace(appSettings?.Get("InputModeOnly")?.ToString()) ? appSettings?.Get("InputModeOnly")?.ToString() : string.Empty;
+            string configSetting = !string.IsNullOrWhiteSpace(appSettings?.Get("InputModeOnly")) ? appSettings.Get("InputModeOnly") : string.Empty;
             inputModeOnly = configSetting.ToLower() == "y";
             return configSetting;
         }
         private string SetWriteXMLFiles(NameValueCollection appSettings)
         {
-            string configSetting = !string.IsNullOrWhiteSpace(appSettings?.Get("WriteXMLFiles")?.ToString()) ? appSettings?.Get("WriteXMLFiles")?.ToString() : string.Empty;
+            string configSetting = !string.IsNullOrWhiteSpace(appSettings?.Get("WriteXMLFiles")) ? appSettings.Get("WriteXMLFiles") : string.Empty;
             writeXMLFilesSetting = configSetting.ToLower() == "y";
             return configSetting;
         }
         private string SetIncludeVendorJson(NameValueCollection appSettings)
         {
-            string configSetting = !string.IsNullOrWhiteSpace(appSettings?.Get("IncludeVendorJson")?.ToString()) ? appSettings?.Get("IncludeVendorJson")?.ToString() : string.Empty;
+            string configSetting = !string.IsNullOrWhiteSpace(appSettings?.Get("IncludeVendorJson")) ? appSettings.Get("IncludeVendorJson") : string.Empty;
             includeVendorJson = configSetting.ToLower() == "y";
             return configSetting;
         }
         private string SetDebugFolder(NameValueCollection appSettings)
         {
-            string configSetting = appSettings?.Get("DebugFolder")?.ToString();
-            debugFolder = configSetting;
-            return configSetting;
+            debugFolder = appSettings?.Get("DebugFolder");
+            return debugFolder;
         }
 
         /// <summary>
-        /// ReviewTrackersMethod to handle input and outpur calls as XML
+        /// ReviewTrackersMethod to handle input and output calls as XML
         /// </summary>
         /// <typeparam name="O"></typeparam>
         /// <typeparam name="I"></typeparam>
@@ -94,7 +93,6 @@ namespace TormeLor
         private string CallTormeLorMethod<O, I>(string inputXML, Func<I, O> action, string caller) where O : BaseResponse, new() where I : BaseRequest, new()
         {
             string identifier = guid;
-            WebServicesOutput validationError = new WebServicesOutput();
             string outputXML = string.Empty;
             try
             {
@@ -107,7 +105,7 @@ namespace TormeLor
             }
             catch (Exception ex)
             {
-                outputXML = XMLUtility.Serialize(new WebServicesOutput { ResponseCode = "F", ErrorDescription = GetTormeLorError((ex.GetBaseException()?.Message ?? ex.Message)) });
+                outputXML = XMLUtility.Serialize(new WebServicesOutput { ResponseCode = "F", ErrorDescription = GetTormeLorError(ex.GetBaseException()?.Message ?? ex.Message) });
             }
             try
             {
@@ -131,7 +129,7 @@ namespace TormeLor
         /// <returns></returns>
         private WebServicesOutput CallTormeLorMethod<O, I>(WebServicesInput webServicesInput, Func<I, O> action, string caller, bool writeXMLFiles = true) where O : BaseResponse, new() where I : BaseRequest, new()
         {
-            WebServicesOutput webServicesoutput = new WebServicesOutput();
+            WebServicesOutput webServicesOutput = new WebServicesOutput();
             O tormeLorResponse = new O();
             string identifier = guid;
 
@@ -147,7 +145,7 @@ namespace TormeLor
                 if (!inputModeOnly)
                 {
                     string validationError = GetZalreRoUserValidationError(webServicesInput);
-                    if (validationError != null && !string.IsNullOrWhiteSpace(validationError))
+                    if (!string.IsNullOrWhiteSpace(validationError))
                     {
                         tormeLorResponse.ResponseCode = "F";
                         tormeLorResponse.ErrorDescription = GetTormeLorError(validationError);
@@ -158,25 +156,25 @@ namespace TormeLor
                         tormeLorResponse = action(zalreRoRequest);
                     }
 
-                    webServicesoutput = ConvertToResponseType(tormeLorResponse, caller, identifier);
+                    webServicesOutput = ConvertToResponseType(tormeLorResponse, caller, identifier);
                 }
                 else
-                    webServicesoutput = new WebServicesOutput { ResponseCode = "F", ErrorDescription = "Service is configured to run in Input Mode Only" };
+                    webServicesOutput = new WebServicesOutput { ResponseCode = "F", ErrorDescription = "Service is configured to run in Input Mode Only" };
             }
             catch (Exception ex)
             {
-                tormeLorResponse = new O { ResponseCode = "F", ErrorDescription = GetTormeLorError((ex.GetBaseException()?.Message ?? ex.Message)) };
-                webServicesoutput = ConvertToResponseType(tormeLorResponse, caller, identifier);
+                tormeLorResponse = new O { ResponseCode = "F", ErrorDescription = GetTormeLorError(ex.GetBaseException()?.Message ?? ex.Message) };
+                webServicesOutput = ConvertToResponseType(tormeLorResponse, caller, identifier);
             }
 
             try
             {
                 if (writeXMLFiles && writeXMLFilesSetting)
-                    WriteDebugXMLFile(outputFileName(caller, identifier), Regex.Unescape(XMLUtility.Serialize(webServicesoutput)));
+                    WriteDebugXMLFile(outputFileName(caller, identifier), Regex.Unescape(XMLUtility.Serialize(webServicesOutput)));
             }
             catch (Exception) { }
 
-            return webServicesoutput;
+            return webServicesOutput;
         }
 
         /// <summary>
@@ -193,11 +191,11 @@ namespace TormeLor
                 if (syncHandler == null || syncHandler.ReturnType != typeof(WebServicesOutput) || syncHandler.Name == nameof(SyncTormeLor))
                     throw new MissingMethodException("Method Not Found: " + input?.WebServicesCriteria?.CallerMethod);
 
-                return (WebServicesOutput)syncHandler?.Invoke(this, new object[] { input });
+                return (WebServicesOutput)syncHandler.Invoke(this, new object[] { input });
             }
             catch (Exception ex)
             {
-                return new WebServicesOutput { ErrorDescription = GetTormeLorError((ex.GetBaseException()?.Message ?? ex.Message)), ResponseCode = "F" };
+                return new WebServicesOutput { ErrorDescription = GetTormeLorError(ex.GetBaseException()?.Message ?? ex.Message), ResponseCode = "F" };
             }
         }
 
@@ -215,7 +213,7 @@ namespace TormeLor
                 if (string.IsNullOrWhiteSpace(loginResponse?.DeserializedResponse?.token))
                     throw new Exception("Unable to login to API");
 
-                bool isSimulateTestModeEnabled = !string.IsNullOrWhiteSpace(requestItem?.SimulateTestMode ?? "") ? requestItem.SimulateTestMode.ToLower() == "y" : false;
+                bool isSimulateTestModeEnabled = requestItem.SimulateTestMode?.ToLower() == "y";
                 if (emails != null && emails.Count > 0)
                 {
                     if (isSimulateTestModeEnabled)
@@ -227,7 +225,7 @@ namespace TormeLor
                             {
                                 account_id = requestItem.AccountId,
                                 template_id = requestItem.EmailCampaignTemplateId,
-                                recipients = emails?.ToArray(),
+                                recipients = emails.ToArray(),
                                 status = requestItem.Status,
                                 sender_email = requestItem.LocationEmail, 
                                 sender_name = requestItem.StaffName,
@@ -253,7 +251,7 @@ namespace TormeLor
                             {
                                 account_id = requestItem.AccountId,
                                 template_id = requestItem.SMSCampaignTemplateId,
-                                recipients = sms?.ToArray(),
+                                recipients = sms.ToArray(),
                                 status = requestItem.Status,
                                 sender_email = requestItem.LocationEmail,
                                 sender_name = requestItem.StaffName,
@@ -387,7 +385,6 @@ namespace TormeLor
         /// <param name="baseRequestProperty"></param>
         private static void SetRequestProperty<I>(I modelRequest, Property baseRequestProperty)
         {
-            List<string> stringList = new List<string>();
             string key = GetKeyFromValue(baseRequestProperty.Value);
             string delimiter = GetDelimiterFromValue(baseRequestProperty.Value);
             string value = GetValueFromValue(baseRequestProperty.Value);
@@ -425,11 +422,9 @@ namespace TormeLor
             }
             else
             {
-                stringList = null;
                 if (!string.IsNullOrWhiteSpace(delimiter))
                 {
-                    stringList = CommonFunctions.GetListFromCommaDeliminatedValue(value, delimiter);
-                    modelProperty.SetValue(modelRequest, stringList, null);
+                    modelProperty.SetValue(modelRequest, CommonFunctions.GetListFromCommaDeliminatedValue(value, delimiter), null);
                 }
                 else
                     modelProperty.SetValue(modelRequest, value, null);
