@@ -9,19 +9,11 @@ namespace NorsaVex.Common.Models.Customer
     /// </summary>
     public class SyncCustomerRequest : BaseRequest
     {
-        /// <summary>
-        /// Explicit backing field, unlike the other properties, but the accessors add no logic.
-        /// </summary>
-        private string _corpLocCode;
         [ZalreRoComments(" NOT USED")]
         [VendorComments(" ")]
         [VendorRequired(" ")]
         [VendorNode("")]
-        public string CorpLocCode
-        {
-            get { return _corpLocCode; }
-            set { _corpLocCode = value; }
-        }
+        public string CorpLocCode { get; set; }
 
         /// <summary>
         /// Marked as the identifier, so this is the local key that ties the record to the vendor's

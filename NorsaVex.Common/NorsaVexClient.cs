@@ -30,7 +30,7 @@ namespace NorsaVex.Common
         public INorsaVexServices Client { get; set; }
 
         private string responseDelimiter = ",";
-        private const string delimiterAppSetingKeyName = "MutiRecordDelimiter";
+        private const string delimiterAppSettingKeyName = "MutiRecordDelimiter";
         private string debugFolder = string.Empty;
         public string rootPath = string.Empty;
         public string configSettings = string.Empty;
@@ -96,59 +96,56 @@ namespace NorsaVex.Common
         {
             // A missing or blank setting becomes an empty string, so the ToLower call below never
             // sees null.
-            var inputModeOnlyStr = !string.IsNullOrWhiteSpace((appSettings != null) ? appSettings.Get("InputModeOnly")?.ToString() : null) ? (appSettings != null) ? appSettings.Get("InputModeOnly")?.ToString() : null : string.Empty;
+            var inputModeOnlyStr = !string.IsNullOrWhiteSpace(appSettings?.Get("InputModeOnly")) ? appSettings.Get("InputModeOnly") : string.Empty;
             // Only "y", in any case, turns the flag on. Any other value, including "yes", leaves
             // it off. The same rule applies to WriteXMLFiles and IncludeVendorJson.
-            inputModeOnly = (inputModeOnlyStr.ToLower() == "y") ? true : false;
+            inputModeOnly = inputModeOnlyStr.ToLower() == "y";
             return inputModeOnlyStr;
         }
 
         private string SetWriteXMLFiles(NameValueCollection appSettings)
         {
-            var writeXMLStr = !string.IsNullOrWhiteSpace((appSettings != null) ? appSettings.Get("WriteXMLFiles")?.ToString() : null) ? (appSettings != null) ? appSettings.Get("WriteXMLFiles")?.ToString() : null : string.Empty;
-            writeXMLFilesSetting = (writeXMLStr.ToLower() == "y") ? true : false;
+            var writeXMLStr = !string.IsNullOrWhiteSpace(appSettings?.Get("WriteXMLFiles")) ? appSettings.Get("WriteXMLFiles") : string.Empty;
+            writeXMLFilesSetting = writeXMLStr.ToLower() == "y";
             return writeXMLStr;
         }
 
         private string SetIncludeVendorJson(NameValueCollection appSettings)
         {
-            var includeJsonStr = !string.IsNullOrWhiteSpace((appSettings != null) ? appSettings.Get("IncludeVendorJson")?.ToString() : null) ? (appSettings != null) ? appSettings.Get("IncludeVendorJson")?.ToString() : null : string.Empty;
-            includeVendorJson = (includeJsonStr.ToLower() == "y") ? true : false;
+            var includeJsonStr = !string.IsNullOrWhiteSpace(appSettings?.Get("IncludeVendorJson")) ? appSettings.Get("IncludeVendorJson") : string.Empty;
+            includeVendorJson = includeJsonStr.ToLower() == "y";
             return includeJsonStr;
         }
 
         private string SetDebugFolder(NameValueCollection appSettings)
         {
-            var debugFolderStr = (appSettings != null) ? appSettings.Get("DebugFolder")?.ToString() : null;
-            debugFolder = debugFolderStr;
-            return debugFolderStr;
+            debugFolder = appSettings?.Get("DebugFolder");
+            return debugFolder;
         }
 
         public WebServicesOutput SyncNorsaVex(WebServicesInput input)
         {
             string callerMethod = input?.WebServicesCriteria?.CallerMethod;
             try
-            {                
-                Type LocalSyncObj = this.GetType(); 
+            {
                 // Dispatch is by name through reflection, so any public instance method declared
                 // on this class that takes one WebServicesInput and returns WebServicesOutput can
                 // be reached by setting CallerMethod. Renaming or changing the signature of such a
                 // method changes which caller names resolve. A null CallerMethod makes GetMethod
                 // throw, and that surfaces below as a failure response rather than an exception.
-                MethodInfo method = LocalSyncObj.GetMethod(callerMethod, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, new Type[] { typeof(WebServicesInput) }, null);
+                MethodInfo method = GetType().GetMethod(callerMethod, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, new Type[] { typeof(WebServicesInput) }, null);
                 // SyncNorsaVex has the matching signature itself, so it is excluded by name to keep
                 // a request from dispatching back into the dispatcher forever.
                 if(method == null || method.ReturnType != typeof(WebServicesOutput) || method.Name == nameof(SyncNorsaVex))
                     throw new MissingMethodException($"Method Not Found: {callerMethod}");
-                var result = method?.Invoke(this, new object[] { input });
-                return (WebServicesOutput)result;
+                return (WebServicesOutput)method.Invoke(this, new object[] { input });
             }
             catch (Exception error)
             {
                 // Invoke wraps the target's exception in TargetInvocationException, so
                 // GetBaseException is used to report the inner message. An example result is
                 // "{NorsaVex Error} Method Not Found: Foo" with ResponseCode "F".
-                return new WebServicesOutput { ErrorDescription = $"{GetNorsaVexError(error.GetBaseException()?.Message ?? error.Message)}", ResponseCode = "F" };
+                return new WebServicesOutput { ErrorDescription = GetNorsaVexError(error.GetBaseException()?.Message ?? error.Message), ResponseCode = "F" };
             }
         }
 
@@ -660,7 +657,7 @@ namespace NorsaVex.Common
                     serviceResponse = ConvertToResponseType(response, caller, responseID);
                 }
                 else
-                    serviceResponse = new WebServicesOutput { ResponseCode = "F", ErrorDescription = $"Service is configured to run in Input Mode Only" };
+                    serviceResponse = new WebServicesOutput { ResponseCode = "F", ErrorDescription = "Service is configured to run in Input Mode Only" };
             }
             catch (Exception ex)
             {
@@ -748,7 +745,6 @@ namespace NorsaVex.Common
 
         private static void SetRequestProperty<I>(I modelRequest, Property baseRequestProperty)
         {
-            List<string> list = new List<string>();
             string key = GetKeyFromValue(baseRequestProperty.Value);
             string delimiter = GetDelimiterFromValue(baseRequestProperty.Value);
             string value = GetValueFromValue(baseRequestProperty.Value);
@@ -777,10 +773,10 @@ namespace NorsaVex.Common
                             // element's fields. The child entry's Value is not read. IList.Add
                             // returns the new index, which is used to address the element just
                             // added.
-                            var count = innerModelList.Add(Activator.CreateInstance(innerModelList.GetType().GetGenericArguments()[0]));
+                            var newItemIndex = innerModelList.Add(Activator.CreateInstance(innerModelList.GetType().GetGenericArguments()[0]));
                             foreach (var currentSubProperty in currentInnerBaseSubProperty.PropertyList)
                             {
-                                SetRequestProperty(innerModelList[count], currentSubProperty);
+                                SetRequestProperty(innerModelList[newItemIndex], currentSubProperty);
                             }
                         }
                     }  
@@ -796,13 +792,11 @@ namespace NorsaVex.Common
             }
             else
             {
-                list = null;
                 if (!String.IsNullOrWhiteSpace(delimiter))
                 {
                     // With a delimiter, the value is split into a List<string>. For example,
                     // "Skills:,:A,B" sets Skills to the list A and B.
-                    list = CommonFunctions.GetListFromCommaDeliminatedValue(value, delimiter);
-                    modelProperty.SetValue(modelRequest, list, null);
+                    modelProperty.SetValue(modelRequest, CommonFunctions.GetListFromCommaDeliminatedValue(value, delimiter), null);
                 }
                 else
                 {
