@@ -11,7 +11,10 @@ using Amazon.SQS.Model;
 using NorsaVex.Common;
 using RestAPI;
 using RestAPI.Models;
+using System.Net.Mail;
+using System.Runtime.Serialization.Json;
 using PelleRa.Models;
+using PelleRa.Models.ChangeJobOrder;
 
 namespace PelleRa
 {
