@@ -57,13 +57,13 @@ namespace PelleRa
                             // Location and place are nested objects. The shallow copy above skips
                             // them because their anonymous types differ from the request's types,
                             // so each one gets its own instance and copy.
-                            if ((profileInfo.value_location) != null)
+                            if (profileInfo.value_location != null)
                             {
                                 info.value_location = new UpdateUserProfileRequest.Profile_info.Value_location();
                                 info.value_location = this.CopyPropertyValues(info.value_location, profileInfo.value_location);
                             }
 
-                            if ((profileInfo.value_place) != null)
+                            if (profileInfo.value_place != null)
                             {
                                 info.value_place = new UpdateUserProfileRequest.Profile_info.Value_place();
                                 info.value_place = this.CopyPropertyValues(info.value_place, profileInfo.value_place);
@@ -149,14 +149,14 @@ namespace PelleRa
             var attribName = property.Name;
             // Each profile property must carry AttributeTypeAttribute. Without it the cast yields
             // null and reading AttributeType throws.
-            var attribType = ((AttributeTypeAttribute)Attribute.GetCustomAttribute(property, typeof(AttributeTypeAttribute))).AttributeType; ;
+            var attribType = ((AttributeTypeAttribute)Attribute.GetCustomAttribute(property, typeof(AttributeTypeAttribute))).AttributeType;
             var attribValueLocation = property.GetValue(obj, null) as Models.Common.Value_Location;
             var attribValuePlace = property.GetValue(obj, null) as Models.Common.Value_Place;
 
             // Resolves the service's attribute id by matching the property name to an attribute
             // name. First throws if no entry has that name, so every property reaching here must
             // appear in the attribute list.
-            var attrib = int.Parse(attributeList.attrib_list.First(x => x.name == attribName).attrib_id.ToString());
+            var attrib = attributeList.attrib_list.First(x => x.name == attribName).attrib_id;
 
 
             // Text-like types share value_text. Dates are sent as digit strings, for example 3
@@ -244,11 +244,11 @@ namespace PelleRa
                 // Attribute realm is stored as an int, so the enum is cast before comparing.
                 var attributeListProperties = attributeList?.attrib_list?.Where(x => (int)realm == x.realm)?.Select(x => x.name);
 
-                var attributeMissingInWN = attributeListProperties.Except(mappedProperties);
-                pelleRaAttributesMissing = attributeMissingInWN?.ToList();
+                var unmappedPelleRaAttributes = attributeListProperties.Except(mappedProperties);
+                pelleRaAttributesMissing = unmappedPelleRaAttributes?.ToList();
 
-                var attributeMissingInLF = mappedProperties.Except(attributeListProperties);
-                NorsaVexAttributesMissing = attributeMissingInLF?.ToList();
+                var propertiesMissingInPelleRa = mappedProperties.Except(attributeListProperties);
+                NorsaVexAttributesMissing = propertiesMissingInPelleRa?.ToList();
 
                 // Both the success path and the exception path return an empty string.
                 return string.Empty;
@@ -296,7 +296,7 @@ namespace PelleRa
                         Accept = "application/json"
                     };
 
-                    response = this.jsonUtility.POSTWebService<O, I>(webRequest, request);
+                    response = this.jsonRestServices.POSTWebService<O, I>(webRequest, request);
                 }
             }
             catch (Exception ex)

@@ -37,27 +37,26 @@ namespace PelleRa
 			// CopyPropertyValues left there.
 			if (input?.worker_assignments != null)
 			{
-				requestBase.worker_assignments = new List<CreateJobOrderRequest.Worker_Assignments>();
 				// The input list itself is assigned, so attrib_list is written onto the caller's
 				// assignment objects.
 				requestBase.worker_assignments = input.worker_assignments;
-				foreach (var wOR in requestBase.worker_assignments)
+				foreach (var workerAssignment in requestBase.worker_assignments)
 				{
 					// The list is created lazily, so an assignment with no set attributes keeps a
 					// null attrib_list rather than an empty one.
 					bool attribListCreated = false;
-					foreach (PropertyInfo serviceAttributes in wOR?.service_attributes?.GetType().GetProperties() ?? new PropertyInfo[0])
+					foreach (PropertyInfo serviceAttributes in workerAssignment?.service_attributes?.GetType().GetProperties() ?? new PropertyInfo[0])
 					{
 						// Only attributes with a value are sent, and names in
 						// NorsaVexAttributesMissing are always left out.
-						if (serviceAttributes.GetValue(wOR?.service_attributes, null) != null && !NorsaVexAttributesMissing.Contains(serviceAttributes.Name))
+						if (serviceAttributes.GetValue(workerAssignment?.service_attributes, null) != null && !NorsaVexAttributesMissing.Contains(serviceAttributes.Name))
 						{
 							if (!attribListCreated)
 							{
-								wOR.attrib_list = new List<CreateJobOrderRequest.Worker_Assignments.Attrib_list>();
+								workerAssignment.attrib_list = new List<CreateJobOrderRequest.Worker_Assignments.Attrib_list>();
 								attribListCreated = true;
 							}
-							var profileInfo = GetProfileInfo(wOR?.service_attributes, serviceAttributes, attributeList);
+							var profileInfo = GetProfileInfo(workerAssignment?.service_attributes, serviceAttributes, attributeList);
 							CreateJobOrderRequest.Worker_Assignments.Attrib_list attributeInfo = new CreateJobOrderRequest.Worker_Assignments.Attrib_list();
 							attributeInfo = CopyPropertyValues(attributeInfo, profileInfo);
 							// Every attribute is sent with action 1.
@@ -78,7 +77,7 @@ namespace PelleRa
 							// list, and each id becomes one choice, e.g. {3, 7} gives two entries.
 							attributeInfo.value_multi_list = ((int[])profileInfo.value_multi_list)?.Select(x => new CreateJobOrderRequest.Worker_Assignments.Attrib_list.Value_multi_list { choice_id = x })?.ToList();
 
-							wOR.attrib_list.Add(attributeInfo);
+							workerAssignment.attrib_list.Add(attributeInfo);
 						}
 					}
 				}

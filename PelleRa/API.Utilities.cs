@@ -61,7 +61,7 @@ namespace PelleRa
                     };
                     // The call is synchronous despite the method name; the caller gets back this
                     // result object directly.
-                    response = jsonUtility.POSTWebService<O, I>(webRequest, request);
+                    response = jsonRestServices.POSTWebService<O, I>(webRequest, request);
                 }
             }
             catch (Exception ex)
@@ -87,12 +87,12 @@ namespace PelleRa
         /// <summary>
         /// Call to prepare the API environment to call the webservice end points.
         /// </summary>
-        /// <param name="_url">The configuration service base URL.</param>
-        public void SetUrl(string _url)
+        /// <param name="url">The configuration service base URL.</param>
+        public void SetUrl(string url)
         {
             // A null URL is stored as empty, so the check in WebRequestAsync still treats the API
             // as uninitialized.
-            rootUrl = _url?? "";
+            rootUrl = url ?? "";
             if (!String.IsNullOrWhiteSpace(rootUrl))
             {
                 if (rootUrl[rootUrl.Length - 1] != '/')

@@ -38,7 +38,7 @@ namespace PelleRa
         /// Each API instance owns its own JSON helper, so debug settings apply per instance and not
         /// to other instances.
         /// </summary>
-        private JSONRestServices jsonUtility = new JSONRestServices();
+        private JSONRestServices jsonRestServices = new JSONRestServices();
 
         public API()
         {
@@ -49,7 +49,7 @@ namespace PelleRa
         /// </summary>
         public void SetJsonDebug(string jsonOutput, string jsonOutputFolder, GetAttributeListResponse attributeList)
         {
-            this.jsonUtility.SetJsonDebug(jsonOutput, jsonOutputFolder, attributeList);
+            this.jsonRestServices.SetJsonDebug(jsonOutput, jsonOutputFolder, attributeList);
         }
         /// <summary>
         /// The class keeps no session state. Callers take the token from this response and pass it
@@ -58,112 +58,78 @@ namespace PelleRa
         public DeserializedWebResponse<LogInResponse> LogIn(LogInRequest request)
         {
             // No session exists before sign-in, so an empty token is passed instead of null.
-            var response = WebRequest<LogInResponse, LogInRequest>(string.Empty, "user_login/", request);
-
-            return response;
+            return WebRequest<LogInResponse, LogInRequest>(string.Empty, "user_login/", request);
         }
         public DeserializedWebResponse<LogOutResponse> LogOut(string token)
         {
             // No request body is sent. The LogOutRequest type argument only fills the generic
             // parameter.
-            var response = WebRequest<LogOutResponse, LogOutRequest>(token, "user_logout/", null);
-
-            return response;
+            return WebRequest<LogOutResponse, LogOutRequest>(token, "user_logout/", null);
         }
         public DeserializedWebResponse<GetAttributeListResponse> GetAttributeList(string token, GetAttributeListRequest request)
         {
-            var response = WebRequest<GetAttributeListResponse, GetAttributeListRequest>(token, "list_attributes/", request);
-
-            return response;
+            return WebRequest<GetAttributeListResponse, GetAttributeListRequest>(token, "list_attributes/", request);
         }
         public DeserializedWebResponse<AddWorkerResponse> AddWorker(string token, AddWorkerRequest request)
         {
-            var response = WebRequest<AddWorkerResponse, AddWorkerRequest>(token, "add_worker/", request);
-
-            return response;
+            return WebRequest<AddWorkerResponse, AddWorkerRequest>(token, "add_worker/", request);
         }
         public DeserializedWebResponse<UpdateUserProfileResponse> UpdateUserProfile(string token, UpdateUserProfileRequest request)
         {
-            var response = WebRequest<UpdateUserProfileResponse, UpdateUserProfileRequest>(token, "update_profile/", request);
-
-            return response;
+            return WebRequest<UpdateUserProfileResponse, UpdateUserProfileRequest>(token, "update_profile/", request);
         }
         public DeserializedWebResponse<WorkerListResponse> WorkerList(string token, WorkerListRequest request)
         {
-            var response = WebRequest<WorkerListResponse, WorkerListRequest>(token, "list_workers/", request);
-
-            return response;
+            return WebRequest<WorkerListResponse, WorkerListRequest>(token, "list_workers/", request);
         }
         public DeserializedWebResponse<CreateEnterpriseResponse> CreateEnterprise(string token, CreateEnterpriseRequest request)
         {
             // The endpoint is named "add_enterprise" although the method is CreateEnterprise.
             // Search by path, not by method name, when matching server routes.
-            var response = WebRequest<CreateEnterpriseResponse, CreateEnterpriseRequest>(token, "add_enterprise/", request);
-
-            return response;
+            return WebRequest<CreateEnterpriseResponse, CreateEnterpriseRequest>(token, "add_enterprise/", request);
         }
         public DeserializedWebResponse<UpdateEnterpriseResponse> UpdateEnterprise(string token, UpdateEnterpriseRequest request)
         {
-            var response = WebRequest<UpdateEnterpriseResponse, UpdateEnterpriseRequest>(token, "update_enterprise/", request);
-
-            return response;
+            return WebRequest<UpdateEnterpriseResponse, UpdateEnterpriseRequest>(token, "update_enterprise/", request);
         }
         public DeserializedWebResponse<CreateJobOrderResponse> CreateJobOrder(string token, CreateJobOrderRequest request)
         {
-            var response = WebRequest<CreateJobOrderResponse, CreateJobOrderRequest>(token, "create_job_order/", request);
-
-            return response;
+            return WebRequest<CreateJobOrderResponse, CreateJobOrderRequest>(token, "create_job_order/", request);
         }
         public DeserializedWebResponse<ChangeJobOrderResponse> ChangeJobOrder(string token, ChangeJobOrderRequest request)
         {
-            var response = WebRequest<ChangeJobOrderResponse, ChangeJobOrderRequest>(token, "change_job_order/", request);
-
-            return response;
+            return WebRequest<ChangeJobOrderResponse, ChangeJobOrderRequest>(token, "change_job_order/", request);
         }
         public DeserializedWebResponse<AddRequesterResponse> AddRequester(string token, AddRequesterRequest request)
         {
-            var response = WebRequest<AddRequesterResponse, AddRequesterRequest>(token, "add_requester/", request);
-
-            return response;
+            return WebRequest<AddRequesterResponse, AddRequesterRequest>(token, "add_requester/", request);
         }
         public DeserializedWebResponse<QualifiedWorkersResponse> GetQualifiedWorkers(string token, QualifiedWorkersRequest request)
         {
             // This endpoint returns preliminary qualified workers, as its path says, even though
             // the method name drops "prelim".
-            var response = WebRequest<QualifiedWorkersResponse, QualifiedWorkersRequest>(token, "get_prelim_qualified_workers/", request);
-
-            return response;
+            return WebRequest<QualifiedWorkersResponse, QualifiedWorkersRequest>(token, "get_prelim_qualified_workers/", request);
         }
         public DeserializedWebResponse<CancelJobAssignmentResponse> CancelJobAssignment(string token, CancelJobAssignmentRequest request)
         {
-            var response = WebRequest<CancelJobAssignmentResponse, CancelJobAssignmentRequest>(token, "cancel_job_assignment/", request);
-
-            return response;
+            return WebRequest<CancelJobAssignmentResponse, CancelJobAssignmentRequest>(token, "cancel_job_assignment/", request);
         }
         public DeserializedWebResponse<CreateWorkerPoolResponse> CreateWorkerPool(string token, CreateWorkerPoolRequest request)
         {
             // The method is named Create, but it maps to the "add_worker_pool" endpoint.
-            var response = WebRequest<CreateWorkerPoolResponse, CreateWorkerPoolRequest>(token, "add_worker_pool/", request);
-
-            return response;
+            return WebRequest<CreateWorkerPoolResponse, CreateWorkerPoolRequest>(token, "add_worker_pool/", request);
         }
         public DeserializedWebResponse<UpdateWorkerPoolResponse> UpdateWorkerPool(string token, UpdateWorkerPoolRequest request)
         {
-            var response = WebRequest<UpdateWorkerPoolResponse, UpdateWorkerPoolRequest>(token, "update_worker_pool/", request);
-
-            return response;
+            return WebRequest<UpdateWorkerPoolResponse, UpdateWorkerPoolRequest>(token, "update_worker_pool/", request);
         }
         public DeserializedWebResponse<DeleteWorkerPoolResponse> DeleteWorkerPool(string token, DeleteWorkerPoolRequest request)
         {
-            var response = WebRequest<DeleteWorkerPoolResponse, DeleteWorkerPoolRequest>(token, "delete_worker_pool/", request);
-
-            return response;
+            return WebRequest<DeleteWorkerPoolResponse, DeleteWorkerPoolRequest>(token, "delete_worker_pool/", request);
         }
         public DeserializedWebResponse<GetWorkerPoolsResponse> GetWorkerPools(string token, GetWorkerPoolsRequest request)
         {
-            var response = WebRequest<GetWorkerPoolsResponse, GetWorkerPoolsRequest>(token, "list_worker_pools/", request);
-
-            return response;
+            return WebRequest<GetWorkerPoolsResponse, GetWorkerPoolsRequest>(token, "list_worker_pools/", request);
         }
 
         /// <summary>
@@ -172,15 +138,11 @@ namespace PelleRa
         /// </summary>
         public DeserializedWebResponse<PelleRa.Models.GetJobOrderAssignments.GetJobOrderAssignmentsResponse> GetJobOrderAssignments(string token, PelleRa.Models.GetJobOrderAssignments.GetJobOrderAssignmentsRequest request)
         {
-            var response = WebRequest<PelleRa.Models.GetJobOrderAssignments.GetJobOrderAssignmentsResponse, PelleRa.Models.GetJobOrderAssignments.GetJobOrderAssignmentsRequest>(token, "get_job_order_assignments/", request);
-
-            return response;
-
+            return WebRequest<PelleRa.Models.GetJobOrderAssignments.GetJobOrderAssignmentsResponse, PelleRa.Models.GetJobOrderAssignments.GetJobOrderAssignmentsRequest>(token, "get_job_order_assignments/", request);
         }
         public DeserializedWebResponse<PelleRa.Models.GetSessions.GetSessionsResponse> GetSessions(string token, PelleRa.Models.GetSessions.GetSessionsRequest request)
         {
-            var response = WebRequest<PelleRa.Models.GetSessions.GetSessionsResponse, PelleRa.Models.GetSessions.GetSessionsRequest>(token, "list_sessions/", request);
-            return response;
+            return WebRequest<PelleRa.Models.GetSessions.GetSessionsResponse, PelleRa.Models.GetSessions.GetSessionsRequest>(token, "list_sessions/", request);
         }
 
         /// <summary>
@@ -189,14 +151,12 @@ namespace PelleRa
         /// </summary>
         public DeserializedWebResponse<PelleRa.Models.GetSessions.CheckInResponse> CheckIn(string token, PelleRa.Models.GetSessions.CheckInRequest request)
         {
-            var response = WebRequest<PelleRa.Models.GetSessions.CheckInResponse, PelleRa.Models.GetSessions.CheckInRequest>(token, "worker_checkin/", request);
-            return response;
+            return WebRequest<PelleRa.Models.GetSessions.CheckInResponse, PelleRa.Models.GetSessions.CheckInRequest>(token, "worker_checkin/", request);
         }
 
         public DeserializedWebResponse<PelleRa.Models.GetSessions.CheckOutResponse> CheckOut(string token, PelleRa.Models.GetSessions.CheckOutRequest request)
         {
-            var response = WebRequest<PelleRa.Models.GetSessions.CheckOutResponse, PelleRa.Models.GetSessions.CheckOutRequest>(token, "worker_checkout/", request);
-            return response;
+            return WebRequest<PelleRa.Models.GetSessions.CheckOutResponse, PelleRa.Models.GetSessions.CheckOutRequest>(token, "worker_checkout/", request);
         }
 
 
@@ -204,9 +164,7 @@ namespace PelleRa
         {
             // The method is named AssignWorkersToJobOrder, but the endpoint path is
             // "assign_job_workers".
-            var response = WebRequest<PelleRa.Models.AssignWorkersToJobOrder.AssignWorkersToJobOrderResponse, PelleRa.Models.AssignWorkersToJobOrder.AssignWorkersToJobOrderRequest>(token, "assign_job_workers/", request);
-
-            return response;
+            return WebRequest<PelleRa.Models.AssignWorkersToJobOrder.AssignWorkersToJobOrderResponse, PelleRa.Models.AssignWorkersToJobOrder.AssignWorkersToJobOrderRequest>(token, "assign_job_workers/", request);
         }
 
     }

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Linq;
-using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using NorsaVex.Common.Models.SyncEmployee;
 using System.Data;
@@ -416,7 +415,7 @@ namespace PelleRa
         /// An empty or null list gives "0", and any break missing an end point makes the whole
         /// result null.
         /// </summary>
-        private string GetTotalMinuesBreak(List<Models.GetJobOrderTimePay.GetJobOrderTimePayResponse.Request.Break> break_list)
+        private string GetTotalMinutesBreak(List<Models.GetJobOrderTimePay.GetJobOrderTimePayResponse.Request.Break> break_list)
         {
             var total = new TimeSpan(0, 0, 0);
             if (break_list == null || break_list.Count == 0)
@@ -570,13 +569,13 @@ namespace PelleRa
             {
                 return json;
             }
-            List<int> indexesToInsertapending = new List<int>();
+            List<int> insertIndexes = new List<int>();
             List<string> commentsToInject = new List<string>();
             foreach (int i in attributeIDIndexes)
             {
 
                 var endI = json.IndexOf(",", i);
-                indexesToInsertapending.Add(endI);
+                insertIndexes.Add(endI);
                 string subJson = json.Substring(i, endI - i);
 
                 // Keeps only the digits of a fragment such as attrib_id":42 so the ID can be
@@ -596,9 +595,9 @@ namespace PelleRa
             }
             // Inserts run from the last position back to the first, so earlier offsets are not
             // moved by text already added.
-            for (int i = indexesToInsertapending.Count - 1; i > -1; i--)
+            for (int i = insertIndexes.Count - 1; i > -1; i--)
             {
-                json = json.Insert(indexesToInsertapending[i] + 1, commentsToInject[i]);
+                json = json.Insert(insertIndexes[i] + 1, commentsToInject[i]);
             }
             json = CommentJsonChoiceIds(json, "choice_id");
             json = CommentJsonChoiceIds(json, "value_single_list");
@@ -615,7 +614,7 @@ namespace PelleRa
             {
                 return json;
             }
-            List<int> indexesToInsertapending = new List<int>();
+            List<int> insertIndexes = new List<int>();
             List<string> commentsToInject = new List<string>();
             foreach (var i in choiceIDIndexes)
             {
@@ -629,7 +628,7 @@ namespace PelleRa
 
                 // Finds the position by searching for the text again from i, so each value lands
                 // right after its own occurrence.
-                indexesToInsertapending.Add((json.IndexOf(identifier + "\":" + valueSingleId, i))+(identifier + "\":" + valueSingleId).Length);
+                insertIndexes.Add((json.IndexOf(identifier + "\":" + valueSingleId, i))+(identifier + "\":" + valueSingleId).Length);
                 if (attributeListResponse.attrib_list.Any(x => x.choice_list != null&&x.choice_list.Any(y => y.choice_id == valueSingleId)))
                 {
                     var attributeDescription = attributeListResponse.attrib_list.First(x => x.choice_list != null && x.choice_list.Any(y => y.choice_id == valueSingleId)).choice_list.First(x => x.choice_id == valueSingleId).name;
@@ -640,13 +639,13 @@ namespace PelleRa
                 }
                 else
                 {
-                    // An empty entry keeps this list aligned with indexesToInsertapending.
+                    // An empty entry keeps this list aligned with insertIndexes.
                     commentsToInject.Add(string.Empty);
                 }
             }
-            for (int i = indexesToInsertapending.Count - 1; i > -1; i--)
+            for (int i = insertIndexes.Count - 1; i > -1; i--)
             {
-                json = json.Insert(indexesToInsertapending[i], commentsToInject[i]);
+                json = json.Insert(insertIndexes[i], commentsToInject[i]);
             }
             return json;
         }

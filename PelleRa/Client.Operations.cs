@@ -38,20 +38,19 @@ namespace PelleRa
 
             internal EmployeeHoursVerifiedbyStaffResponse Execute()
             {
-                EmployeeHoursVerifiedbyStaffResponse response = new EmployeeHoursVerifiedbyStaffResponse();
                 // The shift window is built from start date, start time and duration, then
                 // formatted as "yyyyMMdd HHmm" for the session search.
                 var startendDateTime = this.client.GetUTCStartEndDate(this.input.ShiftStartDate, this.input?.ShiftStartTime, this.input?.ShiftDuration);
-                string str1 = startendDateTime.Key.ToString("yyyyMMdd HHmm");
-                string str2 = startendDateTime.Value.ToString("yyyyMMdd HHmm");
+                string shiftStart = startendDateTime.Key.ToString("yyyyMMdd HHmm");
+                string shiftEnd = startendDateTime.Value.ToString("yyyyMMdd HHmm");
                 // Only the first work-order entry and its first employee are used. First throws if
                 // either list is empty, so there is no response object in that case.
-                WorkOrderEmployees workOrderEmployees = this.client.GetWorkOrderEmployeeList(this.input?.VendorEmployeeId).First<WorkOrderEmployees>();
-                string mobileId = workOrderEmployees.VendorEmployeeList.First<string>();
+                WorkOrderEmployees workOrderEmployees = this.client.GetWorkOrderEmployeeList(this.input?.VendorEmployeeId).First();
+                string mobileId = workOrderEmployees.VendorEmployeeList.First();
                 GetSessionsRequest request = new GetSessionsRequest()
                 {
-                    start_date = str1,
-                    end_date = str2,
+                    start_date = shiftStart,
+                    end_date = shiftEnd,
                     system_filters = new List<GetSessionsRequest.SystemFilter>()
                     {
                         new GetSessionsRequest.SystemFilter()
@@ -68,22 +67,12 @@ namespace PelleRa
                 // position and employee. Only the first request is used when several sessions
                 // match.
                 if (sessions?.DeserializedResponse?.request_list == null || sessions.DeserializedResponse.request_list.Count == 0)
-                    throw new Exception("Unable to find specified shift for WoPositionID " + workOrderEmployees.VendorWorkOrderPositionId + " for employee " + workOrderEmployees.VendorEmployeeList.First<string>());
-                GetSessionsResponse.Request request1 = sessions.DeserializedResponse.request_list.FirstOrDefault<GetSessionsResponse.Request>();
-                string str3;
-                if (request1 == null)
-                {
-                    str3 = (string)null;
-                }
-                else
-                {
-                    int? nullable = request1.request_id;
-                    // If the first request has no request_id, requestID stays null.
-                    // ParseNullableInt then receives null, and the returned RequestId becomes "".
-                    str3 = nullable.HasValue ? nullable.GetValueOrDefault().ToString() : (string)null;
-                }
-                string requestID = str3;
-                var input = new VerifyShiftsRequest()
+                    throw new Exception("Unable to find specified shift for WoPositionID " + workOrderEmployees.VendorWorkOrderPositionId + " for employee " + workOrderEmployees.VendorEmployeeList.First());
+                GetSessionsResponse.Request firstRequest = sessions.DeserializedResponse.request_list.FirstOrDefault();
+                // If the first request has no request_id, requestID stays null.
+                // ParseNullableInt then receives null, and the returned RequestId becomes "".
+                string requestID = firstRequest?.request_id?.ToString();
+                var verifyRequest = new VerifyShiftsRequest()
                 {
                     request_list = new List<VerifyShiftsRequest.Request>()
                     {
@@ -101,11 +90,11 @@ namespace PelleRa
                         }
                     }
                 };
-                DeserializedWebResponse<VerifyShiftsResponse> webResponse = this.client.api.VerifyShifts(this.client.loginResponse?.token, input);
-                return this.client.SetResponse<EmployeeHoursVerifiedbyStaffResponse, VerifyShiftsResponse>(webResponse, (Func<EmployeeHoursVerifiedbyStaffResponse>)(() => new EmployeeHoursVerifiedbyStaffResponse()
+                DeserializedWebResponse<VerifyShiftsResponse> webResponse = this.client.api.VerifyShifts(this.client.loginResponse?.token, verifyRequest);
+                return this.client.SetResponse(webResponse, () => new EmployeeHoursVerifiedbyStaffResponse()
                 {
                     RequestId = requestID ?? ""
-                }), nameof(EmployeeHoursVerifiedbyStaff), requestID);
+                }, nameof(EmployeeHoursVerifiedbyStaff), requestID);
             }
         }
 
@@ -148,8 +137,8 @@ namespace PelleRa
             {
                 // Tasks are added in loop order, and the results are read back in that same order
                 // below.
-                List<Task<DeserializedWebResponseResult<ChangeJobAssignmentResponse>>> source = new List<Task<DeserializedWebResponseResult<ChangeJobAssignmentResponse>>>();
-                UpdateWorkOrderEmployeesResponse response1 = new UpdateWorkOrderEmployeesResponse()
+                List<Task<DeserializedWebResponseResult<ChangeJobAssignmentResponse>>> tasks = new List<Task<DeserializedWebResponseResult<ChangeJobAssignmentResponse>>>();
+                UpdateWorkOrderEmployeesResponse response = new UpdateWorkOrderEmployeesResponse()
                 {
                     VendorWoPositionId = new List<string>(),
                     VendorEmployeeId = new List<string>(),
@@ -178,25 +167,25 @@ namespace PelleRa
                     }
                     catch (Exception ex)
                     {
-                        if (response1.ErrorDescription == null)
-                            response1.ErrorDescription = new List<string>();
+                        if (response.ErrorDescription == null)
+                            response.ErrorDescription = new List<string>();
                         // When notes cannot be built, the position gets no assignment calls: each
                         // of its employees gets a "NULL" VendorWoPositionId and the error text, and
                         // the response is "F".
                         foreach (string employeeId in workOrderEmployeesList[index].VendorEmployeeList)
                         {
-                            response1.VendorWoPositionId.Add("NULL");
-                            response1.VendorEmployeeId.Add(employeeId);
-                            response1.ErrorDescription.Add(Client.GetNorsaVexError(ex.Message));
+                            response.VendorWoPositionId.Add("NULL");
+                            response.VendorEmployeeId.Add(employeeId);
+                            response.ErrorDescription.Add(Client.GetNorsaVexError(ex.Message));
                         }
-                        response1.ResponseCode = "F";
+                        response.ResponseCode = "F";
                         continue;
                     }
                     for (int employeeIndex = 0; employeeIndex < workOrderEmployeesList[index].VendorEmployeeList.Count; ++employeeIndex)
                     {
                         // This is a per-iteration copy, for the same capture reason as _index.
                         int _employeeIndex = employeeIndex;
-                        string notes = this.input.EmployeePayRate[firstPayRate + employeeIndex];
+                        string payRate = this.input.EmployeePayRate[firstPayRate + employeeIndex];
                         var createTaskInstance = new ChangeJobAssignmentInput()
                         {
                             attrib_list = new ServiceRequestJobOrderRealm()
@@ -219,7 +208,7 @@ namespace PelleRa
                                 },
                                 requested_for = this.client.ParseNullableInt(this.client.GetSecondaryID(this.input.VendorCustomerContactId)),
                                 notes_lf = jobNotes,
-                                manual_pay_hourly = !string.IsNullOrWhiteSpace(notes) ? notes : (string)null
+                                manual_pay_hourly = !string.IsNullOrWhiteSpace(payRate) ? payRate : null
                             },
                             day_list = this.client.GetDaysOfWeek(orderDateTimes.TimeZoneStartDate, orderDateTimes.TimeZoneEndDate),
                             end_date = orderDateTimes.EndDate.ToString("yyyyMMdd"),
@@ -230,40 +219,39 @@ namespace PelleRa
                         };
                         // Each task tags its result with the employee ID it was created for, so
                         // results can be matched to employees without relying on completion order.
-                        source.Add(Task.Factory.StartNew<DeserializedWebResponseResult<ChangeJobAssignmentResponse>>((Func<DeserializedWebResponseResult<ChangeJobAssignmentResponse>>)(() => new DeserializedWebResponseResult<ChangeJobAssignmentResponse>(workOrderEmployeesList[_index].VendorEmployeeList[_employeeIndex], this.client.api.ChangeJobAssignmentMapped(this.client.loginResponse?.token, this.client.attributeListResponse, createTaskInstance)))));
+                        tasks.Add(Task.Factory.StartNew(() => new DeserializedWebResponseResult<ChangeJobAssignmentResponse>(workOrderEmployeesList[_index].VendorEmployeeList[_employeeIndex], this.client.api.ChangeJobAssignmentMapped(this.client.loginResponse?.token, this.client.attributeListResponse, createTaskInstance))));
                     }
                 }
-                Task[] array = source.ToArray<Task<DeserializedWebResponseResult<ChangeJobAssignmentResponse>>>();
                 // WaitAll blocks until every call ends. If any task throws, WaitAll throws an
                 // AggregateException and no partial response is returned.
-                Task.WaitAll(array);
-                foreach (Task<DeserializedWebResponseResult<ChangeJobAssignmentResponse>> task in source)
+                Task.WaitAll(tasks.ToArray());
+                foreach (Task<DeserializedWebResponseResult<ChangeJobAssignmentResponse>> task in tasks)
                 {
                     string identifier = task.Result.Identifier;
                     DeserializedWebResponse<ChangeJobAssignmentResponse> webResponse = task.Result.DeserializedWebResponse;
                     // On success the entry is "job_id#job_instance#job_order_id", for example
                     // "12#3#45". Any failed or undeserialized response yields the literal "NULL".
-                    var data = webResponse?.DeserializedResponse == null || !webResponse.DeserializedResponse.success ? "NULL" : string.Join("#", new string[3]
+                    var vendorWoPositionId = webResponse?.DeserializedResponse == null || !webResponse.DeserializedResponse.success ? "NULL" : string.Join("#", new string[3]
                     {
                         webResponse.DeserializedResponse?.job_id.ToString(),
                         webResponse.DeserializedResponse?.job_instance.ToString(),
                         webResponse.DeserializedResponse?.job_order_id.ToString()
                     });
-                        response1.VendorWoPositionId.Add(data);
-                    response1.VendorEmployeeId.Add(task.Result.Identifier);
+                    response.VendorWoPositionId.Add(vendorWoPositionId);
+                    response.VendorEmployeeId.Add(task.Result.Identifier);
                     string caller = nameof(UpdateWorkOrderEmployees);
                     string errors = this.client.GetErrorsFromWebResponse<ChangeJobAssignmentResponse>(webResponse, caller, identifier) ?? "NULL";
-                    string str = string.IsNullOrWhiteSpace(errors) ? "NULL" : errors;
+                    string errorText = string.IsNullOrWhiteSpace(errors) ? "NULL" : errors;
                     // Commas in the error text are replaced with spaces, so no entry ever contains
                     // a comma. A response with no error is recorded as "NULL".
-                    string response2 = str.Replace(',', ' ');
+                    string error = errorText.Replace(',', ' ');
                     // A single failed assignment marks the whole response "F", while the other
                     // per-employee entries are still returned.
-                    if (!string.IsNullOrWhiteSpace(response2) && response2 != "NULL")
-                        response1.ResponseCode = "F";
-                    response1.ErrorDescription.Add(response2);
+                    if (!string.IsNullOrWhiteSpace(error) && error != "NULL")
+                        response.ResponseCode = "F";
+                    response.ErrorDescription.Add(error);
                 }
-                return response1;
+                return response;
             }
         }
 
@@ -336,7 +324,7 @@ namespace PelleRa
                 // A non-success or missing reply goes through SetResponse so the service's error is
                 // reported. Only a successful reply with no smartlinks throws.
                 if (webResponse?.DeserializedResponse?.success != true)
-                    return this.client.SetResponse<GetSmartLinkResponse, CreateSmartLinkResponse>(webResponse, (Func<GetSmartLinkResponse>)(() => new GetSmartLinkResponse()), "GetSmartLink", "");
+                    return this.client.SetResponse(webResponse, () => new GetSmartLinkResponse(), "GetSmartLink", "");
                 if (webResponse?.DeserializedResponse?.smartlinks == null)
                     throw new Exception("Unable to get smart link");
                 var linkResponse = new GetSmartLinkResponse()

@@ -257,7 +257,7 @@ namespace PelleRa
                                     CheckOutLat = request.checkout_lat?.ToString() ?? "",
                                     CheckOutLon = request.checkout_lon?.ToString() ?? "",
                                     TotalMinutesWorked = request.request_total_time?.ToString() ?? "",
-                                    TotalMinutesBreak = GetTotalMinuesBreak(request.break_list) ?? "",
+                                    TotalMinutesBreak = GetTotalMinutesBreak(request.break_list) ?? "",
                                     Verified = request.verified?.ToString() ?? "",
                                     VerifiedTime = GetTimeZoneTime(request.verified_datetime, "") ?? "",
                                     VerifiedName = request.verifier_name ?? "",

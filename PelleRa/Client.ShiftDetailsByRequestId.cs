@@ -85,7 +85,7 @@ namespace PelleRa
 
                     BreakTimeList = request.break_list?.OrderBy(x => x.break_start_datetime).ThenBy(x => x.break_end_datetime)?.Select(x => string.Format("{0}#{1}#{2}", GetTimeZoneTime(x.break_start_datetime, string.Empty) ?? string.Empty, GetTimeZoneTime(x.break_end_datetime, string.Empty) ?? string.Empty, x.break_time ?? 0))?.ToList() ?? new List<string>(),
                     TotalMinutesWorked = request.request_total_time?.ToString() ?? string.Empty,
-                    TotalMinutesBreak = GetTotalMinuesBreak(request.break_list) ?? string.Empty,
+                    TotalMinutesBreak = GetTotalMinutesBreak(request.break_list) ?? string.Empty,
                     EmployeeVerified = request.verified?.ToString() ?? string.Empty,
                     VerifiedTime = GetTimeZoneTime(request.verified_datetime, string.Empty) ?? string.Empty,
                     VerifiedName = request.verifier_name ?? "",

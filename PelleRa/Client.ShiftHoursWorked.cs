@@ -235,7 +235,7 @@ namespace PelleRa
                                     TotalMinutesWorked = $"{request.request_total_time}",
 
                                     BreakTimeList = request?.break_list?.OrderBy(x => x.break_start_datetime).ThenBy(x => x.break_end_datetime).Select(x => GetAdjustedMealBreakTime(request.checkin_datetime, x)).ToList() ?? new List<string>(),
-                                    TotalMinutesBreak = GetTotalMinuesBreak(request?.break_list) ?? "",
+                                    TotalMinutesBreak = GetTotalMinutesBreak(request?.break_list) ?? "",
                                     EmployeeVerified = $"{request.verified}",
                                     VerifiedTime = $"{GetTimeZoneTime(request.verified_datetime)}",
                                     VerifiedName = $"{request.verifier_name}",

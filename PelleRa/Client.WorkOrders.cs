@@ -81,8 +81,8 @@ namespace PelleRa
                 var startDate = input.StartWorkDate;
                 var endDate = input.EndWorkDate;
 
-                DateTime.TryParse(input.StartWorkDate, out DateTime s1);
-                DateTime.TryParse(input.EndWorkDate, out DateTime e1);
+                DateTime.TryParse(input.StartWorkDate, out DateTime originalStart);
+                DateTime.TryParse(input.EndWorkDate, out DateTime originalEnd);
 
 
                 var now = DateTime.UtcNow;
@@ -98,11 +98,11 @@ namespace PelleRa
                 // keeps its length: start 2024-01-10, end 2024-01-12, new start 2024-03-05 gives
                 // end 2024-03-07. If either date fails to parse, its value is DateTime.MinValue
                 // and the shift is computed from that.
-                input.EndWorkDate = e1.AddDays((date - s1.Date).TotalDays).ToString("yyyy-MM-dd");
+                input.EndWorkDate = originalEnd.AddDays((date - originalStart.Date).TotalDays).ToString("yyyy-MM-dd");
 
                 input.CreateWorkOrderEmployeeRequest = input.CreateWorkOrderEmployeeRequest ?? new List<CreateWorkOrderEmployeeRequest>();
 
-                var id = input.CreateWorkOrderEmployeeRequest.Where(x => x.Assigned == "Y").Select(x => x.EmployeePayRate).ToList();
+                var payRates = input.CreateWorkOrderEmployeeRequest.Where(x => x.Assigned == "Y").Select(x => x.EmployeePayRate).ToList();
 
                 // Setting PastWorkOrder to "N" makes the order go through CreateWorkOrder as a
                 // normal order; the past dates are applied only afterwards through
@@ -156,7 +156,7 @@ namespace PelleRa
                     VendorEndpoint = input.VendorEndpoint,
                     WorkDuration = input.WorkDuration,
                     WorkOrderNotes = input.WorkOrderNotes,
-                    EmployeePayRate = id,
+                    EmployeePayRate = payRates,
                     VendorEmployeeId = vendorWoPositionId,
                 };
                 int tries = 0;
@@ -209,12 +209,12 @@ namespace PelleRa
 
                     DeserializedWebResponse<UpdateJobOrderPickListResponse> apiResponse = api.UpdateJobOrderPickList(loginResponse?.token, request);
 
-                    var temp = SetResponse(apiResponse, () =>
+                    var pickListResponse = SetResponse(apiResponse, () =>
                     {
                         return new UpdateWorkOrderPickListResponse { WoPositionId = new List<string> { jobOrder.VendorWorkOrderPositionId } };
                     }, "UpdateWorkOrderPickList", jobOrder.VendorWorkOrderPositionId);
 
-                    updateJobOrderPickListResponseList.Add(temp);
+                    updateJobOrderPickListResponseList.Add(pickListResponse);
                 }
 
                 // Only successful pick-list calls count, each adding its position id. The first
@@ -299,14 +299,14 @@ namespace PelleRa
 
                         if (apiResponse?.DeserializedResponse?.order_assignments != null)
                         {
-                            var temp = apiResponse.DeserializedResponse.order_assignments.Select(x => new GetWorkOrderAssignedEmployeesResponse.AssignedEmployee
+                            var assignedEmployees = apiResponse.DeserializedResponse.order_assignments.Select(x => new GetWorkOrderAssignedEmployeesResponse.AssignedEmployee
                             {
                                 WoPositionId = woPositionId ?? "",
                                 EmployeeId = x.ext_employee_id ?? "",
                                 AssignedFlag = x.assigned != null ? (x.assigned == true ? "Y" : "N") : "",
                                 AssignedDateTime = ConvertUTCtoTimeZone(x.assignment_datetime).ToString()
                             })?.ToList();
-                            employeeList.AddRange(temp);
+                            employeeList.AddRange(assignedEmployees);
                         }
                     }
                 }

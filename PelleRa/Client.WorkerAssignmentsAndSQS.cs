@@ -193,12 +193,12 @@ namespace PelleRa
                 int returnMax = ParseInt(input.ReturnMaxNumberofMessages);
                 var requestMax = ParseInt(input.RequestMaxNumberofMessages);
                 var messages = new List<SQSMessage>();
-                var netMessages = sqsClient.GetSQSMessages(input?.QueueURL, input?.AccessKey, input?.SecretKey, input?.RequestMaxNumberofMessages, input?.VisibilityTimeout, input?.WaitTimeSeconds);
-                if (netMessages != null)
+                var receivedBatch = sqsClient.GetSQSMessages(input?.QueueURL, input?.AccessKey, input?.SecretKey, input?.RequestMaxNumberofMessages, input?.VisibilityTimeout, input?.WaitTimeSeconds);
+                if (receivedBatch != null)
                 {
-                    if (!string.IsNullOrWhiteSpace(netMessages.Error))
+                    if (!string.IsNullOrWhiteSpace(receivedBatch.Error))
                     {
-                        output.ErrorDescription = GetNorsaVexError($"{netMessages.Error}");
+                        output.ErrorDescription = GetNorsaVexError(receivedBatch.Error);
                         output.ResponseCode = "F";
                         return output;
                     }
@@ -268,25 +268,25 @@ namespace PelleRa
                 var messages = new List<SQSMessage>();
                 while (!done)
                 {
-                    var netMessages = sqsClient.GetSQSMessages(input?.QueueURL, input?.AccessKey, input?.SecretKey, input?.RequestMaxNumberofMessages, input?.VisibilityTimeout, input?.WaitTimeSeconds);
-                    if (netMessages != null)
+                    var receivedBatch = sqsClient.GetSQSMessages(input?.QueueURL, input?.AccessKey, input?.SecretKey, input?.RequestMaxNumberofMessages, input?.VisibilityTimeout, input?.WaitTimeSeconds);
+                    if (receivedBatch != null)
                     {
-                        if (netMessages?.MessageList != null && netMessages?.MessageList.Count > 0)
+                        if (receivedBatch?.MessageList != null && receivedBatch?.MessageList.Count > 0)
                         {
-                            messages.AddRange(netMessages?.MessageList);
+                            messages.AddRange(receivedBatch?.MessageList);
                             // The counts are kept as strings in the response, so each update
                             // parses the running value, adds to it and writes it back.
-                            output.DownloadedMessagesCount = (int.Parse(output.DownloadedMessagesCount) + netMessages.MessageList.Count).ToString();
+                            output.DownloadedMessagesCount = (int.Parse(output.DownloadedMessagesCount) + receivedBatch.MessageList.Count).ToString();
                         }
-                        else if (!string.IsNullOrWhiteSpace(netMessages.Error))
+                        else if (!string.IsNullOrWhiteSpace(receivedBatch.Error))
                         {
-                            output.ErrorDescription = GetNorsaVexError($"{netMessages.Error}");
+                            output.ErrorDescription = GetNorsaVexError(receivedBatch.Error);
                             done = true;
                             break;
                         }
                         // This write runs even when the batch is empty, with the same connection
                         // for every batch.
-                        var odbcInsertResult = WriteSQSMessagestoODBC(connectionObject, netMessages, dataSourceName, input.LoginCorpCode, input.LoginLocCode, dsnUserId, dsnPassword);
+                        var odbcInsertResult = WriteSQSMessagestoODBC(connectionObject, receivedBatch, dataSourceName, input.LoginCorpCode, input.LoginLocCode, dsnUserId, dsnPassword);
                         output.DBInsertedMessagesCount = ((int.Parse(output.DBInsertedMessagesCount) + (odbcInsertResult?.Response?.RowsInserted)) ?? 0).ToString();
                         output.DBUpdatedMessagesCount = ((int.Parse(output.DBUpdatedMessagesCount) + (odbcInsertResult?.Response?.RowsUpdated)) ?? 0).ToString();
                         // Stopping here skips the delete step, so rows that could not be stored
@@ -300,7 +300,7 @@ namespace PelleRa
 
                         // Only the handles of the current batch are deleted, not those from
                         // earlier batches.
-                        deleteRequest.DeleteSQSReceiptHandleRequest = netMessages.MessageList.Select(x => new RecieptHandleObject()
+                        deleteRequest.DeleteSQSReceiptHandleRequest = receivedBatch.MessageList.Select(x => new RecieptHandleObject()
                         {
                             ReceiptHandle = x.ReceiptHandle
                         }).ToList();
@@ -325,7 +325,7 @@ namespace PelleRa
 
                         // A batch shorter than the requested size is taken to mean the queue is
                         // drained for now.
-                        if (netMessages?.MessageList?.Count < requestMax)
+                        if (receivedBatch?.MessageList?.Count < requestMax)
                         {
                             done = true;
                             break;

@@ -144,7 +144,7 @@ namespace PelleRa
                     if (input.CallerInd == "C")
                         loginResponse = SyncContactLoginCredentials(input.VendorId, input.AppUserName, input.AppPassword, input.AdminType);
                     else
-                        loginResponse = SyncEmployeeLogincCredentials(input.VendorId, input.AppUserName, input.AppPassword);
+                        loginResponse = SyncEmployeeLoginCredentials(input.VendorId, input.AppUserName, input.AppPassword);
 
                 }
                 catch (Exception ex)
@@ -167,7 +167,7 @@ namespace PelleRa
         /// <summary>
         /// Updates the login email address and password.  Not that phone number or full name cannot be updated via the PelleRa API.
         /// </summary>
-        private SyncLoginCredentialsResponse SyncEmployeeLogincCredentials(string vendorId, string? appUserName, string? appPassword, [CallerMemberName] string caller = "")
+        private SyncLoginCredentialsResponse SyncEmployeeLoginCredentials(string vendorId, string appUserName, string appPassword, [CallerMemberName] string caller = "")
         {
             var loginResponse = new SyncLoginCredentialsResponse() { ResponseCode = NorsaVexConstant.Success };
             try
@@ -194,7 +194,7 @@ namespace PelleRa
             }
         }
 
-        private SyncLoginCredentialsResponse SyncContactLoginCredentials(string vendorId, string? appUserName, string? appPassword, string adminType, [CallerMemberName] string caller = "")
+        private SyncLoginCredentialsResponse SyncContactLoginCredentials(string vendorId, string appUserName, string appPassword, string adminType, [CallerMemberName] string caller = "")
         {
             var loginResponse = new SyncLoginCredentialsResponse() { ResponseCode = NorsaVexConstant.Success };
             try
@@ -294,9 +294,9 @@ namespace PelleRa
         const string country = "USA";
         const bool jobOrder_BranchFilter = false;
 
-        Exception? loginException = null;
-        LogInResponse? loginResponse = null;
-        GetAttributeListResponse? attributeListResponse = null;
+        Exception loginException = null;
+        LogInResponse loginResponse = null;
+        GetAttributeListResponse attributeListResponse = null;
         bool jsonOutputFolderSet = false;
 
         /// <summary>
