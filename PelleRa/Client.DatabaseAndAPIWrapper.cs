@@ -431,8 +431,7 @@ namespace PelleRa
             if (stateIdStr != null)
                 state = Enum.GetName(typeof(StateMapping), int.Parse(stateIdStr));
 
-            EmployeeDetails EmployeeDetailsObj =
-                new EmployeeDetails
+            return new EmployeeDetails
                 {
                     VendorEmployeeId = $"{employee.user_id}#{employee.provider_id}",
                     CorpCode = employee.branch_info.id.ToString(),
@@ -457,8 +456,6 @@ namespace PelleRa
                     RecentApplicationDate = GetTimeZoneTimeWithFormat(GetEmployeeAttribute(employee.profile_info, "application_date"), "MMddyyyy"),
                     RecentWorkedDate = GetTimeZoneTimeWithFormat(GetEmployeeAttribute(employee.profile_info, "last_worked_date"), "MMddyyyy")
                 };
-
-            return EmployeeDetailsObj;
         }
 
         #region overrides
@@ -531,8 +528,8 @@ namespace PelleRa
                 {
                     if (!jsonOutputFolderSet)
                     {
-                        string jsonFile = SetJsonOutputFolder(input.JSONOutput, input.JSONOutputFolder, input.CallerMethod);
-                        api.SetJsonDebug(input.JSONOutput, jsonFile, attributeListResponse);
+                        string jsonFolder = SetJsonOutputFolder(input.JSONOutput, input.JSONOutputFolder, input.CallerMethod);
+                        api.SetJsonDebug(input.JSONOutput, jsonFolder, attributeListResponse);
                         jsonOutputFolderSet = true;
                     }
 
@@ -557,17 +554,17 @@ namespace PelleRa
             return response;
         }
 
-        private string SetJsonOutputFolder(string jSONOutput, string jSONOutputFolder, string caller)
+        private string SetJsonOutputFolder(string jsonOutput, string jsonOutputFolder, string caller)
         {
-            if (string.IsNullOrWhiteSpace(jSONOutput) || jSONOutput != "Y")
+            if (string.IsNullOrWhiteSpace(jsonOutput) || jsonOutput != "Y")
                 return "";
 
             try
             {
-                if (!Directory.Exists(jSONOutputFolder))
-                    Directory.CreateDirectory(jSONOutputFolder);
-                jSONOutputFolder = Path.Combine(jSONOutputFolder, caller);
-                return jSONOutputFolder;
+                if (!Directory.Exists(jsonOutputFolder))
+                    Directory.CreateDirectory(jsonOutputFolder);
+                jsonOutputFolder = Path.Combine(jsonOutputFolder, caller);
+                return jsonOutputFolder;
             }
             catch (Exception)
             {

@@ -202,9 +202,9 @@ namespace PelleRa
                                     name = this.input.JobName,
                                     state = this.input.JobState,
                                     zip_code = this.input.JobPostalCode,
-                                    latitude = new decimal?(),
-                                    longitude = new decimal?(),
-                                    location_id = new int?()
+                                    latitude = null,
+                                    longitude = null,
+                                    location_id = null
                                 },
                                 requested_for = this.client.ParseNullableInt(this.client.GetSecondaryID(this.input.VendorCustomerContactId)),
                                 notes_lf = jobNotes,
