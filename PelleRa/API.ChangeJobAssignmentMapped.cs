@@ -42,7 +42,7 @@ namespace PelleRa
                     Models.CreateJobOrderRequest.Attrib_list attrib_List = new Models.CreateJobOrderRequest.Attrib_list();
                     attrib_List = CopyPropertyValues(attrib_List, profile);
                     // Every entry is sent with action 1, whatever the profile holds.
-                    attrib_List.action = 1;
+                    attrib_List.action = (int)Models.CreateJobOrderRequest.Worker_Assignments.Attrib_list.Action.AddChange;
                     if (profile.value_location != null)
                     {
                         // Nested location and place objects get fresh instances and are copied

@@ -73,7 +73,7 @@ namespace PelleRa
 					newAttrib = CopyPropertyValues<PelleRa.Models.ChangeJobOrder.ChangeJobOrderRequest.Attribute>(newAttrib, attrib);
 
 					//action 
-					newAttrib.action = 1;
+					newAttrib.action = (int)Models.CreateJobOrderRequest.Worker_Assignments.Attrib_list.Action.AddChange;
 
 					// location
 					if (attrib.value_location != null)

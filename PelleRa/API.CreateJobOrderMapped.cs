@@ -60,7 +60,7 @@ namespace PelleRa
 							CreateJobOrderRequest.Worker_Assignments.Attrib_list attributeInfo = new CreateJobOrderRequest.Worker_Assignments.Attrib_list();
 							attributeInfo = CopyPropertyValues(attributeInfo, profileInfo);
 							// Every attribute is sent with action 1.
-							attributeInfo.action = 1;
+							attributeInfo.action = (int)Models.CreateJobOrderRequest.Worker_Assignments.Attrib_list.Action.AddChange;
 							if (profileInfo.value_location != null)
 							{
 								// Nested values get their own instance of the request type before
@@ -92,7 +92,7 @@ namespace PelleRa
 					var profileInfo = GetProfileInfo(input?.service_attributes, serviceAttributes, attributeList);
 					CreateJobOrderRequest.Attrib_list attributeInfo = new CreateJobOrderRequest.Attrib_list();
 					attributeInfo = CopyPropertyValues(attributeInfo, profileInfo);
-					attributeInfo.action = 1;
+					attributeInfo.action = (int)Models.CreateJobOrderRequest.Worker_Assignments.Attrib_list.Action.AddChange;
 					if (profileInfo.value_location != null)
 					{
 						attributeInfo.value_location = new CreateJobOrderRequest.Attrib_list.Value_location();

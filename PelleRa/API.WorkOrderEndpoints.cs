@@ -71,7 +71,7 @@ namespace PelleRa
                                 // chosen at run time from the actual profile type.
                                 newAtt = CopyPropertyValues(newAtt, (dynamic)profileData);
                                 // Set after the copy so a copied action value cannot replace it.
-                                newAtt.action = 1;
+                                newAtt.action = (int)Models.CreateJobOrderRequest.Worker_Assignments.Attrib_list.Action.AddChange;
                                 // The nested location is copied into a new instance only when
                                 // present; otherwise value_location stays null on the entry.
                                 if (profileData.value_location != null)

@@ -134,7 +134,7 @@ namespace PelleRa
                             from_country = country,
                             from_state = input.LocationState,
                             from_zip_code = input.LocationPostalCode,
-                            type = 1,
+                            type = (int)CreateJobOrderRequest.Type.ScheduledatSpecificlocation,
                             worker_count = ParseNullableInt(workersRequested)
                         };
 

@@ -82,7 +82,7 @@ namespace PelleRa
                     day_list = GetDaysOfWeek(jbDates.TimeZoneStartDate, jbDates.TimeZoneEndDate),
                     end_date = jbDates.EndDate.ToString(@"yyyyMMdd"),
                     enterprise_id = ParseNullableInt(input.VendorCustomerNo),
-                    type = 1,
+                    type = (int)CreateJobOrderRequest.Type.ScheduledatSpecificlocation,
                     shift_only = false,
                 };
 
